@@ -1,0 +1,11 @@
+using System;
+
+namespace Core.Domain.Exceptions
+{
+    public class ContentNotSupportedException : Exception
+    {
+        public ContentNotSupportedException(string msg) : base(msg)
+        {
+        }
+    }
+}

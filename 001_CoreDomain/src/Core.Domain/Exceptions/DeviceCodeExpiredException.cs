@@ -1,0 +1,8 @@
+using System;
+
+namespace Core.Domain.Exceptions
+{
+    public class DeviceCodeExpiredException : Exception
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Core.Domain.Exceptions
+{
+    public class RefreshTokenException : Exception
+    {
+        public RefreshTokenException(string msg) : base(msg)
+        {
+        }
+    }
+}

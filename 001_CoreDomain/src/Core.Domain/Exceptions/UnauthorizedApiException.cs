@@ -1,0 +1,11 @@
+using System;
+
+namespace Core.Domain.Exceptions
+{
+    public class UnauthorizedApiException : Exception
+    {
+        public UnauthorizedApiException(string msg) : base(msg)
+        {
+        }
+    }
+}

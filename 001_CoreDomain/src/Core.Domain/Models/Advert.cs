@@ -1,0 +1,18 @@
+namespace Core.Domain.Models
+{
+    public class Advert
+    {
+        public AdType Type { get; set; }
+        public string Source { get; set; }
+        public string PublisherId { get; set; }
+        public string PlacementId { get; set; }
+        public int PlacementIndex { get; set; }
+        public int Probability { get; set; }
+
+        public override string ToString()
+        {
+            return string.Format("{0}, from {1} with publisher: {2}: place: {3}",
+                Type, Source, PublisherId, PlacementId);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Core.Domain.Models
+{
+    public enum CatalogType
+    {
+        LiveTv,
+        Radio,
+        Ondemand,
+        Other
+    }
+}

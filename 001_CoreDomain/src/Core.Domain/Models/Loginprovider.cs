@@ -1,0 +1,8 @@
+namespace Core.Domain.Models
+{
+    public enum Loginprovider
+    {
+        Facebook,
+        Google
+    }
+}

@@ -1,0 +1,13 @@
+using Core.Domain.Attributes;
+
+namespace Core.Domain.Models
+{
+    public enum MimeType
+    {
+        [Description("other")] Other,
+        [Description("audio/x-mpeg-3")] Mp3,
+        [Description("application/dash")] Dash,
+        [Description("application/vnd.apple.mpegurl")] Hls,
+        [Description("application/vnd.ms-sstr+xml")] Smooth
+    }
+}

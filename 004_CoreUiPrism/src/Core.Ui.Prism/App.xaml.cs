@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Core.Domain;
+using Core.Domain.Constants;
+using Core.Ui.Prism.Business;
+using Core.Ui.Prism.Business.CacheManager;
+using Core.Ui.Prism.Business.Data;
+using GoogleAnalytics;
+using Microsoft.AppCenter;
+using Microsoft.AppCenter.Analytics;
+using Microsoft.AppCenter.Crashes;
+using Prism;
+using Prism.DryIoc;
+using Prism.Ioc;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using System.Web;
+using System.Net;
+using Core.Ui.Prism.MarkupExtensions;
+using Core.Domain.Models;
+using Com.OneSignal.Abstractions;
+using Com.OneSignal;
+
+namespace Core.Ui.Prism
+{
+    public partial class App : PrismApplication
+    {
+        public App()
+                : this(null)
+        {
+        }
+
+        public App(IPlatformInitializer initializer)
+            : base(initializer)
+        {
+        }
+
+        protected override async void OnInitialized()
+        {
+            InitializeComponent();
+
+            var appService = Container.Resolve<IAppService>();
+
+            string tabbedPage = null;
+            if (!appService.HasAccessTokenExpired())
+            {
+                var cacheEntity = Container.Resolve<IRepository>().Find<ContentCollectionEntity>("mylist");
+                if (cacheEntity != null && cacheEntity.Items.Any())
+                {
+                    tabbedPage = "NavigationPage|MyListPage";
+                }
+            }
+
+            var currentCatalogType = appService.CurrentCatalogType;
+            var entryTab = "NavigationPage|LiveTvPage";
+            if (currentCatalogType == CatalogType.Radio)
+            {
+                entryTab = "NavigationPage|RadioPage";
+            }
+            else if (currentCatalogType == CatalogType.OnDemand)
+            {
+                entryTab = "NavigationPage|OndemandPage";
+            }
+
+            if(Preferences.Get(AppConstants.LanguagePrefKey, "en-US") != "en-US")
+            {
+                StringResourceExtension.Language = "bn-BD";
+            }
+
+            if (!Preferences.ContainsKey("firstlaunch_date"))
+            {
+                Preferences.Set("firstlaunch_date", DateTime.Today);
+                Preferences.Set("launch_count", 1);
+            }
+            else 
+            {
+                var keepShowing = Preferences.Get("dontask", false);
+                if (!keepShowing)
+                {
+                    var previousCount = Preferences.Get("launch_count", 0);
+                    Preferences.Set("launch_count", previousCount + 1);
+                }
+            }
+
+            if (DeviceInfo.Idiom == DeviceIdiom.TV)
+            {
+                await NavigationService.NavigateAsync($"/NavigationPage/TvMainPage");
+            }
+            else if (tabbedPage != null)
+            {
+                await NavigationService.NavigateAsync($"AppShellPage?createTab={entryTab}&createTab={tabbedPage}&createTab=AccountPage");
+            }
+            else
+            {
+                await NavigationService.NavigateAsync($"AppShellPage?createTab={entryTab}&createTab=AccountPage");
+            }
+        }
+
+        protected override async void OnStart()
+        {
+            base.OnStart();
+
+            AppCenter.Start($"android=APPCENTER_APP_SECRET;", typeof(Analytics), typeof(Crashes));
+
+            InitOneSignal();
+
+            var playerId = await OneSignal.Current.IdsAvailableAsync();
+            if (!string.IsNullOrEmpty(playerId?.PlayerId))
+            {
+                Preferences.Set(AppConstants.InstallIdPrefKey, playerId.PlayerId);
+            }
+
+            GoogleAnalyticsService.Init(AppInfo.VersionString);
+        }
+
+        protected override async void OnAppLinkRequestReceived(Uri uri)
+        {
+            var validLink = $"streamapp://streamapp.example";
+
+            if (!uri.ToString().ToLowerInvariant().StartsWith(validLink, StringComparison.Ordinal))
+            {
+                return;
+            }
+
+            var queryString = HttpUtility.ParseQueryString(uri.Query);
+
+            var iamMessage = queryString.Get("iam");
+            if (!string.IsNullOrEmpty(iamMessage))
+            {
+                Preferences.Set(AppConstants.IamTriggerKey, iamMessage);
+            }
+
+            var entryTab = "NavigationPage|LiveTvPage";
+            await NavigationService.NavigateAsync($"/AppShellPage?createTab={entryTab}&createTab=AccountPage");
+
+            base.OnAppLinkRequestReceived(uri);
+        }
+
+        private void InitOneSignal()
+        {
+            var builder = OneSignal.Current.StartInit("ONESIGNAL_APP_ID").Settings(new Dictionary<string, bool> { { "kOSSettingsKeyAutoPrompt", false }, { "kOSSettingsKeyInAppLaunchURL", false } });
+
+            builder.HandleNotificationReceived(result =>
+            {
+                var additionalData = result.payload.additionalData;
+                if (additionalData != null && additionalData.ContainsKey("iam"))
+                {
+                    var iamMessage = additionalData["iam"].ToString();
+                    Preferences.Set(AppConstants.IamTriggerKey, iamMessage);
+                    OneSignal.Current.AddTrigger("iam", iamMessage);
+                    OneSignal.Current.ClearAndroidOneSignalNotifications();
+                }
+            });
+
+            builder.HandleInAppMessageClicked(async action =>
+            {
+                Preferences.Remove(AppConstants.IamTriggerKey);
+
+                if (!string.IsNullOrEmpty(action.clickUrl))
+                {
+                    var clickUrl = WebUtility.UrlEncode(action.clickUrl);
+                    var appService = Container.Resolve<IAppService>();
+                    if (!appService.HasAccessTokenExpired())
+                    {
+                        await Browser.OpenAsync($"https://account.streamapp.example/account/loginfromapp?accessToken={appService.GetAccessToken()}&returnUrl={clickUrl}");
+                    }
+                    else
+                    {
+                        await Browser.OpenAsync(action.clickUrl);
+                    }
+                }
+            });
+
+            builder.InFocusDisplaying(OSInFocusDisplayOption.Notification)
+            .EndInit();
+            OneSignal.Current.RegisterForPushNotifications();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using Prism.Events;
+
+namespace Core.Ui.Prism.Events
+{
+    public class CastMessageEvent : PubSubEvent<string>
+    {
+    }
+}

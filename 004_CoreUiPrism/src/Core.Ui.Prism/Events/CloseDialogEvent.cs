@@ -1,0 +1,6 @@
+using Prism.Events;
+
+namespace Core.Ui.Prism.Events
+{
+    internal class CloseDialogEvent : PubSubEvent { }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Core.Ui.Prism.Exceptions
+{
+    public class NoConnectivityException : Exception
+    {
+        public NoConnectivityException()
+        {
+        }
+    }
+}

@@ -1,0 +1,71 @@
+namespace Core.Ui.Prism.Localization
+{
+    public class StringKeys
+    {
+        public static string Retry = "Retry";
+        public static string PlayOnWeb = "PlayOnWeb";
+        public static string LiveTv = "LiveTv";
+        public static string LiveEvents = "LiveEvents";
+        public static string Radio = "Radio";
+        public static string Ondemand = "Ondemand";
+        public static string MyList = "MyList";
+        public static string MyListIcon = "MyListIcon";
+        public static string Live = "Live";
+        public static string Home = "Home";
+        public static string Fetching = "Fetching";
+        public static string Account = "Account";
+        public static string NoChromecast = "NoChromecast";
+        public static string PlayOn = "PlayOn";
+        public static string Confirm = "Confirm";
+        public static string StopCasting = "StopCasting";
+        public static string Yes = "Yes";
+        public static string No = "No";
+        public static string Ok = "Ok";
+        public static string Cancel = "Cancel";
+        public static string PlayingOnDevice = "PlayingOnDevice";
+        public static string ReadyToCastOn = "ReadyToCastOn";
+        public static string OpeningOnDevice = "OpeningOnDevice";
+        public static string QuasaBexPrivacyPolicy = "QuasaBexPrivacyPolicy";
+        public static string ThirdPartyWebsite = "ThirdPartyWebsite";
+        public static string Settings = "Settings";
+        public static string Language = "Language";
+        public static string Device = "Device";
+        public static string Serial = "Serial";
+        public static string NoItems = "NoItems";
+        public static string NoInternet = "NoInternet";
+        public static string CantReachQuasabex = "CantReachQuasabex";
+        public static string UnexpectedError = "UnexpectedError";
+        public static string Episodes = "Episodes";
+        public static string MoreLikeThis = "MoreLikeThis";
+        public static string CatchupWithThese = "CatchupWithThese";
+        public static string NewArrivals = "NewArrivals";
+        public static string LatestTvShows = "LatestTvShows";
+        public static string LatestMovies = "LatestMovies";
+        public static string OldIsGold = "OldIsGold";
+        public static string Like = "Like";
+        public static string Dislike = "Dislike";
+        public static string NoItemsInYourList = "NoItemsInYourList";
+        public static string LooksLikeYouHaventAddedAnyItemYet = "LooksLikeYouHaventAddedAnyItemYet";
+        public static string WatchThisVideo = "WatchThisVideo";
+        public static string CastThisVideo = "CastThisVideo";
+        public static string EnjoyQuasabex = "EnjoyQuasabex";
+        public static string AgreeTerms = "AgreeTerms";
+        public static string GetPremium = "GetPremium";
+        public static string QuasabexPremium = "QuasabexPremium";
+        public static string VisitWebToGetPremium = "VisitWebToGetPremium";
+        public static string Skip = "Skip";
+        public static string YouHaveBeenSignedOut = "YouHaveBeenSignedOut";
+        public static string SignedOutReasonNoSub = "SignedOutReasonNoSub";
+        public static string MessageUs = "MessageUs";
+        public static string ContactUs = "ContactUs";
+        public static string StartsIn = "StartsIn";
+        public static string LiveEnded = "LiveEnded";
+        public static string LiveNow = "LiveNow";
+        public static string RateOurApp = "RateOurApp";
+        public static string RateIfEnjoyApp = "RateIfEnjoyApp";
+        public static string RatedAlready = "RatedAlready";
+        public static string NoThanks = "NoThanks";
+        public static string Later = "Later";
+        public static string RateNow = "RateNow";
+    }
+}

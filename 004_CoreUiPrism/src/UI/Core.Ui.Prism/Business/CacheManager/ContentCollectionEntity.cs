@@ -1,0 +1,22 @@
+using System;
+using System.Collections.Generic;
+using Core.Domain.Models.Menu;
+
+namespace Core.Ui.Prism.Business.CacheManager
+{
+    public class BaseEntity
+    {
+        public string ETag { get; set; }
+
+        public bool IsStale { get; set; }
+
+        public DateTime ExpireAt { get; set; }
+    }
+
+    public class ContentCollectionEntity : BaseEntity
+    {
+        public string Title { get; set; }
+
+        public IList<CatalogItem> Items { get; set; }
+    }
+}
