@@ -1,0 +1,19 @@
+// Stand-in for Mono.Android: Android.Net.Uri, a parsed address.
+namespace Android.Net
+{
+    public sealed class Uri : Java.Lang.Object
+    {
+        private readonly string _text;
+
+        private Uri(string text)
+        {
+            _text = text;
+        }
+
+        public static Uri Parse(string uriString) => new Uri(uriString);
+
+        public string Scheme => System.Uri.TryCreate(_text, System.UriKind.Absolute, out var uri) ? uri.Scheme : null;
+
+        public override string ToString() => _text;
+    }
+}
