@@ -22,6 +22,17 @@ using Core.Ui.Prism.MarkupExtensions;
 using Core.Domain.Models;
 using Com.OneSignal.Abstractions;
 using Com.OneSignal;
+using System.IO;
+using Core.Domain.Repository;
+using Core.Domain.Services;
+using Core.Ui.Prism.Converters;
+using Core.Ui.Prism.Services;
+using Core.Ui.Prism.ViewModels;
+using Core.Ui.Prism.ViewModels.Dialogs;
+using Core.Ui.Prism.ViewModels.TV;
+using Core.Ui.Prism.Views;
+using Core.Ui.Prism.Views.Dialogs;
+using Core.Ui.Prism.Views.TV;
 
 namespace Core.Ui.Prism
 {
@@ -35,6 +46,48 @@ namespace Core.Ui.Prism
         public App(IPlatformInitializer initializer)
             : base(initializer)
         {
+        }
+
+        protected override void RegisterTypes(IContainerRegistry containerRegistry)
+        {
+            var db = $"Filename={Path.Combine(FileSystem.AppDataDirectory, "quasabex.db")};Connection=shared";
+            containerRegistry.RegisterInstance<IRepository>(new LiteDbRepo(db));
+            containerRegistry.RegisterInstance<IAppConfRepository>(new LiteDbAppConfRepository(db));
+            containerRegistry.RegisterInstance<ICacheManager<Catalog>>(new LiteDbCatalogCacheManager(db));
+            containerRegistry.RegisterInstance<ICacheManager<MediaObject>>(new LiteDbMediaCacheManager(db));
+            containerRegistry.RegisterInstance<ICacheManager<string>>(new LiteDbTextCacheManager(db));
+
+            containerRegistry.RegisterSingleton<ILocalizedResource, LocalizedResource>();
+            containerRegistry.RegisterSingleton<HttpApiService>();
+            containerRegistry.RegisterSingleton<IAppService, AppService>();
+            containerRegistry.RegisterSingleton<ICatalogService, CatalogService>();
+            containerRegistry.RegisterSingleton<ITmdbService, TmdbService>();
+            containerRegistry.RegisterSingleton<IAdProvider, AdProvider>();
+            containerRegistry.RegisterSingleton<IChromeCastService, ChromeCastService>();
+            containerRegistry.Register<LocalizeStringConverter>();
+            containerRegistry.Register<LocalImagePathConverter>();
+
+            containerRegistry.RegisterForNavigation<NavigationPage>();
+            containerRegistry.RegisterForNavigation<AppShellPage>();
+            containerRegistry.RegisterForNavigation<AccountPage>();
+            containerRegistry.RegisterForNavigation<LiveTvPage, LiveTvPageViewModel>();
+            containerRegistry.RegisterForNavigation<RadioPage, RadioPageViewModel>();
+            containerRegistry.RegisterForNavigation<OndemandPage, OndemandPageViewModel>();
+            containerRegistry.RegisterForNavigation<MyListPage, MyListPageViewModel>();
+            containerRegistry.RegisterForNavigation<TvMainPage, TvMainPageViewModel>();
+            containerRegistry.RegisterForNavigation<TestPage, TvMainPageViewModel>();
+            containerRegistry.RegisterForNavigation<ErrorPage>();
+            containerRegistry.RegisterForNavigation<LoginPage>();
+            containerRegistry.RegisterForNavigation<VideoPlayerPage>();
+            containerRegistry.RegisterForNavigation<LiveDetailPage, LiveDetailPageViewModel>();
+            containerRegistry.RegisterForNavigation<VodDetailPage, VodDetailPageViewModel>();
+            containerRegistry.RegisterForNavigation<ShowDetailForTvPage, ShowDetailForTvPageViewModel>();
+            containerRegistry.RegisterForNavigation<TvShowDetailPage>();
+
+            containerRegistry.RegisterDialog<ProgressDialog, ProgressDialogViewModel>("Processing");
+            containerRegistry.RegisterDialog<PremiumContentDialog, PremiumContentDialogViewModel>("PremiumContentDialog");
+            containerRegistry.RegisterDialog<RateusDialog, RateusDialogViewModel>("Rateus");
+            containerRegistry.RegisterDialog<ChromecastDialog, ChromecastDialogViewModel>();
         }
 
         protected override async void OnInitialized()
@@ -59,7 +112,7 @@ namespace Core.Ui.Prism
             {
                 entryTab = "NavigationPage|RadioPage";
             }
-            else if (currentCatalogType == CatalogType.OnDemand)
+            else if (currentCatalogType == CatalogType.Ondemand)
             {
                 entryTab = "NavigationPage|OndemandPage";
             }

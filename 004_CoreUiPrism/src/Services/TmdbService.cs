@@ -58,7 +58,7 @@ namespace Core.Ui.Prism.Business
                     BackdropUrl = item.GetImagePath("backdropPath", "w300"),
                     ReleaseDate = item.GetProperty("firstAirDate").GetDateTime(),
                     ContentCategory = item.GetString("type") == "Video"
-                    ? ContentMediaType.Tv_Movie : ContentMediaType.Tv_Show
+                    ? ContentMediaType.Video : ContentMediaType.TvSeries
                 });
             }
             return new ContentCollection(items)
@@ -127,7 +127,7 @@ namespace Core.Ui.Prism.Business
                         ReleaseDate = item.GetProperty("firstAirDate").GetDateTime(),
                         PublishDate = item.GetProperty("publishDate").GetDateTime(),
                         ContentCategory = item.GetString("type") == "Video"
-                          ? ContentMediaType.Tv_Movie : ContentMediaType.Tv_Show
+                          ? ContentMediaType.Video : ContentMediaType.TvSeries
                     });
                 }
                 _repo.Upsert(cachedTvsKey, new ContentCollectionEntity
@@ -229,7 +229,7 @@ namespace Core.Ui.Prism.Business
                     BackdropUrl = item.GetImagePath("backdropPath", backdropSize ?? "w300"),
                     ReleaseDate = item.GetProperty("firstAirDate").GetDateTime(),
                     ContentCategory = item.GetString("type") == "Video"
-                      ? ContentMediaType.Tv_Movie : ContentMediaType.Tv_Show
+                      ? ContentMediaType.Video : ContentMediaType.TvSeries
                 });
             }
             var outCol = new ContentCollection(items)
@@ -361,7 +361,7 @@ namespace Core.Ui.Prism.Business
                     BackdropUrl = item.GetImagePath("backdropPath", backdropSize ?? "w300"),
                     ReleaseDate = item.GetProperty("firstAirDate").GetDateTime(),
                     ContentCategory = item.GetString("type") == "Video"
-                      ? ContentMediaType.Tv_Movie : ContentMediaType.Tv_Show
+                      ? ContentMediaType.Video : ContentMediaType.TvSeries
                 });
             }
 
@@ -477,7 +477,7 @@ namespace Core.Ui.Prism.Business
                     Overview = item.GetString("overview"),
                     BackdropUrl = item.GetImagePath("stillPath", "w185"),
                     ReleaseDate = item.GetProperty("airDate").GetDateTime(),
-                    ContentCategory = ContentMediaType.Tv_Movie,
+                    ContentCategory = ContentMediaType.Video,
                     Runtime = item.GetProperty("runtime").GetInt32()
                 });
             }
@@ -507,7 +507,7 @@ namespace Core.Ui.Prism.Business
                     BackdropUrl = item.GetImagePath("backdropPath", "w300"),
                     ReleaseDate = item.GetProperty("firstAirDate").GetDateTime(),
                     ContentCategory = item.GetString("type") == "Video"
-                      ? ContentMediaType.Tv_Movie : ContentMediaType.Tv_Show
+                      ? ContentMediaType.Video : ContentMediaType.TvSeries
                 });
             }
             return new ContentCollection(items)
@@ -574,7 +574,7 @@ namespace Core.Ui.Prism.Business
             {
                 throw new ApiException(
                     _res.GetString("LooksLikeYouHaventAddedAnyItemYet"),
-                    AppErrorCode.NoContent);
+                    AppErrorCode.ResourceNotFound);
             }
             resp.EnsureSuccessStatusCode();
             var cacheETag = resp.Headers.ETag.ToString();
@@ -585,7 +585,7 @@ namespace Core.Ui.Prism.Business
             {
                 var thumb = "";
                 var title = "";
-                var cat = ContentMediaType.Live;
+                var cat = ContentMediaType.LiveVideo;
                 var mediaType = item.GetString("mediaType");
                 if (mediaType == "Live")
                 {
@@ -597,7 +597,7 @@ namespace Core.Ui.Prism.Business
                     title = item.GetString("originalName");
                     thumb = item.GetImagePath("posterPath", "w185");
                     cat = item.GetString("type") == "Video"
-                      ? ContentMediaType.Tv_Movie : ContentMediaType.Tv_Show;
+                      ? ContentMediaType.Video : ContentMediaType.TvSeries;
                 }
                 else if (mediaType == "Movie")
                 {
@@ -805,7 +805,7 @@ namespace Core.Ui.Prism.Business
                         ThumbUrl = item.GetImagePath("backdropPath", "w300"),
                         StartsAt = item.GetProperty("startsAt").GetDateTimeOffset(),
                         EndsAt = item.GetProperty("endsAt").GetDateTimeOffset(),
-                        ContentCategory = ContentMediaType.Live
+                        ContentCategory = ContentMediaType.LiveVideo
                     });
                 }
                 else if (mediaType == "Tv")
@@ -816,7 +816,7 @@ namespace Core.Ui.Prism.Business
                         Title = item.GetString("originalName"),
                         ThumbUrl = item.GetImagePath("backdropPath", "w300"),
                         ContentCategory = item.GetString("type") == "Video"
-                        ? ContentMediaType.Tv_Movie : ContentMediaType.Tv_Show
+                        ? ContentMediaType.Video : ContentMediaType.TvSeries
                     });
                 }
                 else if (mediaType == "Movie")

@@ -1,4 +1,3 @@
-using Core.Ui.Prism.Models;
 using Core.Ui.Prism.ViewModels;
 using Prism.Navigation;
 using Xamarin.Forms;
@@ -7,14 +6,8 @@ using TouchEffect.EventArgs;
 
 namespace Core.Ui.Prism.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class VodDetailPage : ContentPage, INavigationAware
 	{
-		public VodDetailPage()
-		{
-			InitializeComponent();
-		}
-
 		private void TouchEff_OnCompleted_Episodes(VisualElement sender, TouchCompletedEventArgs args)
 		{
 			UpdateMenuView(0);

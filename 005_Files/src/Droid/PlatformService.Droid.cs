@@ -3,7 +3,6 @@ using Android.Content.PM;
 using Android.OS;
 using Android.Views;
 using Droid.Services;
-using Core.Ui.Prism.Droid.Helpers;
 using Core.Ui.Prism.Services;
 using Droid.TV;
 using Xamarin.Essentials;

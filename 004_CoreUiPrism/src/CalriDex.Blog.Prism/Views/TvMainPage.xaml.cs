@@ -9,7 +9,7 @@ namespace Core.Ui.Prism.Views
         private Button FocusAreaLive;
         private Button FocusAreaOndemand;
 
-        private void InitializeComponent()
+        private void InitializeBasicComponent()
         {
             var liveItemTemplate = new DataTemplate(typeof(TrackpadLiveItem));
             var ondemandItemTemplate = new DataTemplate(typeof(TrackpadOndemandItem));

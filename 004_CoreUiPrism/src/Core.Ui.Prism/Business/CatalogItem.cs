@@ -29,6 +29,6 @@ namespace Core.Ui.Prism.Business
 
         public ContentMediaType ContentCategory { get; set; }
 
-        public bool IsLiveVideo => ContentCategory == ContentMediaType.Video;
+        public bool IsLiveVideo => ContentCategory == ContentMediaType.LiveVideo;
     }
 }

@@ -47,7 +47,7 @@ namespace Core.Ui.Prism.ViewModels
             {
                 ContentGroups?.Clear();
                 _conf = await _svcTmdb.GetAppConfig(await GetApiRequestParams());
-                var fetchTvChannels = SvcCatalog.FetchCatalog(CatalogType.Live, await GetApiRequestParams(), false, true);
+                var fetchTvChannels = SvcCatalog.FetchCatalog(CatalogType.LiveTv, await GetApiRequestParams(), false, true);
                 await Task.WhenAll(fetchTvChannels, RefreshFeaturedItems());
                 var cat = await fetchTvChannels;
                 PopulateVm(cat);
@@ -112,7 +112,7 @@ namespace Core.Ui.Prism.ViewModels
             {
                 await CombinedPolicy.ExecuteAsync(() => PlayOnChromecast(contentItem.ContentId, contentItem.Title, contentItem.ThumbUrl));
             }
-            else if (contentItem.ContentCategory == ContentMediaType.LiveTv)
+            else if (contentItem.ContentCategory == ContentMediaType.LiveVideo)
             {
                 if (!_conf.EnableCatchup || contentItem.StartsAt.HasValue)
                 {
@@ -149,10 +149,10 @@ namespace Core.Ui.Prism.ViewModels
 
         protected async Task RefreshCatalogItems()
         {
-            var cat = await SvcCatalog.FetchCatalog(CatalogType.Live, await GetApiRequestParams(), true, true);
+            var cat = await SvcCatalog.FetchCatalog(CatalogType.LiveTv, await GetApiRequestParams(), true, true);
             PopulateVm(cat);
 
-            cat = await SvcCatalog.FetchCatalog(CatalogType.Live, await GetApiRequestParams(), false, true);
+            cat = await SvcCatalog.FetchCatalog(CatalogType.LiveTv, await GetApiRequestParams(), false, true);
             PopulateVm(cat);
         }
 
@@ -184,7 +184,7 @@ namespace Core.Ui.Prism.ViewModels
 
         public override async void Initialize(INavigationParameters parameters)
         {
-            SvcApp.CurrentCatalogType = CatalogType.Live;
+            SvcApp.CurrentCatalogType = CatalogType.LiveTv;
             GoogleAnalyticsService.SendView("Catalog-Live");
             if (ContentGroups == null)
             {

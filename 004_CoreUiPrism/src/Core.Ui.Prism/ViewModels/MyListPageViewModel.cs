@@ -47,7 +47,7 @@ namespace Core.Ui.Prism.ViewModels
             {
                 await PlayOnChromecast(contentItem.ContentId, contentItem.Title, contentItem.ThumbUrl);
             }
-            else if (contentItem.ContentCategory == ContentMediaType.LiveTv)
+            else if (contentItem.ContentCategory == ContentMediaType.LiveVideo)
             {
                 if (!_conf.EnableCatchup)
                 {
@@ -141,7 +141,7 @@ namespace Core.Ui.Prism.ViewModels
                 var col = new ObservableCollection<ContentCollection>();
                 var myList = await _svcTmdb.GetMyList(await GetApiRequestParams());
 
-                var live = myList.Where(x => x.ContentCategory == ContentMediaType.LiveTv);
+                var live = myList.Where(x => x.ContentCategory == ContentMediaType.LiveVideo);
                 if (live.Any())
                 {
                     col.Add(new ContentCollection(live.ToArray())
@@ -150,7 +150,7 @@ namespace Core.Ui.Prism.ViewModels
                     });
                 }
 
-                var onDemand = myList.Where(x => x.ContentCategory != ContentMediaType.LiveTv && x.ContentCategory != ContentMediaType.TvSeries);
+                var onDemand = myList.Where(x => x.ContentCategory != ContentMediaType.LiveVideo && x.ContentCategory != ContentMediaType.TvSeries);
                 if (onDemand.Any())
                 {
                     col.Add(new ContentCollection(onDemand.ToArray())

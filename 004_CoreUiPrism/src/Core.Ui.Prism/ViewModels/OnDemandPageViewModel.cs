@@ -86,7 +86,7 @@ namespace Core.Ui.Prism.ViewModels
                 { "backdropUrl", contentItem.BackdropUrl },
                 { "releaseDate", contentItem.ReleaseDate },
                 { "isMovie", contentItem.ContentCategory == ContentMediaType.Movie },
-                { "hasTvSeasons", contentItem.ContentCategory != ContentMediaType.TvShow && contentItem.ContentCategory != ContentMediaType.Movie }
+                { "hasTvSeasons", contentItem.ContentCategory != ContentMediaType.Video && contentItem.ContentCategory != ContentMediaType.Movie }
             };
             await NavigationService.NavigateAsync("VodDetailPage", param);
         }
@@ -174,7 +174,7 @@ namespace Core.Ui.Prism.ViewModels
 
         public override async void Initialize(INavigationParameters parameters)
         {
-            SvcApp.CurrentCatalogType = CatalogType.OnDemand;
+            SvcApp.CurrentCatalogType = CatalogType.Ondemand;
             GoogleAnalytics.GoogleAnalyticsService.SendView("Catalog-Ondemand");
             if (ContentGroups == null)
             {

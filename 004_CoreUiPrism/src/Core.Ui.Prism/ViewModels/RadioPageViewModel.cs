@@ -188,19 +188,16 @@ namespace Core.Ui.Prism.ViewModels
                 contentList.Add(new ContentCollection(items) { Title = cat.CurrentSectionName });
 
                 if (cat.CurrentPage.Ad != null &&
-                    (cat.CurrentPage.Ad.Type == AdType.ArticleBottom ||
-                     cat.CurrentPage.Ad.Type == AdType.ArticleTop))
+                    cat.CurrentPage.Ad.Type == AdType.Banner)
                 {
                     adIndex = cat.CurrentPage.Ad.PlacementIndex;
                     ContentCollectionAdType adCollType;
                     switch (cat.CurrentPage.Ad.Type)
                     {
-                        case AdType.ArticleBottom:
-                        case AdType.ArticleTop:
+                        case AdType.Banner:
                             adCollType = ContentCollectionAdType.Banner;
                             break;
-                        case AdType.SidebarBottom:
-                        case AdType.SidebarTop:
+                        case AdType.Medium:
                             adCollType = ContentCollectionAdType.Native;
                             break;
                         default:
@@ -211,12 +208,10 @@ namespace Core.Ui.Prism.ViewModels
                     AdSize adSize;
                     switch (cat.CurrentPage.Ad.Type)
                     {
-                        case AdType.ArticleBottom:
-                        case AdType.ArticleTop:
+                        case AdType.Banner:
                             adSize = AdSize.Banner;
                             break;
-                        case AdType.SidebarBottom:
-                        case AdType.SidebarTop:
+                        case AdType.Medium:
                             adSize = AdSize.Medium;
                             break;
                         default:

@@ -91,7 +91,7 @@ namespace Core.Ui.Prism.ViewModels
                         break;
                     case ChromeCastService.State.Buffering:
                         break;
-                    case ChromeCastService.State.Ready:
+                    case ChromeCastService.State.Connected:
                         CastMessage = string.Format(_res.GetString(StringKeys.ReadyToCastOn),
                             Chromecast.DeviceName);
                         break;
@@ -131,7 +131,7 @@ namespace Core.Ui.Prism.ViewModels
             }
             catch (ApiException e)
             {
-                if (e.ErrorCode == AppErrorCode.MediaNotSupported)
+                if (e.ErrorCode == AppErrorCode.ContentNotSupported)
                 {
                     GoogleAnalyticsService.SendPlayEvent("Cast", "ContentNotSupported", $"{title}-{mediaId}");
                     await _dlg.DisplayAlertAsync("", AppResources.CastNotSupported, AppResources.Ok);

@@ -11,6 +11,7 @@ namespace Core.Ui.Prism.Views
 	{
         private void InitializeComponent()
         {
+            InitializeBasicComponent();
             var liveTemplate = new DataTemplate(LoadLiveTemplate);
             var ondemandTemplate = new DataTemplate(LoadOndemandTemplate);
             var templateSelector = new CatalogItemTemplateSelector

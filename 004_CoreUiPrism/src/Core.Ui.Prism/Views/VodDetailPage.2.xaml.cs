@@ -1,4 +1,5 @@
 using Core.Domain;
+using Core.Ui.Prism.Business;
 using Core.Ui.Prism.ViewModels;
 using FFImageLoading.Forms;
 using FFImageLoading.Transformations;
@@ -9,10 +10,7 @@ namespace Core.Ui.Prism.Views
 {
     public partial class VodDetailPage : ContentPage, INavigationAware
     {
-        public VodDetailPage()
-        {
-            InitializeComponent();
-        }
+        private object CreateCatalogItemView() => MoreLikeThisDetailTemplate.CreateContent();
 
         DataTemplate MoreLikeThisDetailTemplate => new DataTemplate(() =>
         {
@@ -50,7 +48,7 @@ namespace Core.Ui.Prism.Views
                 DownsampleToViewSize = true,
                 Aspect = Aspect.AspectFill
             };
-            cachedImage.SetBinding(CachedImage.SourceProperty, new Binding {Path = nameof(Catalog.ThumbUrl)});
+            cachedImage.SetBinding(CachedImage.SourceProperty, new Binding {Path = nameof(CatalogItem.ThumbUrl)});
 
             var label = new Label
             {
@@ -61,7 +59,7 @@ namespace Core.Ui.Prism.Views
                 LineBreakMode = LineBreakMode.TailTruncation,
                 HorizontalTextAlignment = TextAlignment.Center
             };
-            label.SetBinding(Label.TextProperty, new Binding {Path = nameof(Catalog.Title)});
+            label.SetBinding(Label.TextProperty, new Binding {Path = nameof(CatalogItem.Title)});
 
             container.Children.Add(cachedImage);
             container.Children.Add(label);

@@ -12,5 +12,13 @@ namespace Core.Ui.Prism.Views
         {
             InitializeComponent();
         }
+
+        private object CreateYoutubeItemView()
+        {
+            var row = new ContentPage().LoadFromXaml(typeof(VodDetailPage));
+            var view = row.Content;
+            row.Content = null;
+            return view;
+        }
      }
 }

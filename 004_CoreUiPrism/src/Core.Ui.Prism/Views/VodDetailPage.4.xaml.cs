@@ -9,10 +9,11 @@ using Xamarin.Forms.Xaml;
 namespace Core.Ui.Prism.Views
 {
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class VodDetailPage : ContentPage, INavigationAware
     {
         #region View Template
+
+        private object CreateTvEpisodeView() => LoadDataTemplate();
 
         private object LoadDataTemplate()
         {

@@ -11,10 +11,19 @@ using Core.Ui.Prism.Localization;
 
 namespace Core.Ui.Prism.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-
     public partial class VodDetailPage : ContentPage, INavigationAware, INavigatedAware
     {
+        private DataTemplate CatalogItemTemplate;
+        private DataTemplate YoutubeItemTemplate;
+        private DataTemplate TvEpisodeTemplate;
+        private Controls.AdControl AdControl;
+        private StackLayout MenuMore;
+        private StackLayout MenuEpisodes;
+        private StackLayout MenuMoreLikeThis;
+        private BoxView HighLightEpisodes;
+        private BoxView HighLightMoreLikeThis;
+        private CollectionView MainColView;
+
         private void InitializeComponent()
         {
             CatalogItemTemplate = new DataTemplate(CreateCatalogItemView);

@@ -6,7 +6,7 @@ namespace Core.Ui.Prism.Views.Templates
 {
     public partial class TrackpadOndemandItem
     {
-        public static readonly BindableProperty OnAdSelectCommandProperty = BindableProperty.Create("OnSelectCommand", typeof(ICommand), typeof(TrackpadLiveItem));
+        public static readonly BindableProperty OnAdSelectCommandProperty = BindableProperty.Create("OnSelectCommand", typeof(ICommand), typeof(TrackpadOndemandItem));
 
         public ICommand OnSelectCommand
         {

@@ -1,3 +1,4 @@
+using Core.Ui.Prism.Views.Templates;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -9,6 +10,18 @@ namespace Core.Ui.Prism.Views
         public TvMainPage ()
         {
             InitializeComponent ();
+        }
+
+        private object LoadLiveTemplate() => new TrackpadLiveItem();
+
+        private object LoadOndemandTemplate() => new TrackpadOndemandItem();
+
+        private object LoadContentGroupTemplate()
+        {
+            var group = new ContentPage { Resources = Resources }.LoadFromXaml(typeof(TvMainPage));
+            var view = group.Content;
+            group.Content = null;
+            return view;
         }
     }
 }

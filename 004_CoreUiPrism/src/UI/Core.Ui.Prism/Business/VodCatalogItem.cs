@@ -1,5 +1,4 @@
 using Core.Domain.Models;
-using Core.Domain.Models.Menu;
 using System;
 
 namespace Core.Ui.Prism.Business

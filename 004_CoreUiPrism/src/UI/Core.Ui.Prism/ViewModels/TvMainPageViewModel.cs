@@ -121,8 +121,8 @@ namespace Core.Ui.Prism.ViewModels
 
             LiveTvCommand = new DelegateCommand(async () =>
             {
-                if (SvcApp.CurrentCatalogType is CatalogType.Tv) return;
-                SvcApp.CurrentCatalogType = CatalogType.Tv;
+                if (SvcApp.CurrentCatalogType is CatalogType.LiveTv) return;
+                SvcApp.CurrentCatalogType = CatalogType.LiveTv;
                 await RefreshItems();
             });
 
@@ -163,7 +163,7 @@ namespace Core.Ui.Prism.ViewModels
         {
             var paginationParams = await GetApiRequestParams();
 
-            var catalog = await SvcCatalog.FetchCatalog(CatalogType.Tv, await GetApiRequestParams());
+            var catalog = await SvcCatalog.FetchCatalog(CatalogType.LiveTv, await GetApiRequestParams());
             var collections = new List<ContentCollection>();
             do
             {
@@ -185,11 +185,11 @@ namespace Core.Ui.Prism.ViewModels
         private async Task RefreshItems()
         {
             IsBusy = true;
-            IsLiveCatalog = SvcApp.CurrentCatalogType is CatalogType.Tv;
+            IsLiveCatalog = SvcApp.CurrentCatalogType is CatalogType.LiveTv;
 
             await CombinedPolicy.ExecuteAsync(async () =>
             {
-                if (SvcApp.CurrentCatalogType is CatalogType.Tv)
+                if (SvcApp.CurrentCatalogType is CatalogType.LiveTv)
                 {
                     await RefreshLiveItems();
                 }
@@ -224,12 +224,12 @@ namespace Core.Ui.Prism.ViewModels
 
             await CombinedPolicy.ExecuteAsync(async () =>
             {
-                if (contentItem.ContentCategory is ContentMediaType.TvBroadcast)
+                if (contentItem.ContentCategory is ContentMediaType.LiveVideo)
                 {
                     var mediaObject = await SvcCatalog.GetMediaObject(contentItem.ContentId, await GetApiRequestParams());
                     await NavigateToVideoPlayer(contentItem.ContentId, contentItem.Title, mediaObject);
                 }
-                else if (contentItem.ContentCategory is ContentMediaType.TvShow)
+                else if (contentItem.ContentCategory is ContentMediaType.TvSeries)
                 {
                     var navParams = new NavigationParameters
                     {

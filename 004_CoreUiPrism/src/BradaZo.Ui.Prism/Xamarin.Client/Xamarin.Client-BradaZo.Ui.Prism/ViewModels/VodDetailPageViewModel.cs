@@ -132,7 +132,7 @@ namespace Core.Ui.Prism.ViewModels
                     { "backdropUrl", contentItem.BackdropUrl},
                     { "releaseDate", contentItem.ReleaseDate},
                     { "isMovie", (contentItem.ContentCategory == ContentMediaType.Movie) },
-                    { "hasTvSeasons", (contentItem.ContentCategory != ContentMediaType.Channel && (contentItem.ContentCategory != ContentMediaType.Movie)) },
+                    { "hasTvSeasons", (contentItem.ContentCategory != ContentMediaType.Video && (contentItem.ContentCategory != ContentMediaType.Movie)) },
                     { "isYoutube",  (contentItem.ContentId?.StartsWith("yt_") )},
                 };
                 await NavigationService.NavigateAsync("VodDetailPage", navParams);

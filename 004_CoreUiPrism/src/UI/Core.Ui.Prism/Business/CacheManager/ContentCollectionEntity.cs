@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Core.Domain.Models.Menu;
 
 namespace Core.Ui.Prism.Business.CacheManager
 {

@@ -1,4 +1,3 @@
-using Core.Domain.Enums;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

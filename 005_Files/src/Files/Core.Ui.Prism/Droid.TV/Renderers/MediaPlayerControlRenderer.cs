@@ -24,6 +24,9 @@ using static Com.Google.Android.Exoplayer2.Audio.AudioAttributes;
 
 using TrackGroupArray = Com.Google.Android.Exoplayer2.Source.TrackGroupArray;
 using ExoPlayer = Com.Google.Android.Exoplayer2.SimpleExoPlayer;
+using Uri = Android.Net.Uri;
+
+[assembly: ExportRenderer(typeof(MediaPlayerControl), typeof(Droid.TV.Renderers.MediaPlayerControlRenderer))]
 
 namespace Droid.TV.Renderers
 {
@@ -214,7 +217,7 @@ namespace Droid.TV.Renderers
 		{
 			switch (playerCommand)
 			{
-				case MediaPlayerControl.PlayerCommand.Start:
+				case MediaPlayerControl.PlayerCommand.ResumePlayer:
 				{
 					PreparePlayer();
 					_player.PlayWhenReady = true;
@@ -222,7 +225,7 @@ namespace Droid.TV.Renderers
 					PrepareMedia();
 					break;
 				}
-				case MediaPlayerControl.PlayerCommand.Stop:
+				case MediaPlayerControl.PlayerCommand.SuspendPlayer:
 				{
 					ReleasePlayer();
 					break;
@@ -275,7 +278,7 @@ namespace Droid.TV.Renderers
 			if (isLoading)
 			{
 				// is FIRST loading
-				if (string.IsNullOrEmpty(Element.VastTag) && Element.CurrentState == MediaPlayerControl.PlayerState.Started)
+				if (string.IsNullOrEmpty(Element.VastTag) && Element.CurrentState == MediaPlayerControl.PlayerState.Ready)
 				{
 					Element.CurrentState = MediaPlayerControl.PlayerState.Opening;
 				}
@@ -370,7 +373,7 @@ namespace Droid.TV.Renderers
 					if (!_stopReadyFire)
 					{
 						_stopReadyFire = true;
-						Element.OnPlayerStateChanged?.Execute(MediaPlayerControl.PlayerState.Started);
+						Element.OnPlayerStateChanged?.Execute(MediaPlayerControl.PlayerState.Ready);
 					}
 					break;
 				case Com.Google.Android.Exoplayer2.Player.StateEnded:

@@ -1,0 +1,7 @@
+namespace Core.Ui.Prism.Localization
+{
+    public class GeneralResources
+    {
+        public static string Overview = "Overview";
+    }
+}

@@ -1,0 +1,6 @@
+namespace Core.Ui.Prism.ViewModels
+{
+    public interface IAbracadabra
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Core.Ui.Prism.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class LiveDetailPage : ContentPage
+    {
+        public LiveDetailPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,88 @@
+// Stand-in for GoogleCast: receiver discovery, IReceiver, ISender and Sender over the in-memory device.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using GoogleCast.Channels;
+
+namespace GoogleCast
+{
+    public interface IReceiver
+    {
+        string FriendlyName { get; }
+    }
+
+    public class DeviceLocator
+    {
+        public Task<IEnumerable<IReceiver>> FindReceiversAsync()
+        {
+            return Task.FromResult<IEnumerable<IReceiver>>(CastDevice.All.Cast<IReceiver>().ToList());
+        }
+    }
+
+    public interface ISender
+    {
+        event EventHandler Disconnected;
+
+        Task ConnectAsync(IReceiver receiver);
+
+        Task LaunchAsync(string applicationId);
+
+        TChannel GetChannel<TChannel>();
+
+        void Disconnect();
+    }
+
+    public class Sender : ISender
+    {
+        private readonly List<object> _channels = new List<object>();
+
+        public Sender()
+        {
+            _channels.Add(new ReceiverChannel(this));
+            _channels.Add(new MediaChannel(this));
+        }
+
+        public event EventHandler Disconnected;
+
+        public CastDevice Device { get; private set; }
+
+        public Task ConnectAsync(IReceiver receiver)
+        {
+            Device = receiver as CastDevice
+                ?? throw new InvalidOperationException($"Receiver '{receiver?.FriendlyName}' cannot be reached");
+            return Task.CompletedTask;
+        }
+
+        public Task LaunchAsync(string applicationId)
+        {
+            var device = ConnectedDevice();
+            if (device.RunningAppId != applicationId)
+            {
+                device.Stop();
+                device.RunningAppId = applicationId;
+            }
+            return Task.CompletedTask;
+        }
+
+        public TChannel GetChannel<TChannel>()
+        {
+            return _channels.OfType<TChannel>().First();
+        }
+
+        public void Disconnect()
+        {
+            if (Device == null)
+            {
+                return;
+            }
+            Device = null;
+            Disconnected?.Invoke(this, EventArgs.Empty);
+        }
+
+        internal CastDevice ConnectedDevice()
+        {
+            return Device ?? throw new InvalidOperationException("Sender is not connected");
+        }
+    }
+}

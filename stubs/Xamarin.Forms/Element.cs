@@ -1,0 +1,450 @@
+// Stand-in for Xamarin.Forms: the element tree (Parent, BindingContext inheritance, resources, implicit styles, dynamic resources, names), effects and behaviors.
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using Xamarin.Forms.Internals;
+
+namespace Xamarin.Forms
+{
+    // A list that tells its owner about added and removed items.
+    internal class ItemList<T> : ObservableCollection<T>
+    {
+        private readonly Action<T> _added;
+        private readonly Action<T> _removed;
+
+        public ItemList(Action<T> added, Action<T> removed)
+        {
+            _added = added;
+            _removed = removed;
+        }
+
+        protected override void InsertItem(int index, T item)
+        {
+            base.InsertItem(index, item);
+            _added?.Invoke(item);
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            var item = this[index];
+            base.RemoveItem(index);
+            _removed?.Invoke(item);
+        }
+
+        protected override void SetItem(int index, T item)
+        {
+            var old = this[index];
+            base.SetItem(index, item);
+            _removed?.Invoke(old);
+            _added?.Invoke(item);
+        }
+
+        protected override void ClearItems()
+        {
+            var old = this.ToList();
+            base.ClearItems();
+            foreach (var item in old)
+            {
+                _removed?.Invoke(item);
+            }
+        }
+    }
+
+    public abstract class Element : BindableObject
+    {
+        private Element _parent;
+        private readonly List<Element> _children = new List<Element>();
+        private Style _implicitStyle;
+        private Style _appliedStyle;
+        internal ResourceDictionary _resources;
+
+        protected Element()
+        {
+            Effects = new ItemList<Effect>(e => e.AttachTo(this), e => e.DetachFrom(this));
+            RefreshStyle();
+        }
+
+        public string StyleId { get; set; }
+
+        public IList<Effect> Effects { get; }
+
+        public Element Parent
+        {
+            get => _parent;
+            set
+            {
+                if (_parent == value)
+                {
+                    return;
+                }
+                _parent?._children.Remove(this);
+                _parent = value;
+                if (value != null && !value._children.Contains(this))
+                {
+                    value._children.Add(this);
+                }
+                SetInheritedBindingContext(value?.BindingContext);
+                OnParentSet();
+                TreeChanged();
+                OnPropertyChanged(nameof(Parent));
+            }
+        }
+
+        internal IReadOnlyList<Element> LogicalChildren => _children;
+
+        // What the text screen walks: the children a person would see under this element.
+        internal virtual IEnumerable<Element> ShownChildren => _children.Where(c => !(c is GestureRecognizer));
+
+        internal void AddLogicalChild(Element child)
+        {
+            if (child != null)
+            {
+                child.Parent = this;
+            }
+        }
+
+        internal void RemoveLogicalChild(Element child)
+        {
+            if (child != null && child._parent == this)
+            {
+                child.Parent = null;
+            }
+        }
+
+        protected virtual void OnParentSet()
+        {
+        }
+
+        protected override void OnBindingContextChanged()
+        {
+            var context = BindingContext;
+            foreach (var child in _children.ToList())
+            {
+                child.SetInheritedBindingContext(context);
+            }
+            base.OnBindingContextChanged();
+        }
+
+        internal override void OnAncestorContextChanged()
+        {
+            base.OnAncestorContextChanged();
+            foreach (var child in _children.ToList())
+            {
+                child.OnAncestorContextChanged();
+            }
+        }
+
+        // Ancestors or resources changed: re-resolve implicit style, dynamic resources and relative bindings below.
+        internal void TreeChanged()
+        {
+            RefreshStyle();
+            RefreshDynamicResources();
+            ApplyBindings(true);
+            foreach (var child in _children.ToList())
+            {
+                child.TreeChanged();
+            }
+        }
+
+        public object FindByName(string name)
+        {
+            for (var e = this; e != null; e = e.Parent)
+            {
+                var scope = NameScope.GetNameScope(e);
+                if (scope != null)
+                {
+                    return scope.FindByName(name);
+                }
+            }
+            return null;
+        }
+
+        public void SetDynamicResource(BindableProperty property, string key)
+        {
+            var slot = GetSlot(property, true);
+            slot.Binding?.Detach();
+            slot.Binding = null;
+            slot.DynamicKey = key;
+            if (TryGetResource(key, out var value))
+            {
+                SetValueKeepDynamic(property, value);
+            }
+        }
+
+        public void RemoveDynamicResource(BindableProperty property)
+        {
+            var slot = GetSlot(property, false);
+            if (slot != null)
+            {
+                slot.DynamicKey = null;
+            }
+        }
+
+        private void RefreshDynamicResources()
+        {
+            foreach (var pair in Slots)
+            {
+                var key = pair.Value.DynamicKey;
+                if (key != null && TryGetResource(key, out var value) && !Equals(GetValue(pair.Key), value))
+                {
+                    SetValueKeepDynamic(pair.Key, value);
+                    pair.Value.DynamicKey = key;
+                }
+            }
+        }
+
+        // Resource lookup from this element up to the Application, then the built-in Device.Styles.
+        internal bool TryGetResource(string key, out object value)
+        {
+            Element last = null;
+            for (var e = this; e != null; e = e.Parent)
+            {
+                if (e._resources != null && e._resources.TryGetValue(key, out value))
+                {
+                    return true;
+                }
+                last = e;
+            }
+            var app = Application.Current;
+            if (app != null && last != app && app._resources != null && app._resources.TryGetValue(key, out value))
+            {
+                return true;
+            }
+            return Device.Styles.TryGet(key, out value);
+        }
+
+        internal void ResourcesChanged()
+        {
+            TreeChanged();
+        }
+
+        // Explicit Style wins over the implicit one keyed by the type name (base types only with ApplyToDerivedTypes).
+        internal Style ExplicitStyle => this is VisualElement ? GetValue(VisualElement.StyleProperty) as Style : null;
+
+        internal void RefreshStyle()
+        {
+            _implicitStyle = FindImplicitStyle();
+            var style = ExplicitStyle ?? _implicitStyle;
+            if (style == _appliedStyle)
+            {
+                return;
+            }
+            _appliedStyle?.Unapply(this);
+            _appliedStyle = style;
+            style?.Apply(this);
+        }
+
+        private Style FindImplicitStyle()
+        {
+            for (var type = GetType(); type != null && type != typeof(Element); type = type.BaseType)
+            {
+                if (TryGetResource(type.FullName, out var found) && found is Style style && style.TargetType != null && style.TargetType.IsInstanceOfType(this)
+                    && (type == GetType() || style.ApplyToDerivedTypes))
+                {
+                    return style;
+                }
+            }
+            return null;
+        }
+    }
+
+    public static class NameScopeExtensions
+    {
+        public static T FindByName<T>(this Element element, string name)
+        {
+            return (T)element.FindByName(name);
+        }
+    }
+
+    public class FocusEventArgs : EventArgs
+    {
+        public FocusEventArgs(VisualElement visualElement, bool isFocused)
+        {
+            VisualElement = visualElement;
+            IsFocused = isFocused;
+        }
+
+        public VisualElement VisualElement { get; }
+
+        public bool IsFocused { get; }
+    }
+
+    public class Effect
+    {
+        public Element Element { get; private set; }
+
+        public bool IsAttached => Element != null;
+
+        public string ResolveId { get; protected set; }
+
+        internal void AttachTo(Element element)
+        {
+            Element = element;
+            OnAttached();
+        }
+
+        internal void DetachFrom(Element element)
+        {
+            OnDetached();
+            Element = null;
+        }
+
+        protected virtual void OnAttached()
+        {
+        }
+
+        protected virtual void OnDetached()
+        {
+        }
+    }
+
+    public class RoutingEffect : Effect
+    {
+        protected RoutingEffect(string effectId)
+        {
+            ResolveId = effectId;
+        }
+    }
+
+    public abstract class Behavior : BindableObject
+    {
+        protected Behavior() : this(typeof(BindableObject))
+        {
+        }
+
+        internal Behavior(Type associatedType)
+        {
+            AssociatedType = associatedType;
+        }
+
+        protected Type AssociatedType { get; }
+
+        internal void AttachTo(BindableObject bindable) => OnAttachedTo(bindable);
+
+        internal void DetachFrom(BindableObject bindable) => OnDetachingFrom(bindable);
+
+        protected virtual void OnAttachedTo(BindableObject bindable)
+        {
+        }
+
+        protected virtual void OnDetachingFrom(BindableObject bindable)
+        {
+        }
+    }
+
+    public abstract class Behavior<T> : Behavior where T : BindableObject
+    {
+        protected Behavior() : base(typeof(T))
+        {
+        }
+
+        protected override void OnAttachedTo(BindableObject bindable)
+        {
+            base.OnAttachedTo(bindable);
+            OnAttachedTo((T)bindable);
+        }
+
+        protected virtual void OnAttachedTo(T bindable)
+        {
+        }
+
+        protected override void OnDetachingFrom(BindableObject bindable)
+        {
+            OnDetachingFrom((T)bindable);
+            base.OnDetachingFrom(bindable);
+        }
+
+        protected virtual void OnDetachingFrom(T bindable)
+        {
+        }
+    }
+
+    public interface IGestureRecognizer
+    {
+    }
+
+    public class GestureRecognizer : Element, IGestureRecognizer
+    {
+    }
+
+    public sealed class TapGestureRecognizer : GestureRecognizer
+    {
+        public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(System.Windows.Input.ICommand), typeof(TapGestureRecognizer));
+        public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(TapGestureRecognizer));
+        public static readonly BindableProperty NumberOfTapsRequiredProperty = BindableProperty.Create(nameof(NumberOfTapsRequired), typeof(int), typeof(TapGestureRecognizer), 1);
+
+        public System.Windows.Input.ICommand Command
+        {
+            get => (System.Windows.Input.ICommand)GetValue(CommandProperty);
+            set => SetValue(CommandProperty, value);
+        }
+
+        public object CommandParameter
+        {
+            get => GetValue(CommandParameterProperty);
+            set => SetValue(CommandParameterProperty, value);
+        }
+
+        public int NumberOfTapsRequired
+        {
+            get => (int)GetValue(NumberOfTapsRequiredProperty);
+            set => SetValue(NumberOfTapsRequiredProperty, value);
+        }
+
+        public event EventHandler Tapped;
+
+        internal void SendTapped(View sender)
+        {
+            var parameter = CommandParameter;
+            if (Command != null && Command.CanExecute(parameter))
+            {
+                Command.Execute(parameter);
+            }
+            Tapped?.Invoke(sender, EventArgs.Empty);
+        }
+    }
+}
+
+namespace Xamarin.Forms.Internals
+{
+    public interface INameScope
+    {
+        object FindByName(string name);
+
+        void RegisterName(string name, object scopedElement);
+
+        void UnregisterName(string name);
+    }
+
+    // x:Name registry of one XAML root; Element.FindByName asks the nearest one up the tree.
+    public class NameScope : INameScope
+    {
+        public static readonly BindableProperty NameScopeProperty = BindableProperty.CreateAttached("NameScope", typeof(INameScope), typeof(NameScope));
+
+        private readonly Dictionary<string, object> _names = new Dictionary<string, object>();
+
+        public static INameScope GetNameScope(BindableObject bindable) => (INameScope)bindable.GetValue(NameScopeProperty);
+
+        public static void SetNameScope(BindableObject bindable, INameScope value)
+        {
+            if (bindable.GetValue(NameScopeProperty) == null)
+            {
+                bindable.SetValue(NameScopeProperty, value);
+            }
+        }
+
+        public object FindByName(string name) => _names.TryGetValue(name, out var value) ? value : null;
+
+        public void RegisterName(string name, object scopedElement)
+        {
+            if (_names.ContainsKey(name))
+            {
+                throw new ArgumentException($"An element with the name \"{name}\" already exists in this NameScope");
+            }
+            _names[name] = scopedElement;
+        }
+
+        public void UnregisterName(string name) => _names.Remove(name);
+    }
+}
