@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Forms.Platform.Android: Forms.Init, which registers the exported renderers and runs one per shown element.
+// Stand-in for Xamarin.Forms.Platform.Android: Forms.Init, which registers the exported renderers and runs one per element on screen.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -12,6 +12,7 @@ namespace Xamarin.Forms
     {
         private static readonly Dictionary<Type, Type> RendererTypes = new Dictionary<Type, Type>();
         private static readonly Dictionary<Element, IElementRenderer> Renderers = new Dictionary<Element, IElementRenderer>();
+        private static readonly HashSet<Element> Shown = new HashSet<Element>();
 
         public static bool IsInitialized { get; private set; }
 
@@ -55,33 +56,81 @@ namespace Xamarin.Forms
             return null;
         }
 
-        // The element came on screen: its renderer is made with the activity and given the element.
+        // An element came on screen: it and the hidden elements under it (a device renders those too) get their renderers.
         private static void OnElementShown(Element element)
         {
-            var rendererType = RendererFor(element.GetType());
-            if (rendererType == null)
-                return;
-            IElementRenderer renderer;
             lock (Renderers)
             {
-                if (Renderers.ContainsKey(element))
-                    return;
-                renderer = (IElementRenderer)Activator.CreateInstance(rendererType, Context);
-                Renderers[element] = renderer;
+                Shown.Add(element);
+                Attach(element);
+                foreach (var child in ChildrenOf(element))
+                {
+                    if (child is VisualElement visual && !visual.IsVisible)
+                        AttachAll(child);
+                }
             }
+        }
+
+        // An element went: renderers no longer under anything shown are disposed.
+        private static void OnElementHidden(Element element)
+        {
+            var gone = new List<IElementRenderer>();
+            lock (Renderers)
+            {
+                Shown.Remove(element);
+                foreach (var attached in new List<Element>(Renderers.Keys))
+                {
+                    if (!IsUnderShown(attached))
+                    {
+                        gone.Add(Renderers[attached]);
+                        Renderers.Remove(attached);
+                    }
+                }
+            }
+            foreach (var renderer in gone)
+                renderer.Dispose();
+        }
+
+        private static void AttachAll(Element element)
+        {
+            Attach(element);
+            foreach (var child in ChildrenOf(element))
+                AttachAll(child);
+        }
+
+        private static void Attach(Element element)
+        {
+            var rendererType = RendererFor(element.GetType());
+            if (rendererType == null || Renderers.ContainsKey(element))
+                return;
+            var renderer = (IElementRenderer)Activator.CreateInstance(rendererType, Context);
+            Renderers[element] = renderer;
             renderer.SetElement(element);
         }
 
-        // The element went: its renderer is disposed.
-        private static void OnElementHidden(Element element)
+        private static bool IsUnderShown(Element element)
         {
-            IElementRenderer renderer;
-            lock (Renderers)
+            for (var e = element; e != null; e = e.Parent)
             {
-                if (!Renderers.Remove(element, out renderer))
-                    return;
+                if (Shown.Contains(e))
+                    return true;
             }
-            renderer.Dispose();
+            return false;
+        }
+
+        private static IEnumerable<Element> ChildrenOf(Element element)
+        {
+            switch (element)
+            {
+                case Layout<View> layout:
+                    return layout.Children;
+                case ContentView contentView when contentView.Content != null:
+                    return new Element[] { contentView.Content };
+                case ScrollView scrollView when scrollView.Content != null:
+                    return new Element[] { scrollView.Content };
+                default:
+                    return Array.Empty<Element>();
+            }
         }
     }
 }

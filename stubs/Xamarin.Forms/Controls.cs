@@ -92,6 +92,8 @@ namespace Xamarin.Forms
 
         internal abstract ICommand CommandValue { get; }
 
+        internal bool HasHandler => CommandValue != null || Clicked != null;
+
         internal abstract object CommandParameterValue { get; }
 
         internal void HookCommand()

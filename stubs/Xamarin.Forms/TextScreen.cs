@@ -489,7 +489,7 @@ namespace Xamarin.Forms
             }
             switch (e)
             {
-                case CommandView command:
+                case CommandView command when command.HasHandler:
                     if (!command.CanExecute)
                     {
                         return false;

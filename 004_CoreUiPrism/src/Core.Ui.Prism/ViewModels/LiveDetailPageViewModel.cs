@@ -180,7 +180,7 @@ namespace Core.Ui.Prism.ViewModels
                 }
             });
             
-            await CombinedPolicy.ExecuteAsync(async () => CollectionItems = await _svcTmdb.GetCatchupTvShows(ContentId, await GetApiRequestParams()));
+            await CombinedPolicy.ExecuteAsync(async () => { CollectionItems = await _svcTmdb.GetCatchupTvShows(ContentId, await GetApiRequestParams()); });
 
             await IgnoreAllPolicy.ExecuteAsync(async () => await SvcCatalog.PreloadMediaObject(ContentId, await GetApiRequestParams()));
         }

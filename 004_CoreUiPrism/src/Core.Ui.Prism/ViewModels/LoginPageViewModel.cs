@@ -64,12 +64,9 @@ namespace Core.Ui.Prism.ViewModels
             catch (Exception e)
             {
                 Crashes.TrackError(e);
+                IsBusy = false;
                 await _dlg.DisplayAlertAsync(LocalResource.GetString("SignIn"), LocalResource.GetString("ThereWasAnError"),
                     LocalResource.GetString(StringKeys.Ok));
-            }
-            finally
-            {
-                IsBusy = false;
             }
         }
     }
