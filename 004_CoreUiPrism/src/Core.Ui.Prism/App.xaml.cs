@@ -76,7 +76,7 @@ namespace Core.Ui.Prism
             containerRegistry.RegisterForNavigation<MyListPage, MyListPageViewModel>();
             containerRegistry.RegisterForNavigation<TvMainPage, TvMainPageViewModel>();
             containerRegistry.RegisterForNavigation<TestPage, TvMainPageViewModel>();
-            containerRegistry.RegisterForNavigation<ErrorPage>();
+            containerRegistry.RegisterForNavigation<ErrorPage, PremiumContentViewModel>();
             containerRegistry.RegisterForNavigation<LoginPage>();
             containerRegistry.RegisterForNavigation<VideoPlayerPage>();
             containerRegistry.RegisterForNavigation<LiveDetailPage, LiveDetailPageViewModel>();
