@@ -105,8 +105,7 @@ namespace Host
                 Thread.Sleep(300);
                 var next = Render(notices);
                 process.Refresh();
-                var idle = (process.TotalProcessorTime - cpu).TotalMilliseconds < 30;
-                Console.Error.WriteLine($"dbg cpu={(process.TotalProcessorTime - cpu).TotalMilliseconds} req={Interlocked.Read(ref _activeRequests)} same={next == screen}");
+                var idle = (process.TotalProcessorTime - cpu).TotalMilliseconds < 15;
                 if (next == screen && idle && Interlocked.Read(ref _activeRequests) == 0)
                     break;
                 screen = next;

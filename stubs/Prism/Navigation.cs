@@ -69,6 +69,8 @@ namespace Prism.Navigation
         private readonly IContainerProvider _container;
         private readonly Application _application;
         private bool _navigating;
+        private int _creating;
+        private readonly List<Func<Task>> _deferred = new List<Func<Task>>();
 
         public PageNavigationService(IContainerProvider container, Application application)
         {
@@ -150,15 +152,35 @@ namespace Prism.Navigation
             // Every segment gets its own query (only the last has one here) plus the given parameters.
             var pages = new List<Page>();
             var segmentParameters = new List<INavigationParameters>();
-            for (var i = 0; i < names.Length; i++)
+            // A page navigating from its Initialize, before it is shown: as Forms queues pushes of a page not yet shown, go once it is.
+            lock (_deferred)
             {
-                var navParameters = new NavigationParameters(i == names.Length - 1 && queryStart >= 0 ? uri.Substring(queryStart + 1) : null);
-                foreach (var pair in parameters ?? new NavigationParameters())
+                if (_creating > 0)
                 {
-                    navParameters.Add(pair.Key, pair.Value);
+                    _deferred.Add(() => Navigate(source, uri, parameters, useModalNavigation));
+                    return;
                 }
-                segmentParameters.Add(navParameters);
-                pages.Add(CreatePage(names[i], navParameters));
+                _creating++;
+            }
+            try
+            {
+                for (var i = 0; i < names.Length; i++)
+                {
+                    var navParameters = new NavigationParameters(i == names.Length - 1 && queryStart >= 0 ? uri.Substring(queryStart + 1) : null);
+                    foreach (var pair in parameters ?? new NavigationParameters())
+                    {
+                        navParameters.Add(pair.Key, pair.Value);
+                    }
+                    segmentParameters.Add(navParameters);
+                    pages.Add(CreatePage(names[i], navParameters));
+                }
+            }
+            finally
+            {
+                lock (_deferred)
+                {
+                    _creating--;
+                }
             }
 
             // Later segments go into the NavigationPage before them, else they are pushed modally once shown.
@@ -209,6 +231,17 @@ namespace Prism.Navigation
                     await _application.MainPage.Navigation.PushModalAsync(pages[i]);
                 }
                 NavigatedTo(pages[i], segmentParameters[i]);
+            }
+
+            List<Func<Task>> deferred;
+            lock (_deferred)
+            {
+                deferred = _deferred.ToList();
+                _deferred.Clear();
+            }
+            foreach (var next in deferred)
+            {
+                await next();
             }
         }
 

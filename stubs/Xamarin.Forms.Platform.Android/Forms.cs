@@ -1,6 +1,7 @@
 // Stand-in for Xamarin.Forms.Platform.Android: Forms.Init, which registers the exported renderers and runs one per element on screen.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Android.App;
 using Android.OS;
@@ -63,7 +64,8 @@ namespace Xamarin.Forms
             {
                 Shown.Add(element);
                 Attach(element);
-                foreach (var child in ChildrenOf(element))
+                // its hidden siblings too: a list may have added them with it
+                foreach (var child in ChildrenOf(element).Concat(element.Parent == null ? Array.Empty<Element>() : ChildrenOf(element.Parent)))
                 {
                     if (child is VisualElement visual && !visual.IsVisible)
                         AttachAll(child);

@@ -477,6 +477,17 @@ namespace Xamarin.Forms
                 {
                     return true;
                 }
+                // A view that takes no tap lets it through to a Button beneath it in its Grid cell (TV focus areas under their labels).
+                if (e.Parent is Grid grid && e is View shown)
+                {
+                    var beneath = grid.Children.Take(grid.Children.IndexOf(shown)).Reverse().OfType<Button>()
+                        .FirstOrDefault(b => b.IsVisible && !b.InputTransparent
+                            && Grid.GetRow(b) == Grid.GetRow(shown) && Grid.GetColumn(b) == Grid.GetColumn(shown));
+                    if (beneath != null && Handle(beneath))
+                    {
+                        return true;
+                    }
+                }
             }
             return false;
         }
