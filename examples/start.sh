@@ -10,13 +10,14 @@ api="${QUASABEX_API:-http://127.0.0.1:$port}"
 dotnet build stubs/Server/Server.csproj -nologo -v q > /dev/null
 dotnet build examples/Host/Host.csproj -nologo -v q > /dev/null
 
-dotnet stubs/Server/bin/Debug/net10.0/Server.dll --urls "$api" > "${TMPDIR:-/tmp}/quasabex-server.log" 2>&1 &
+log="$(mktemp)"
+dotnet stubs/Server/bin/Debug/net10.0/Server.dll --urls "$api" > "$log" 2>&1 &
 server=$!
-trap 'kill "$server" 2> /dev/null' EXIT
+trap 'kill "$server" 2> /dev/null; rm -f "$log"' EXIT
 
 hostport="${api#*://}"
 for _ in $(seq 100); do
-    kill -0 "$server" 2> /dev/null || { cat "${TMPDIR:-/tmp}/quasabex-server.log"; exit 1; }
+    kill -0 "$server" 2> /dev/null || { cat "$log"; exit 1; }
     (exec 3<> "/dev/tcp/${hostport%:*}/${hostport##*:}") 2> /dev/null && break
     sleep 0.2
 done

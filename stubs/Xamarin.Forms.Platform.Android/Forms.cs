@@ -125,7 +125,7 @@ namespace Xamarin.Forms
             switch (element)
             {
                 case Layout<View> layout:
-                    return layout.Children;
+                    return layout.Children.ToList();
                 case ContentView contentView when contentView.Content != null:
                     return new Element[] { contentView.Content };
                 case ScrollView scrollView when scrollView.Content != null:

@@ -77,28 +77,8 @@ namespace Xamarin.Forms
 
         public ResourceDictionary Resources
         {
-            get
-            {
-                if (_resources == null)
-                {
-                    _resources = new ResourceDictionary();
-                    _resources.ValuesChanged += ResourcesChanged;
-                }
-                return _resources;
-            }
-            set
-            {
-                if (_resources != null)
-                {
-                    _resources.ValuesChanged -= ResourcesChanged;
-                }
-                _resources = value;
-                if (value != null)
-                {
-                    value.ValuesChanged += ResourcesChanged;
-                }
-                ResourcesChanged();
-            }
+            get => OwnResources;
+            set => OwnResources = value;
         }
 
         internal IReadOnlyList<Page> ModalPages => _modalPages;

@@ -86,23 +86,35 @@ namespace Xamarin.Forms
     // Command-driven controls: enabled only while the command can execute.
     public abstract class CommandView : View
     {
+        public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(CommandView),
+            propertyChanged: (b, o, n) => ((CommandView)b).HookCommand());
+        public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(CommandView));
+
         private ICommand _hooked;
 
-        internal bool CanExecute => IsEnabled && (CommandValue == null || CommandValue.CanExecute(CommandParameterValue));
+        public ICommand Command
+        {
+            get => (ICommand)GetValue(CommandProperty);
+            set => SetValue(CommandProperty, value);
+        }
 
-        internal abstract ICommand CommandValue { get; }
+        public object CommandParameter
+        {
+            get => GetValue(CommandParameterProperty);
+            set => SetValue(CommandParameterProperty, value);
+        }
 
-        internal bool HasHandler => CommandValue != null || Clicked != null;
+        internal bool CanExecute => IsEnabled && (Command == null || Command.CanExecute(CommandParameter));
 
-        internal abstract object CommandParameterValue { get; }
+        internal bool HasHandler => Command != null || Clicked != null;
 
-        internal void HookCommand()
+        private void HookCommand()
         {
             if (_hooked != null)
             {
                 _hooked.CanExecuteChanged -= OnCanExecuteChanged;
             }
-            _hooked = CommandValue;
+            _hooked = Command;
             if (_hooked != null)
             {
                 _hooked.CanExecuteChanged += OnCanExecuteChanged;
@@ -119,7 +131,7 @@ namespace Xamarin.Forms
             {
                 return;
             }
-            CommandValue?.Execute(CommandParameterValue);
+            Command?.Execute(CommandParameter);
             Clicked?.Invoke(this, EventArgs.Empty);
         }
     }
@@ -130,9 +142,6 @@ namespace Xamarin.Forms
         public static readonly BindableProperty TextColorProperty = BindableProperty.Create(nameof(TextColor), typeof(Color), typeof(Button), Color.Default);
         public static readonly BindableProperty FontSizeProperty = BindableProperty.Create(nameof(FontSize), typeof(double), typeof(Button), 14.0);
         public static readonly BindableProperty FontAttributesProperty = BindableProperty.Create(nameof(FontAttributes), typeof(FontAttributes), typeof(Button), FontAttributes.None);
-        public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(Button),
-            propertyChanged: (b, o, n) => ((CommandView)b).HookCommand());
-        public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(Button));
         public static readonly BindableProperty ImageSourceProperty = BindableProperty.Create(nameof(ImageSource), typeof(ImageSource), typeof(Button));
 
         public string Text
@@ -160,36 +169,17 @@ namespace Xamarin.Forms
             set => SetValue(FontAttributesProperty, value);
         }
 
-        public ICommand Command
-        {
-            get => (ICommand)GetValue(CommandProperty);
-            set => SetValue(CommandProperty, value);
-        }
-
-        public object CommandParameter
-        {
-            get => GetValue(CommandParameterProperty);
-            set => SetValue(CommandParameterProperty, value);
-        }
-
         public ImageSource ImageSource
         {
             get => (ImageSource)GetValue(ImageSourceProperty);
             set => SetValue(ImageSourceProperty, value);
         }
-
-        internal override ICommand CommandValue => Command;
-
-        internal override object CommandParameterValue => CommandParameter;
     }
 
     public class ImageButton : CommandView
     {
         public static readonly BindableProperty SourceProperty = BindableProperty.Create(nameof(Source), typeof(ImageSource), typeof(ImageButton));
         public static readonly BindableProperty AspectProperty = BindableProperty.Create(nameof(Aspect), typeof(Aspect), typeof(ImageButton), Aspect.AspectFit);
-        public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(ImageButton),
-            propertyChanged: (b, o, n) => ((CommandView)b).HookCommand());
-        public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(ImageButton));
 
         [TypeConverter(typeof(ImageSourceConverter))]
         public ImageSource Source
@@ -203,22 +193,6 @@ namespace Xamarin.Forms
             get => (Aspect)GetValue(AspectProperty);
             set => SetValue(AspectProperty, value);
         }
-
-        public ICommand Command
-        {
-            get => (ICommand)GetValue(CommandProperty);
-            set => SetValue(CommandProperty, value);
-        }
-
-        public object CommandParameter
-        {
-            get => GetValue(CommandParameterProperty);
-            set => SetValue(CommandParameterProperty, value);
-        }
-
-        internal override ICommand CommandValue => Command;
-
-        internal override object CommandParameterValue => CommandParameter;
     }
 
     public class Image : View

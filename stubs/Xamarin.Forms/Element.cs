@@ -214,9 +214,31 @@ namespace Xamarin.Forms
             return Device.Styles.TryGet(key, out value);
         }
 
-        internal void ResourcesChanged()
+        // Resources of Application and VisualElement: made on first use; a change in them reaches the element's tree.
+        internal ResourceDictionary OwnResources
         {
-            TreeChanged();
+            get
+            {
+                if (_resources == null)
+                {
+                    _resources = new ResourceDictionary();
+                    _resources.ValuesChanged += TreeChanged;
+                }
+                return _resources;
+            }
+            set
+            {
+                if (_resources != null)
+                {
+                    _resources.ValuesChanged -= TreeChanged;
+                }
+                _resources = value;
+                if (value != null)
+                {
+                    value.ValuesChanged += TreeChanged;
+                }
+                TreeChanged();
+            }
         }
 
         // Explicit Style wins over the implicit one keyed by the type name (base types only with ApplyToDerivedTypes).

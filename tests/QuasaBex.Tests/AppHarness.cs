@@ -85,7 +85,11 @@ namespace QuasaBex.Tests
         public async Task<string> Tap(string text, string thenShows = null)
         {
             await Until(text);
-            Assert.True(TextScreen.Tap(text), $"Nothing handled a tap on \"{text}\":\n{Screen}");
+            if (!TextScreen.Tap(text))
+            {
+                // rendered only on failure: a render takes the one-time notices ("» ") the tap brought up
+                Assert.Fail($"Nothing handled a tap on \"{text}\":\n{Screen}");
+            }
             return thenShows == null ? Screen : await Until(thenShows);
         }
 

@@ -64,20 +64,18 @@ namespace Core.Ui.Prism.Services
             return fetched;
         }
 
-        public async Task<Catalog> FetchRelatedContents(string contentId, ApiRequestParameters reqParams)
-        {
-            _svcApi.RequestParam(reqParams);
-            var resp = await _svcApi.Get(
-                _svcApp.GetAppConfig().GetAbsoluteApiUrl($"/catalog/related/{Uri.EscapeDataString(contentId)}"));
-            await EnsureSuccess(resp);
-            return await ReadCatalog(resp, CatalogType.Other);
-        }
+        public Task<Catalog> FetchRelatedContents(string contentId, ApiRequestParameters reqParams) =>
+            FetchContentsOf("related", contentId, reqParams);
 
-        public async Task<Catalog> FetchBundleContents(string contentId, ApiRequestParameters reqParams)
+        public Task<Catalog> FetchBundleContents(string contentId, ApiRequestParameters reqParams) =>
+            FetchContentsOf("bundle", contentId, reqParams);
+
+        // The contents related to a content, or in its bundle: /catalog/{list}/{contentId}, never cached.
+        private async Task<Catalog> FetchContentsOf(string list, string contentId, ApiRequestParameters reqParams)
         {
             _svcApi.RequestParam(reqParams);
             var resp = await _svcApi.Get(
-                _svcApp.GetAppConfig().GetAbsoluteApiUrl($"/catalog/bundle/{Uri.EscapeDataString(contentId)}"));
+                _svcApp.GetAppConfig().GetAbsoluteApiUrl($"/catalog/{list}/{Uri.EscapeDataString(contentId)}"));
             await EnsureSuccess(resp);
             return await ReadCatalog(resp, CatalogType.Other);
         }

@@ -165,22 +165,28 @@ namespace Android.Runtime
             }
         }
 
-        public static void AddPeer(IJavaObject peer)
+        // A peer made in managed code gets a new Java object of its own class.
+        public static IntPtr NewPeer(IJavaObject peer) => AddPeer(peer, NewObject(JavaNameOf(peer.GetType())));
+
+        // AddPeer and RemovePeer return the handle the peer keeps.
+        public static IntPtr AddPeer(IJavaObject peer, IntPtr handle)
         {
             lock (_lock)
             {
-                if (!_peers.TryGetValue(peer.Handle, out var existing) || !existing.TryGetTarget(out _))
-                    _peers[peer.Handle] = new WeakReference<IJavaObject>(peer);
+                if (!_peers.TryGetValue(handle, out var existing) || !existing.TryGetTarget(out _))
+                    _peers[handle] = new WeakReference<IJavaObject>(peer);
             }
+            return handle;
         }
 
-        public static void RemovePeer(IJavaObject peer)
+        public static IntPtr RemovePeer(IJavaObject peer)
         {
             lock (_lock)
             {
-                if (_peers.TryGetValue(peer.Handle, out var existing) && existing.TryGetTarget(out var current) && current == peer)
+                if (peer.Handle != IntPtr.Zero && _peers.TryGetValue(peer.Handle, out var existing) && existing.TryGetTarget(out var current) && current == peer)
                     _peers.Remove(peer.Handle);
             }
+            return IntPtr.Zero;
         }
 
         public static IJavaObject PeerOf(IntPtr handle)

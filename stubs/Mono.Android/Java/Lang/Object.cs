@@ -14,14 +14,12 @@ namespace Java.Lang
         // A managed subclass (renderer, listener, view) gets a new Java object of its own.
         public Object()
         {
-            Handle = Jvm.NewObject(Jvm.JavaNameOf(GetType()));
-            Jvm.AddPeer(this);
+            Handle = Jvm.NewPeer(this);
         }
 
         public Object(IntPtr handle, JniHandleOwnership transfer)
         {
-            Handle = handle;
-            Jvm.AddPeer(this);
+            Handle = Jvm.AddPeer(this, handle);
         }
 
         public IntPtr Handle { get; private set; }
@@ -42,10 +40,7 @@ namespace Java.Lang
 
         protected virtual void Dispose(bool disposing)
         {
-            if (Handle == IntPtr.Zero)
-                return;
-            Jvm.RemovePeer(this);
-            Handle = IntPtr.Zero;
+            Handle = Jvm.RemovePeer(this);
         }
 
         // Java's default equals(): the same Java object, whichever peer stands for it.

@@ -20,14 +20,12 @@ namespace Java.Lang
 
         public Throwable(string message, Throwable cause) : base(message, cause)
         {
-            Handle = Jvm.NewObject(Jvm.JavaNameOf(GetType()));
-            Jvm.AddPeer(this);
+            Handle = Jvm.NewPeer(this);
         }
 
         public Throwable(IntPtr handle, JniHandleOwnership transfer)
         {
-            Handle = handle;
-            Jvm.AddPeer(this);
+            Handle = Jvm.AddPeer(this, handle);
         }
 
         public IntPtr Handle { get; private set; }
@@ -46,10 +44,7 @@ namespace Java.Lang
 
         protected virtual void Dispose(bool disposing)
         {
-            if (Handle == IntPtr.Zero)
-                return;
-            Jvm.RemovePeer(this);
-            Handle = IntPtr.Zero;
+            Handle = Jvm.RemovePeer(this);
         }
     }
 }
