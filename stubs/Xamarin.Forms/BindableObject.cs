@@ -204,11 +204,11 @@ namespace Xamarin.Forms
             var slot = GetSlot(property, true);
             slot.Local = value;
             slot.HasLocal = true;
-            Changed(property, old);
             if (pushToSource && slot.Binding != null)
             {
                 slot.Binding.PushBack(GetValue(property));
             }
+            Changed(property, old);
         }
 
         public void ClearValue(BindableProperty property)

@@ -416,7 +416,7 @@ namespace Xamarin.Forms
                 case ActivityIndicator indicator:
                     return indicator.IsRunning ? "(loading…)" : null;
                 case Picker picker:
-                    tapText = picker.Title ?? "";
+                    tapText = picker.Title + ":";
                     return $"[{picker.Title}: {picker.SelectedItem} ▾]";
                 case IndicatorView dots:
                     return dots.Count > 1 ? string.Concat(Enumerable.Range(0, dots.Count).Select(i => i == dots.Position ? "●" : "○")) : null;

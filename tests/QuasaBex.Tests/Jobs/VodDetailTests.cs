@@ -40,7 +40,7 @@ namespace QuasaBex.Tests.Jobs
         }
 
         [Fact]
-        public async Task ShowDetailListsEpisodesAndMoreLikeThisAndPlaysAnEpisode()
+        public async Task ShowDetailListsEpisodesAndMoreLikeThisPlaysAnEpisodeAndGoesHomeFromItsMenu()
         {
             using var app = await AppHarness.Start(waitFor: "Dhaka News 24");
             await app.Tap("On demand", "Village Doctor");
@@ -54,6 +54,10 @@ namespace QuasaBex.Tests.Jobs
             Assert.DoesNotContain("Kitchen Stories", screen);
 
             await app.Tap("tv1-s1e2.jpg", "{MediaPlayerControl}");
+            TextScreen.Back();
+
+            await app.Tap("Home:", "[Live TV]");
+            await app.Tap("Radio", "Talk & Community");
         }
     }
 }
