@@ -77,6 +77,7 @@ namespace Core.Ui.Prism
             containerRegistry.RegisterForNavigation<TvMainPage, TvMainPageViewModel>();
             containerRegistry.RegisterForNavigation<TestPage, TvMainPageViewModel>();
             containerRegistry.RegisterForNavigation<ErrorPage, PremiumContentViewModel>();
+            containerRegistry.RegisterForNavigation<PremiumContentPage, PremiumContentViewModel>();
             containerRegistry.RegisterForNavigation<LoginPage>();
             containerRegistry.RegisterForNavigation<VideoPlayerPage>();
             containerRegistry.RegisterForNavigation<LiveDetailPage, LiveDetailPageViewModel>();
