@@ -56,6 +56,8 @@ namespace Core.Ui.Prism
             containerRegistry.RegisterInstance<ICacheManager<Catalog>>(new LiteDbCatalogCacheManager(db));
             containerRegistry.RegisterInstance<ICacheManager<MediaObject>>(new LiteDbMediaCacheManager(db));
             containerRegistry.RegisterInstance<ICacheManager<string>>(new LiteDbTextCacheManager(db));
+            // LiteDB maps a type on its first use, which is not safe from the parallel loads of the catalog pages: map it here once
+            LiteDB.BsonMapper.Global.ToDocument(new ContentCollectionEntity { Items = new List<CatalogItem> { new CatalogItem() } });
 
             containerRegistry.RegisterSingleton<ILocalizedResource, LocalizedResource>();
             containerRegistry.RegisterSingleton<HttpApiService>();
