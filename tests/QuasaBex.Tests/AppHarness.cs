@@ -101,8 +101,20 @@ namespace QuasaBex.Tests
             }
         }
 
+        // Lets this run's async work settle first: the app reads its data folder from the setting the next test changes.
         public void Dispose()
         {
+            var screen = TextScreen.Render();
+            for (var i = 0; i < 10; i++)
+            {
+                System.Threading.Thread.Sleep(300);
+                var next = TextScreen.Render();
+                if (next == screen)
+                {
+                    break;
+                }
+                screen = next;
+            }
             CloseOverlays();
         }
     }
