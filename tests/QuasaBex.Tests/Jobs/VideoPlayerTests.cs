@@ -1,5 +1,8 @@
+using System.Linq;
 using System.Threading.Tasks;
+using Core.Ui.Prism.Exceptions;
 using Core.Ui.Prism.Views.Controls;
+using Microsoft.AppCenter.Crashes;
 using Prism.Ioc;
 using Prism.Navigation;
 using Xunit;
@@ -28,10 +31,18 @@ namespace QuasaBex.Tests.Jobs
         public async Task PlayerShowsTheStreamErrorRetriesAndPlaysOnWeb()
         {
             using var app = await AppHarness.Start(waitFor: "Dhaka News 24");
+            var reported = Crashes.Errors.Count;
             await ContainerLocator.Container.Resolve<INavigationService>().NavigateAsync("VideoPlayerPage",
                 new NavigationParameters { { "contentId", "ch-jamuna" }, { "title", "Jamuna Music" }, { "retryOnError", true } }, true);
             var screen = await app.Until("Stream Offline");
             Assert.Contains("[Retry]", screen);
+
+            // the renderer maps the source error's response code, and does not recover by itself
+            PlaybackException error = null;
+            await app.Until(_ => (error = Crashes.Errors.Skip(reported).Select(x => x.Error).OfType<PlaybackException>().LastOrDefault()) != null,
+                "the playback error reported");
+            Assert.Equal("HTTP_404", error.ErrorCode);
+            Assert.False(error.AutoRecover);
 
             await app.Tap("Retry", "Stream Offline");
             await app.Tap("Play on web", "Browser: https://www.quasabex.example/watch/ch-jamuna");

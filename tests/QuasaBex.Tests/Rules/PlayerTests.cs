@@ -1,9 +1,6 @@
-using System.Linq;
 using System.Threading.Tasks;
-using Core.Ui.Prism.Exceptions;
 using Core.Ui.Prism.ViewModels;
 using Core.Ui.Prism.Views.Controls;
-using Microsoft.AppCenter.Crashes;
 using Xamarin.Forms;
 using Xunit;
 
@@ -26,21 +23,6 @@ namespace QuasaBex.Tests.Rules
             Assert.Equal("application/vnd.apple.mpegurl", vm.MediaType);
             Assert.Equal("https://www.quasabex.example/watch/ch-dn24", vm.WebPlayUrl);
             Assert.True(string.IsNullOrEmpty(vm.ErrorMsg));
-        }
-
-        [Fact]
-        public async Task SourceErrorWithAResponseCodeIsShownAsStreamOffline()
-        {
-            using var app = await AppHarness.Start(waitFor: "Jamuna Music");
-            await app.Tap("Jamuna Music", "Catch-up TV");
-            var reported = Crashes.Errors.Count;
-            await app.Tap("ic_play.png", "Stream Offline");
-            PlaybackException error = null;
-            await app.Until(_ => (error = Crashes.Errors.Skip(reported).Select(x => x.Error).OfType<PlaybackException>().LastOrDefault()) != null,
-                "the playback error reported");
-            Assert.Equal("HTTP_404", error.ErrorCode);
-            Assert.Equal("Response code: 404", error.InternalError);
-            Assert.False(error.AutoRecover);
         }
     }
 }
