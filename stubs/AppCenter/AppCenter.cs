@@ -9,11 +9,8 @@ namespace Microsoft.AppCenter
     {
         public static readonly List<string> Log = new List<string>();
 
-        public static string AppSecret { get; private set; }
-
         public static void Start(string appSecret, params Type[] services)
         {
-            AppSecret = appSecret;
             lock (Log)
             {
                 Log.Add($"Start {appSecret} [{string.Join(", ", services.Select(s => s.Name))}]");

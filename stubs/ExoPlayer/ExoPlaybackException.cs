@@ -6,7 +6,6 @@ namespace Com.Google.Android.Exoplayer2
         public const int TypeSource = 0;
         public const int TypeRenderer = 1;
         public const int TypeUnexpected = 2;
-        public const int TypeRemote = 3;
         public const int TypeOutOfMemoryError = 4;
 
         private ExoPlaybackException(int type, Java.Lang.Throwable cause)

@@ -65,17 +65,9 @@ namespace Com.Google.Android.Exoplayer2.Source.Hls.Playlist
 {
     public sealed class HlsPlaylistTrackerPlaylistResetException : Java.Lang.Throwable
     {
-        public HlsPlaylistTrackerPlaylistResetException(string url)
-            : base(url, null)
-        {
-        }
     }
 
     public sealed class HlsPlaylistTrackerPlaylistStuckException : Java.Lang.Throwable
     {
-        public HlsPlaylistTrackerPlaylistStuckException(string url)
-            : base(url, null)
-        {
-        }
     }
 }

@@ -3,13 +3,6 @@ namespace Com.Google.Android.Exoplayer2
 {
     public interface IPlayer
     {
-        bool PlayWhenReady { get; set; }
-
-        int PlaybackState { get; }
-
-        void AddListener(IPlayerEventListener listener);
-
-        void RemoveListener(IPlayerEventListener listener);
     }
 
     public static class Player
@@ -23,7 +16,6 @@ namespace Com.Google.Android.Exoplayer2
     public static class C
     {
         public const long TimeUnset = long.MinValue + 1;
-        public const int DataTypeMedia = 1;
         public const int DataTypeManifest = 4;
     }
 

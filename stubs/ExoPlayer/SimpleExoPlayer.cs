@@ -13,6 +13,7 @@ namespace Com.Google.Android.Exoplayer2
         private readonly List<IPlayerEventListener> _listeners = new List<IPlayerEventListener>();
         private MediaSourceBase _source;
         private CancellationTokenSource _load;
+        private int _playbackState = Player.StateIdle;
         private bool _playWhenReady;
         private bool _isPlaying;
         private bool _isLoading;
@@ -22,12 +23,6 @@ namespace Com.Google.Android.Exoplayer2
         {
         }
 
-        public int PlaybackState { get; private set; } = Player.StateIdle;
-
-        public ExoPlaybackException PlaybackError { get; private set; }
-
-        public bool IsPlaying => _isPlaying;
-
         public bool PlayWhenReady
         {
             get => _playWhenReady;
@@ -36,7 +31,7 @@ namespace Com.Google.Android.Exoplayer2
                 if (_playWhenReady == value)
                     return;
                 _playWhenReady = value;
-                Notify(l => l.OnPlayerStateChanged(value, PlaybackState));
+                Notify(l => l.OnPlayerStateChanged(value, _playbackState));
                 UpdateIsPlaying();
             }
         }
@@ -45,12 +40,6 @@ namespace Com.Google.Android.Exoplayer2
         {
             lock (_listeners)
                 _listeners.Add(listener);
-        }
-
-        public void RemoveListener(IPlayerEventListener listener)
-        {
-            lock (_listeners)
-                _listeners.Remove(listener);
         }
 
         public void Prepare(IMediaSource mediaSource, bool resetPosition, bool resetState)
@@ -63,15 +52,8 @@ namespace Com.Google.Android.Exoplayer2
 
         public void Retry()
         {
-            if (!_released && _source != null && PlaybackState == Player.StateIdle)
+            if (!_released && _source != null && _playbackState == Player.StateIdle)
                 Load();
-        }
-
-        public void Stop()
-        {
-            _load?.Cancel();
-            SetLoading(false);
-            SetState(Player.StateIdle);
         }
 
         // Frees the player without telling the listeners.
@@ -80,7 +62,9 @@ namespace Com.Google.Android.Exoplayer2
             _released = true;
             lock (_listeners)
                 _listeners.Clear();
-            Stop();
+            _load?.Cancel();
+            SetLoading(false);
+            SetState(Player.StateIdle);
         }
 
         private async void Load()
@@ -91,7 +75,6 @@ namespace Com.Google.Android.Exoplayer2
             await Task.Yield();
             if (load.IsCancellationRequested)
                 return;
-            PlaybackError = null;
             SetState(Player.StateBuffering);
             SetLoading(true);
             try
@@ -103,9 +86,9 @@ namespace Com.Google.Android.Exoplayer2
                 if (load.IsCancellationRequested)
                     return;
                 SetLoading(false);
-                PlaybackError = ExoPlaybackException.CreateForSource(cause);
+                var error = ExoPlaybackException.CreateForSource(cause);
                 SetState(Player.StateIdle);
-                Notify(l => l.OnPlayerError(PlaybackError));
+                Notify(l => l.OnPlayerError(error));
                 return;
             }
             catch (OperationCanceledException)
@@ -118,9 +101,9 @@ namespace Com.Google.Android.Exoplayer2
 
         private void SetState(int state)
         {
-            if (PlaybackState == state)
+            if (_playbackState == state)
                 return;
-            PlaybackState = state;
+            _playbackState = state;
             Notify(l => l.OnPlayerStateChanged(_playWhenReady, state));
             UpdateIsPlaying();
         }
@@ -135,7 +118,7 @@ namespace Com.Google.Android.Exoplayer2
 
         private void UpdateIsPlaying()
         {
-            var isPlaying = _playWhenReady && PlaybackState == Player.StateReady;
+            var isPlaying = _playWhenReady && _playbackState == Player.StateReady;
             if (_isPlaying == isPlaying)
                 return;
             _isPlaying = isPlaying;
@@ -153,19 +136,11 @@ namespace Com.Google.Android.Exoplayer2
 
         public sealed class Builder : Java.Lang.Object
         {
-            private readonly global::Android.Content.Context _context;
-            private TrackSelector _trackSelector;
-
             public Builder(global::Android.Content.Context context)
             {
-                _context = context;
             }
 
-            public Builder SetTrackSelector(TrackSelector trackSelector)
-            {
-                _trackSelector = trackSelector;
-                return this;
-            }
+            public Builder SetTrackSelector(TrackSelector trackSelector) => this;
 
             public SimpleExoPlayer Build() => new SimpleExoPlayer();
         }

@@ -47,10 +47,6 @@ namespace Com.Google.Android.Exoplayer2.Source
 
     public sealed class BehindLiveWindowException : Java.Lang.Throwable
     {
-        public BehindLiveWindowException()
-            : base("Behind live window", null)
-        {
-        }
     }
 }
 

@@ -18,12 +18,9 @@ namespace Com.Google.Android.Exoplayer2.UI
 
     public class PlayerView : FrameLayout, IAdViewProvider
     {
-        private IPlaybackPreparer _preparer;
-
         public PlayerView(Context context) : base(context)
         {
             VideoSurfaceView = new View(context);
-            AddView(VideoSurfaceView);
         }
 
         public int ResizeMode { get; set; }
@@ -32,42 +29,39 @@ namespace Com.Google.Android.Exoplayer2.UI
 
         public bool UseController { get; set; } = true;
 
-        public bool KeepContentOnPlayerReset { get; private set; }
-
-        public bool IsControllerVisible { get; private set; }
-
         public View VideoSurfaceView { get; }
 
         public void ShowController()
         {
-            if (!UseController)
-                return;
-            IsControllerVisible = true;
-            DeviceLog.Record("PlayerView: controller shown");
+            if (UseController)
+                DeviceLog.Record("PlayerView: controller shown");
         }
 
-        public void SetKeepContentOnPlayerReset(bool keepContentOnPlayerReset) => KeepContentOnPlayerReset = keepContentOnPlayerReset;
+        public void SetKeepContentOnPlayerReset(bool keepContentOnPlayerReset)
+        {
+        }
 
-        public void SetPlaybackPreparer(IPlaybackPreparer playbackPreparer) => _preparer = playbackPreparer;
+        public void SetPlaybackPreparer(IPlaybackPreparer playbackPreparer)
+        {
+        }
     }
 }
 
 namespace Com.Google.Android.Exoplayer2.Ext.Ima
 {
-    // The IMA ads loader: holds the ad tag and the player; the ad break itself is not played on this device.
+    // The IMA ads loader: the ad break itself is not played on this device.
     public sealed class ImaAdsLoader : Java.Lang.Object, IAdsLoader
     {
         public ImaAdsLoader(Context context, global::Android.Net.Uri adTagUri)
         {
-            AdTagUri = adTagUri;
         }
 
-        public global::Android.Net.Uri AdTagUri { get; }
+        public void SetPlayer(IPlayer player)
+        {
+        }
 
-        public IPlayer Player { get; private set; }
-
-        public void SetPlayer(IPlayer player) => Player = player;
-
-        public void Release() => Player = null;
+        public void Release()
+        {
+        }
     }
 }

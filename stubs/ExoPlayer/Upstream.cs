@@ -1,6 +1,7 @@
 // Stand-in for ExoPlayer: Upstream, the HTTP data source (user agent, request properties) and load error policies.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
@@ -26,14 +27,14 @@ namespace Com.Google.Android.Exoplayer2.Upstream
             internal KeyValuePair<string, string>[] Snapshot()
             {
                 lock (_values)
-                    return new List<KeyValuePair<string, string>>(_values).ToArray();
+                    return _values.ToArray();
             }
         }
 
         public class HttpDataSourceException : Java.Lang.Throwable
         {
-            public HttpDataSourceException(string message, Java.Lang.Throwable cause = null)
-                : base(message, cause)
+            public HttpDataSourceException(string message)
+                : base(message)
             {
             }
         }
@@ -43,10 +44,7 @@ namespace Com.Google.Android.Exoplayer2.Upstream
             public InvalidResponseCodeException(int responseCode)
                 : base("Response code: " + responseCode)
             {
-                ResponseCode = responseCode;
             }
-
-            public int ResponseCode { get; }
         }
     }
 

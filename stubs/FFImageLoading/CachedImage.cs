@@ -72,9 +72,8 @@ namespace FFImageLoading.Forms
 
 namespace FFImageLoading.Transformations
 {
-    // Imported by the app but unused; a transformation names the change it makes to an image.
+    // Imported by the app but unused.
     public interface ITransformation
     {
-        string Key { get; }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for Plugin.GoogleAnalytics: config, tracker init and a tracker that keeps every hit sent.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Plugin.GoogleAnalytics
 {
@@ -81,18 +82,10 @@ namespace Plugin.GoogleAnalytics
 
         private void Send(string hit)
         {
-            var dims = string.Join("", GetDimensions());
+            var dims = string.Concat(_customDimensions.Select(pair => $" cd{pair.Key}={pair.Value}"));
             lock (Hits)
             {
                 (TrackingId == null ? _pending : Hits).Add(hit + dims);
-            }
-        }
-
-        private IEnumerable<string> GetDimensions()
-        {
-            foreach (var pair in _customDimensions)
-            {
-                yield return $" cd{pair.Key}={pair.Value}";
             }
         }
     }

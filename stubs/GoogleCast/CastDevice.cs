@@ -23,8 +23,6 @@ namespace GoogleCast
 
         public string PlayerState { get; set; }
 
-        public double CurrentTime { get; set; }
-
         public static IReadOnlyList<CastDevice> All
         {
             get
@@ -51,7 +49,6 @@ namespace GoogleCast
             RunningAppId = null;
             Media = null;
             PlayerState = null;
-            CurrentTime = 0;
         }
     }
 }

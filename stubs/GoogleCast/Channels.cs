@@ -70,7 +70,7 @@ namespace GoogleCast.Channels
             {
                 return Task.FromResult<MediaStatus>(null);
             }
-            return Task.FromResult(new MediaStatus { PlayerState = device.PlayerState, Media = device.Media, CurrentTime = device.CurrentTime });
+            return Task.FromResult(new MediaStatus { PlayerState = device.PlayerState, Media = device.Media });
         }
 
         public Task LoadAsync(MediaInformation media, bool autoPlay)
@@ -81,14 +81,13 @@ namespace GoogleCast.Channels
                 throw new InvalidOperationException("Load failed: no content id");
             }
             device.Media = media;
-            device.CurrentTime = 0;
             device.PlayerState = autoPlay ? "PLAYING" : "PAUSED";
             return Task.CompletedTask;
         }
 
         public Task SeekAsync(double seconds)
         {
-            MediaDevice().CurrentTime = seconds;
+            MediaDevice();
             return Task.CompletedTask;
         }
 

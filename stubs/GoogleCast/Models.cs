@@ -49,7 +49,5 @@ namespace GoogleCast.Models.Media
         public string PlayerState { get; set; }
 
         public MediaInformation Media { get; set; }
-
-        public double CurrentTime { get; set; }
     }
 }

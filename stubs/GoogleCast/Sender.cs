@@ -36,6 +36,7 @@ namespace GoogleCast
     public class Sender : ISender
     {
         private readonly List<object> _channels = new List<object>();
+        private CastDevice _device;
 
         public Sender()
         {
@@ -45,11 +46,9 @@ namespace GoogleCast
 
         public event EventHandler Disconnected;
 
-        public CastDevice Device { get; private set; }
-
         public Task ConnectAsync(IReceiver receiver)
         {
-            Device = receiver as CastDevice
+            _device = receiver as CastDevice
                 ?? throw new InvalidOperationException($"Receiver '{receiver?.FriendlyName}' cannot be reached");
             return Task.CompletedTask;
         }
@@ -72,17 +71,17 @@ namespace GoogleCast
 
         public void Disconnect()
         {
-            if (Device == null)
+            if (_device == null)
             {
                 return;
             }
-            Device = null;
+            _device = null;
             Disconnected?.Invoke(this, EventArgs.Empty);
         }
 
         internal CastDevice ConnectedDevice()
         {
-            return Device ?? throw new InvalidOperationException("Sender is not connected");
+            return _device ?? throw new InvalidOperationException("Sender is not connected");
         }
     }
 }

@@ -16,10 +16,6 @@ namespace Android.Gms.Ads
         {
         }
 
-        public virtual void OnAdOpened()
-        {
-        }
-
         public virtual void OnAdClosed()
         {
         }
@@ -58,18 +54,12 @@ namespace Android.Gms.Ads
 
     public sealed class AdSize : Java.Lang.Object
     {
-        public static readonly AdSize Banner = new AdSize(320, 50);
-        public static readonly AdSize MediumRectangle = new AdSize(300, 250);
+        public static readonly AdSize Banner = new AdSize();
+        public static readonly AdSize MediumRectangle = new AdSize();
 
-        public AdSize(int width, int height)
+        private AdSize()
         {
-            Width = width;
-            Height = height;
         }
-
-        public int Width { get; }
-
-        public int Height { get; }
     }
 
     public class AdView : FrameLayout
@@ -84,9 +74,7 @@ namespace Android.Gms.Ads
 
         public AdListener AdListener { get; set; }
 
-        public bool IsLoaded { get; private set; }
-
-        public void LoadAd(AdRequest request) => AdRequest.Serve(AdUnitId, AdListener, () => IsLoaded = true);
+        public void LoadAd(AdRequest request) => AdRequest.Serve(AdUnitId, AdListener, null);
     }
 
     public sealed class InterstitialAd : Java.Lang.Object
@@ -111,11 +99,7 @@ namespace Android.Gms.Ads
             IsLoaded = false;
             DeviceLog.Show("Interstitial ad: " + AdUnitId);
             var listener = AdListener;
-            Task.Run(() =>
-            {
-                listener?.OnAdOpened();
-                listener?.OnAdClosed();
-            });
+            Task.Run(() => listener?.OnAdClosed());
         }
     }
 

@@ -9,17 +9,11 @@ namespace Com.OneSignal.Abstractions
 {
     public enum OSInFocusDisplayOption
     {
-        None,
-        InAppAlert,
         Notification
     }
 
     public class OSNotificationPayload
     {
-        public string title;
-
-        public string body;
-
         public Dictionary<string, object> additionalData;
     }
 
@@ -30,16 +24,12 @@ namespace Com.OneSignal.Abstractions
 
     public class OSInAppMessageAction
     {
-        public string clickName;
-
         public string clickUrl;
     }
 
     public class IdsAvailableResult
     {
         public string PlayerId { get; set; }
-
-        public string PushToken { get; set; }
     }
 
     public interface IOneSignal
@@ -64,6 +54,8 @@ namespace Com.OneSignal
 
         private Action<OSNotification> _received;
         private Action<OSInAppMessageAction> _inAppClicked;
+        private bool _initialized;
+        private string _playerId;
 
         public static IOneSignal Current => _current;
 
@@ -73,30 +65,20 @@ namespace Com.OneSignal
 
         public readonly Dictionary<string, object> Triggers = new Dictionary<string, object>();
 
-        public string AppId { get; private set; }
-
-        public bool Initialized { get; private set; }
-
-        public bool Registered { get; private set; }
-
         public Builder StartInit(string appId)
         {
-            AppId = appId;
             Record($"StartInit {appId}");
             return new Builder(this);
         }
 
         public Task<IdsAvailableResult> IdsAvailableAsync()
         {
-            if (!Initialized)
+            if (!_initialized)
             {
                 return Task.FromResult<IdsAvailableResult>(null);
             }
-            var id = Guid.NewGuid().ToString();
-            return Task.FromResult(new IdsAvailableResult { PlayerId = PlayerId ??= id });
+            return Task.FromResult(new IdsAvailableResult { PlayerId = _playerId ??= Guid.NewGuid().ToString() });
         }
-
-        public string PlayerId { get; private set; }
 
         public void AddTrigger(string key, object value)
         {
@@ -109,7 +91,6 @@ namespace Com.OneSignal
 
         public void RegisterForPushNotifications()
         {
-            Registered = true;
             Record("RegisterForPushNotifications");
         }
 
@@ -118,16 +99,12 @@ namespace Com.OneSignal
             Record("ClearAndroidOneSignalNotifications");
         }
 
-        // The host delivers a received notification: {"title":..,"body":..,"additionalData":{..}}.
+        // The host delivers a received notification: {"title":..,"body":..,"additionalData":{..}} (only additionalData is read).
         public void DeliverNotification(string json)
         {
             using var doc = JsonDocument.Parse(json);
             var root = doc.RootElement;
-            var payload = new OSNotificationPayload
-            {
-                title = GetString(root, "title"),
-                body = GetString(root, "body")
-            };
+            var payload = new OSNotificationPayload();
             if (root.TryGetProperty("additionalData", out var data) && data.ValueKind == JsonValueKind.Object)
             {
                 payload.additionalData = new Dictionary<string, object>();
@@ -140,22 +117,13 @@ namespace Com.OneSignal
             _received?.Invoke(new OSNotification { payload = payload });
         }
 
-        // The host delivers an in-app message click: {"clickName":..,"clickUrl":..}.
+        // The host delivers an in-app message click: {"clickName":..,"clickUrl":..} (only clickUrl is read).
         public void DeliverInAppMessageClick(string json)
         {
             using var doc = JsonDocument.Parse(json);
-            var action = new OSInAppMessageAction
-            {
-                clickName = GetString(doc.RootElement, "clickName"),
-                clickUrl = GetString(doc.RootElement, "clickUrl")
-            };
+            var url = doc.RootElement.TryGetProperty("clickUrl", out var value) && value.ValueKind == JsonValueKind.String ? value.GetString() : null;
             Record($"InAppMessageClicked {json}");
-            _inAppClicked?.Invoke(action);
-        }
-
-        private static string GetString(JsonElement element, string name)
-        {
-            return element.TryGetProperty(name, out var value) && value.ValueKind == JsonValueKind.String ? value.GetString() : null;
+            _inAppClicked?.Invoke(new OSInAppMessageAction { clickUrl = url });
         }
 
         private void Record(string line)
@@ -175,15 +143,7 @@ namespace Com.OneSignal
                 _owner = owner;
             }
 
-            public Dictionary<string, bool> SettingsValues { get; private set; }
-
-            public OSInFocusDisplayOption DisplayOption { get; private set; }
-
-            public Builder Settings(Dictionary<string, bool> settings)
-            {
-                SettingsValues = settings;
-                return this;
-            }
+            public Builder Settings(Dictionary<string, bool> settings) => this;
 
             public Builder HandleNotificationReceived(Action<OSNotification> handler)
             {
@@ -197,15 +157,11 @@ namespace Com.OneSignal
                 return this;
             }
 
-            public Builder InFocusDisplaying(OSInFocusDisplayOption option)
-            {
-                DisplayOption = option;
-                return this;
-            }
+            public Builder InFocusDisplaying(OSInFocusDisplayOption option) => this;
 
             public void EndInit()
             {
-                _owner.Initialized = true;
+                _owner._initialized = true;
                 _owner.Record("EndInit");
             }
         }

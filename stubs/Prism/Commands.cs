@@ -8,23 +8,18 @@ namespace Prism.Commands
 {
     public abstract class DelegateCommandBase : ICommand
     {
+        private Func<bool> _canExecute = () => true;
+
         public event EventHandler CanExecuteChanged;
 
-        public void RaiseCanExecuteChanged()
-        {
-            CanExecuteChanged?.Invoke(this, EventArgs.Empty);
-        }
-
-        bool ICommand.CanExecute(object parameter) => CanExecute(parameter);
+        bool ICommand.CanExecute(object parameter) => _canExecute();
 
         void ICommand.Execute(object parameter) => Execute(parameter);
-
-        protected abstract bool CanExecute(object parameter);
 
         protected abstract void Execute(object parameter);
 
         // Watches the property the expression reads (e.g. () => IsReady) on its INotifyPropertyChanged owner.
-        protected Func<bool> Observe(Expression<Func<bool>> canExecuteExpression)
+        protected void ObserveCanExecute(Expression<Func<bool>> canExecuteExpression)
         {
             if (canExecuteExpression.Body is MemberExpression member)
             {
@@ -36,77 +31,49 @@ namespace Prism.Commands
                     {
                         if (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == name)
                         {
-                            RaiseCanExecuteChanged();
+                            CanExecuteChanged?.Invoke(this, EventArgs.Empty);
                         }
                     };
                 }
             }
-            return canExecuteExpression.Compile();
+            _canExecute = canExecuteExpression.Compile();
+            CanExecuteChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 
     public class DelegateCommand : DelegateCommandBase
     {
         private readonly Action _executeMethod;
-        private Func<bool> _canExecuteMethod;
 
         public DelegateCommand(Action executeMethod)
-            : this(executeMethod, () => true)
-        {
-        }
-
-        public DelegateCommand(Action executeMethod, Func<bool> canExecuteMethod)
         {
             _executeMethod = executeMethod ?? throw new ArgumentNullException(nameof(executeMethod));
-            _canExecuteMethod = canExecuteMethod ?? throw new ArgumentNullException(nameof(canExecuteMethod));
         }
-
-        public void Execute() => _executeMethod();
-
-        public bool CanExecute() => _canExecuteMethod();
 
         public DelegateCommand ObservesCanExecute(Expression<Func<bool>> canExecuteExpression)
         {
-            _canExecuteMethod = Observe(canExecuteExpression);
-            RaiseCanExecuteChanged();
+            ObserveCanExecute(canExecuteExpression);
             return this;
         }
 
-        protected override bool CanExecute(object parameter) => CanExecute();
-
-        protected override void Execute(object parameter) => Execute();
+        protected override void Execute(object parameter) => _executeMethod();
     }
 
     public class DelegateCommand<T> : DelegateCommandBase
     {
         private readonly Action<T> _executeMethod;
-        private Func<T, bool> _canExecuteMethod;
 
         public DelegateCommand(Action<T> executeMethod)
-            : this(executeMethod, _ => true)
-        {
-        }
-
-        public DelegateCommand(Action<T> executeMethod, Func<T, bool> canExecuteMethod)
         {
             _executeMethod = executeMethod ?? throw new ArgumentNullException(nameof(executeMethod));
-            _canExecuteMethod = canExecuteMethod ?? throw new ArgumentNullException(nameof(canExecuteMethod));
         }
-
-        public void Execute(T parameter) => _executeMethod(parameter);
-
-        public bool CanExecute(T parameter) => _canExecuteMethod(parameter);
 
         public DelegateCommand<T> ObservesCanExecute(Expression<Func<bool>> canExecuteExpression)
         {
-            var canExecute = Observe(canExecuteExpression);
-            _canExecuteMethod = _ => canExecute();
-            RaiseCanExecuteChanged();
+            ObserveCanExecute(canExecuteExpression);
             return this;
         }
 
-        protected override bool CanExecute(object parameter) => CanExecute(parameter == null ? default : (T)parameter);
-
-        protected override void Execute(object parameter) => Execute(parameter == null ? default : (T)parameter);
+        protected override void Execute(object parameter) => _executeMethod(parameter == null ? default : (T)parameter);
     }
 }

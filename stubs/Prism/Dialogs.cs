@@ -145,17 +145,5 @@ namespace Prism.Services.Dialogs
 
         public static readonly BindableProperty LayoutBoundsProperty =
             BindableProperty.CreateAttached("LayoutBounds", typeof(Rectangle), typeof(DialogLayout), default(Rectangle));
-
-        public static bool? GetCloseOnBackgroundTapped(BindableObject view) => (bool?)view.GetValue(CloseOnBackgroundTappedProperty);
-
-        public static void SetCloseOnBackgroundTapped(BindableObject view, bool? value) => view.SetValue(CloseOnBackgroundTappedProperty, value);
-
-        public static bool? GetUseMask(BindableObject view) => (bool?)view.GetValue(UseMaskProperty);
-
-        public static void SetUseMask(BindableObject view, bool? value) => view.SetValue(UseMaskProperty, value);
-
-        public static Rectangle GetLayoutBounds(BindableObject view) => (Rectangle)view.GetValue(LayoutBoundsProperty);
-
-        public static void SetLayoutBounds(BindableObject view, Rectangle value) => view.SetValue(LayoutBoundsProperty, value);
     }
 }

@@ -7,9 +7,7 @@ namespace Prism.Events
 {
     public enum ThreadOption
     {
-        PublisherThread,
-        UIThread,
-        BackgroundThread
+        PublisherThread
     }
 
     public interface IEventAggregator
@@ -35,37 +33,15 @@ namespace Prism.Events
         }
     }
 
-    public sealed class SubscriptionToken
-    {
-    }
-
     public abstract class EventBase
     {
-        private readonly List<(SubscriptionToken Token, Delegate Action)> _subscriptions = new List<(SubscriptionToken, Delegate)>();
+        private readonly List<Delegate> _subscriptions = new List<Delegate>();
 
-        protected SubscriptionToken InternalSubscribe(Delegate action)
-        {
-            var token = new SubscriptionToken();
-            lock (_subscriptions)
-            {
-                _subscriptions.Add((token, action ?? throw new ArgumentNullException(nameof(action))));
-            }
-            return token;
-        }
-
-        public void Unsubscribe(SubscriptionToken token)
+        protected void InternalSubscribe(Delegate action)
         {
             lock (_subscriptions)
             {
-                _subscriptions.RemoveAll(s => s.Token == token);
-            }
-        }
-
-        protected void InternalUnsubscribe(Delegate action)
-        {
-            lock (_subscriptions)
-            {
-                _subscriptions.RemoveAll(s => s.Action.Equals(action));
+                _subscriptions.Add(action ?? throw new ArgumentNullException(nameof(action)));
             }
         }
 
@@ -73,18 +49,16 @@ namespace Prism.Events
         {
             lock (_subscriptions)
             {
-                return _subscriptions.Select(s => s.Action).ToList();
+                return _subscriptions.ToList();
             }
         }
     }
 
     public class PubSubEvent : EventBase
     {
-        public SubscriptionToken Subscribe(Action action) => InternalSubscribe(action);
+        public void Subscribe(Action action) => InternalSubscribe(action);
 
-        public SubscriptionToken Subscribe(Action action, ThreadOption threadOption) => InternalSubscribe(action);
-
-        public void Unsubscribe(Action action) => InternalUnsubscribe(action);
+        public void Subscribe(Action action, ThreadOption threadOption) => InternalSubscribe(action);
 
         public void Publish()
         {
@@ -97,11 +71,9 @@ namespace Prism.Events
 
     public class PubSubEvent<TPayload> : EventBase
     {
-        public SubscriptionToken Subscribe(Action<TPayload> action) => InternalSubscribe(action);
+        public void Subscribe(Action<TPayload> action) => InternalSubscribe(action);
 
-        public SubscriptionToken Subscribe(Action<TPayload> action, ThreadOption threadOption) => InternalSubscribe(action);
-
-        public void Unsubscribe(Action<TPayload> action) => InternalUnsubscribe(action);
+        public void Subscribe(Action<TPayload> action, ThreadOption threadOption) => InternalSubscribe(action);
 
         public void Publish(TPayload payload)
         {

@@ -32,10 +32,6 @@ namespace Prism.Ioc
         IContainerRegistry Register(Type from, Type to);
 
         IContainerRegistry Register(Type from, Type to, string name);
-
-        bool IsRegistered(Type type);
-
-        bool IsRegistered(Type type, string name);
     }
 
     public static class ContainerLocator
@@ -46,8 +42,6 @@ namespace Prism.Ioc
     public static class IContainerProviderExtensions
     {
         public static T Resolve<T>(this IContainerProvider provider) => (T)provider.Resolve(typeof(T));
-
-        public static T Resolve<T>(this IContainerProvider provider, string name) => (T)provider.Resolve(typeof(T), name);
     }
 
     public static class IContainerRegistryExtensions
@@ -61,41 +55,30 @@ namespace Prism.Ioc
         public static IContainerRegistry RegisterSingleton<T>(this IContainerRegistry registry) =>
             registry.RegisterSingleton(typeof(T), typeof(T));
 
-        public static IContainerRegistry Register<TFrom, TTo>(this IContainerRegistry registry) where TTo : TFrom =>
-            registry.Register(typeof(TFrom), typeof(TTo));
-
         public static IContainerRegistry Register<T>(this IContainerRegistry registry) =>
             registry.Register(typeof(T), typeof(T));
 
-        public static bool IsRegistered<T>(this IContainerRegistry registry) => registry.IsRegistered(typeof(T));
+        public static void RegisterForNavigation<TView>(this IContainerRegistry registry) where TView : Page =>
+            registry.Register(typeof(object), typeof(TView), typeof(TView).Name);
 
-        public static void RegisterForNavigation<TView>(this IContainerRegistry registry, string name = null) where TView : Page =>
-            registry.Register(typeof(object), typeof(TView), name ?? typeof(TView).Name);
-
-        public static void RegisterForNavigation<TView, TViewModel>(this IContainerRegistry registry, string name = null)
-            where TView : Page
+        public static void RegisterForNavigation<TView, TViewModel>(this IContainerRegistry registry) where TView : Page
         {
             ViewModelLocationProvider.Register(typeof(TView), typeof(TViewModel));
-            registry.RegisterForNavigation<TView>(name);
+            registry.RegisterForNavigation<TView>();
         }
-
-        public static void RegisterDialog<TView>(this IContainerRegistry registry, string name = null) where TView : View =>
-            registry.Register(typeof(object), typeof(TView), name ?? typeof(TView).Name);
 
         public static void RegisterDialog<TView, TViewModel>(this IContainerRegistry registry, string name = null)
             where TView : View where TViewModel : Prism.Services.Dialogs.IDialogAware
         {
             ViewModelLocationProvider.Register(typeof(TView), typeof(TViewModel));
-            registry.RegisterDialog<TView>(name);
+            registry.Register(typeof(object), typeof(TView), name ?? typeof(TView).Name);
         }
     }
 
-    // The container: registrations go into a ServiceCollection whose provider is built at the first resolve
-    // and rebuilt when registrations change; singletons live in their own cache so a rebuild keeps them.
+    // The container: registrations go into a ServiceCollection whose provider is built at the first resolve (all registrations come before it).
     public class ServiceCollectionContainer : IContainerRegistry, IContainerProvider
     {
         private readonly IServiceCollection _services = new ServiceCollection();
-        private readonly Dictionary<Type, object> _singletons = new Dictionary<Type, object>();
         private readonly Dictionary<(Type, string), Type> _named = new Dictionary<(Type, string), Type>();
         private readonly object _lock = new object();
         private IServiceProvider _provider;
@@ -107,22 +90,7 @@ namespace Prism.Ioc
 
         public IContainerRegistry RegisterSingleton(Type from, Type to)
         {
-            lock (_lock)
-            {
-                _singletons.Remove(from);
-            }
-            return Add(ServiceDescriptor.Singleton(from, sp =>
-            {
-                lock (_lock)
-                {
-                    if (!_singletons.TryGetValue(from, out var instance))
-                    {
-                        instance = ActivatorUtilities.CreateInstance(sp, to);
-                        _singletons[from] = instance;
-                    }
-                    return instance;
-                }
-            }));
+            return Add(ServiceDescriptor.Singleton(from, sp => ActivatorUtilities.CreateInstance(sp, to)));
         }
 
         public IContainerRegistry Register(Type from, Type to)
@@ -137,29 +105,6 @@ namespace Prism.Ioc
                 _named[(from, name)] = to;
             }
             return this;
-        }
-
-        public bool IsRegistered(Type type)
-        {
-            lock (_lock)
-            {
-                foreach (var descriptor in _services)
-                {
-                    if (descriptor.ServiceType == type)
-                    {
-                        return true;
-                    }
-                }
-                return false;
-            }
-        }
-
-        public bool IsRegistered(Type type, string name)
-        {
-            lock (_lock)
-            {
-                return _named.ContainsKey((type, name));
-            }
         }
 
         public object Resolve(Type type)
@@ -195,7 +140,6 @@ namespace Prism.Ioc
             lock (_lock)
             {
                 _services.Add(descriptor);
-                _provider = null;
             }
             return this;
         }
@@ -212,16 +156,12 @@ namespace Prism.Ioc
     // <prism:ContainerProvider x:TypeArguments="T" x:Key="..."/>: resolves T from the app's container.
     public class ContainerProvider<T> : IMarkupExtension<T>
     {
-        public string Name { get; set; }
-
         public T ProvideValue(IServiceProvider serviceProvider)
         {
             var container = ContainerLocator.Container ?? throw new InvalidOperationException("No PrismApplication container yet");
-            return string.IsNullOrEmpty(Name) ? container.Resolve<T>() : container.Resolve<T>(Name);
+            return container.Resolve<T>();
         }
 
         object IMarkupExtension.ProvideValue(IServiceProvider serviceProvider) => ProvideValue(serviceProvider);
-
-        public static implicit operator T(ContainerProvider<T> provider) => provider.ProvideValue(null);
     }
 }

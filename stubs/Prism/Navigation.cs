@@ -36,31 +36,17 @@ namespace Prism.Navigation
     {
     }
 
-    public interface INavigationResult
-    {
-        bool Success { get; }
-
-        Exception Exception { get; }
-    }
-
     public interface INavigationService
     {
-        Task<INavigationResult> NavigateAsync(string name);
+        Task NavigateAsync(string name);
 
-        Task<INavigationResult> NavigateAsync(string name, INavigationParameters parameters);
+        Task NavigateAsync(string name, INavigationParameters parameters);
 
-        Task<INavigationResult> NavigateAsync(string name, INavigationParameters parameters, bool? useModalNavigation);
+        Task NavigateAsync(string name, INavigationParameters parameters, bool? useModalNavigation);
 
-        Task<INavigationResult> GoBackAsync();
+        Task GoBackAsync();
 
-        Task<INavigationResult> GoBackAsync(INavigationParameters parameters);
-    }
-
-    internal class NavigationResult : INavigationResult
-    {
-        public bool Success { get; set; }
-
-        public Exception Exception { get; set; }
+        Task GoBackAsync(INavigationParameters parameters);
     }
 
     // One service for the app: it navigates from the page shown now (or from a given element's page).
@@ -79,16 +65,16 @@ namespace Prism.Navigation
             _application.ModalPopped += (s, e) => OnPoppedByPlatform(e.Modal);
         }
 
-        public Task<INavigationResult> NavigateAsync(string name) => NavigateAsync(name, null, null);
+        public Task NavigateAsync(string name) => NavigateAsync(name, null, null);
 
-        public Task<INavigationResult> NavigateAsync(string name, INavigationParameters parameters) => NavigateAsync(name, parameters, null);
+        public Task NavigateAsync(string name, INavigationParameters parameters) => NavigateAsync(name, parameters, null);
 
-        public Task<INavigationResult> NavigateAsync(string name, INavigationParameters parameters, bool? useModalNavigation) =>
+        public Task NavigateAsync(string name, INavigationParameters parameters, bool? useModalNavigation) =>
             NavigateFromAsync(null, name, parameters, useModalNavigation);
 
-        public Task<INavigationResult> GoBackAsync() => GoBackAsync(null);
+        public Task GoBackAsync() => GoBackAsync(null);
 
-        public async Task<INavigationResult> GoBackAsync(INavigationParameters parameters)
+        public async Task GoBackAsync(INavigationParameters parameters)
         {
             try
             {
@@ -108,7 +94,7 @@ namespace Prism.Navigation
                     }
                     else
                     {
-                        return new NavigationResult { Success = false };
+                        return;
                     }
                 }
                 finally
@@ -116,25 +102,23 @@ namespace Prism.Navigation
                     _navigating = false;
                 }
                 NavigatedBack(popped, parameters);
-                return new NavigationResult { Success = true };
             }
             catch (Exception e)
             {
-                return Failed("GoBack", e);
+                Failed("GoBack", e);
             }
         }
 
         // source: an element whose page the navigation is relative to (NavigateTo extension); null = the page shown now.
-        internal async Task<INavigationResult> NavigateFromAsync(Element source, string uri, INavigationParameters parameters, bool? useModalNavigation)
+        internal async Task NavigateFromAsync(Element source, string uri, INavigationParameters parameters, bool? useModalNavigation)
         {
             try
             {
                 await Navigate(source, uri, parameters, useModalNavigation);
-                return new NavigationResult { Success = true };
             }
             catch (Exception e)
             {
-                return Failed(uri, e);
+                Failed(uri, e);
             }
         }
 
@@ -300,7 +284,7 @@ namespace Prism.Navigation
 
         private void NavigatedBack(Page popped, INavigationParameters parameters)
         {
-            var back = new NavigationParameters { Mode = NavigationMode.Back };
+            var back = new NavigationParameters();
             foreach (var pair in parameters ?? new NavigationParameters())
             {
                 back.Add(pair.Key, pair.Value);
@@ -393,10 +377,6 @@ namespace Prism.Navigation
             return (NavigationPage)element;
         }
 
-        private static INavigationResult Failed(string uri, Exception e)
-        {
-            Console.Error.WriteLine($"Prism navigation '{uri}' failed: {e}");
-            return new NavigationResult { Success = false, Exception = e };
-        }
+        private static void Failed(string uri, Exception e) => Console.Error.WriteLine($"Prism navigation '{uri}' failed: {e}");
     }
 }

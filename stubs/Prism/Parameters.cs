@@ -15,8 +15,6 @@ namespace Prism.Common
 
         bool ContainsKey(string key);
 
-        int Count { get; }
-
         IEnumerable<string> Keys { get; }
 
         object this[string key] { get; }
@@ -53,8 +51,6 @@ namespace Prism.Common
         }
 
         public object this[string key] => _entries.FirstOrDefault(e => e.Key == key).Value;
-
-        public int Count => _entries.Count;
 
         public IEnumerable<string> Keys => _entries.Select(e => e.Key).ToList();
 
@@ -99,9 +95,6 @@ namespace Prism.Common
         public IEnumerator<KeyValuePair<string, object>> GetEnumerator() => _entries.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-
-        public override string ToString() =>
-            string.Join("&", _entries.Select(e => $"{Uri.EscapeDataString(e.Key)}={Uri.EscapeDataString(e.Value?.ToString() ?? "")}"));
     }
 
     internal static class ParameterConverter
@@ -148,12 +141,6 @@ namespace Prism.Common
 
 namespace Prism.Navigation
 {
-    public enum NavigationMode
-    {
-        New,
-        Back
-    }
-
     public interface INavigationParameters : IParameters
     {
     }
@@ -168,14 +155,6 @@ namespace Prism.Navigation
             : base(query)
         {
         }
-
-        internal NavigationMode Mode { get; set; }
-    }
-
-    public static class NavigationParametersExtensions
-    {
-        public static NavigationMode GetNavigationMode(this INavigationParameters parameters) =>
-            (parameters as NavigationParameters)?.Mode ?? NavigationMode.New;
     }
 }
 
@@ -187,14 +166,6 @@ namespace Prism.Services.Dialogs
 
     public class DialogParameters : ParametersBase, IDialogParameters
     {
-        public DialogParameters()
-        {
-        }
-
-        public DialogParameters(string query)
-            : base(query)
-        {
-        }
     }
 }
 

@@ -7,13 +7,11 @@ using Prism.Navigation;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-[assembly: XmlnsDefinition("http://prismlibrary.com", "Prism")]
 [assembly: XmlnsDefinition("http://prismlibrary.com", "Prism.DryIoc")]
 [assembly: XmlnsDefinition("http://prismlibrary.com", "Prism.Ioc")]
 [assembly: XmlnsDefinition("http://prismlibrary.com", "Prism.Mvvm")]
 [assembly: XmlnsDefinition("http://prismlibrary.com", "Prism.Navigation.Xaml")]
 [assembly: XmlnsDefinition("http://prismlibrary.com", "Prism.Services.Dialogs")]
-[assembly: XmlnsDefinition("http://prismlibrary.com", "Prism.Behaviors")]
 
 namespace Prism.Navigation.Xaml
 {
@@ -30,8 +28,6 @@ namespace Prism.Navigation.Xaml
 
         public string Name { get; set; }
 
-        public bool? UseModalNavigation { get; set; }
-
         public ICommand ProvideValue(IServiceProvider serviceProvider)
         {
             var valueTarget = serviceProvider?.GetService(typeof(IProvideValueTarget)) as IProvideValueTarget;
@@ -46,14 +42,14 @@ namespace Prism.Navigation.Xaml
         public async void Execute(object parameter)
         {
             var navigation = (PageNavigationService)ContainerLocator.Container.Resolve<INavigationService>();
-            await navigation.NavigateFromAsync(_target, Name, parameter as INavigationParameters, UseModalNavigation);
+            await navigation.NavigateFromAsync(_target, Name, parameter as INavigationParameters, null);
         }
     }
 }
 
 namespace Prism.Behaviors
 {
-    // Runs Command (with CommandParameter) when the attached element raises the event named by EventName.
+    // Runs Command when the attached element raises the event named by EventName.
     public class EventToCommandBehavior : Behavior<VisualElement>
     {
         public static readonly BindableProperty EventNameProperty =
@@ -61,9 +57,6 @@ namespace Prism.Behaviors
 
         public static readonly BindableProperty CommandProperty =
             BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(EventToCommandBehavior));
-
-        public static readonly BindableProperty CommandParameterProperty =
-            BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(EventToCommandBehavior));
 
         private VisualElement _associatedObject;
         private EventInfo _event;
@@ -79,12 +72,6 @@ namespace Prism.Behaviors
         {
             get => (ICommand)GetValue(CommandProperty);
             set => SetValue(CommandProperty, value);
-        }
-
-        public object CommandParameter
-        {
-            get => GetValue(CommandParameterProperty);
-            set => SetValue(CommandParameterProperty, value);
         }
 
         protected override void OnAttachedTo(VisualElement bindable)
@@ -116,9 +103,9 @@ namespace Prism.Behaviors
         private void OnEventRaised(object sender, EventArgs e)
         {
             var command = Command;
-            if (command != null && command.CanExecute(CommandParameter))
+            if (command != null && command.CanExecute(null))
             {
-                command.Execute(CommandParameter);
+                command.Execute(null);
             }
         }
     }

@@ -79,8 +79,6 @@ namespace QuasaBex.Server
                     ["title"] = (string)x["title"],
                     ["tagHighlight"] = (string)x["tagHighlight"],
                     ["thumbUrl"] = $"{BaseUrl(ctx)}/img/{x["logo"]}",
-                    ["shareLinkUrl"] = $"https://www.quasabex.example/watch/{x["contentId"]}",
-                    ["isFeatured"] = x["tagHighlight"] != null,
                     ["mediaType"] = kind == "radio" ? "LiveRadio" : "LiveVideo"
                 }).ToArray())
             };
@@ -136,9 +134,7 @@ namespace QuasaBex.Server
             }
             else
             {
-                body["mediaUrlType"] = "direct";
                 body["expiryMins"] = 30;
-                body["minVersion"] = MinimumBuild;
             }
             return Send(ctx, body);
         }

@@ -64,16 +64,6 @@ namespace QuasaBex.Server
                 return Results.Json(IssueTokens(account, provider, clientId));
             });
 
-            app.MapPost("/connect/revocation", async (HttpContext ctx) =>
-            {
-                var form = await ctx.Request.ReadFormAsync();
-                lock (Gate)
-                {
-                    RefreshTokens.Remove((string)form["token"] ?? "");
-                }
-                return Results.Ok();
-            });
-
             app.MapGet("/profile/my", (HttpContext ctx) =>
             {
                 var account = ReadUser(ctx);
@@ -111,12 +101,8 @@ namespace QuasaBex.Server
                 ["iss"] = "quasabex-backend",
                 ["sub"] = account,
                 ["name"] = (string)user["name"],
-                ["email"] = (string)user["email"],
                 ["idp"] = provider,
-                ["client_id"] = clientId,
                 ["subscription"] = IsSubscribed(account) ? "active" : "none",
-                ["email_auth"] = Hmac((string)user["email"]),
-                ["external_id_auth"] = Hmac(account),
                 ["iat"] = now.ToUnixTimeSeconds(),
                 ["exp"] = (now + AccessTokenLifetime).ToUnixTimeSeconds()
             };

@@ -8,12 +8,6 @@ namespace TouchEffect.EventArgs
 {
     public class TouchCompletedEventArgs : System.EventArgs
     {
-        public TouchCompletedEventArgs(object parameter)
-        {
-            Parameter = parameter;
-        }
-
-        public object Parameter { get; }
     }
 }
 
@@ -47,37 +41,21 @@ namespace TouchEffect
 
         public event TouchCompletedEventHandler Completed;
 
-        public static ICommand GetCommand(BindableObject bindable) => (ICommand)bindable.GetValue(CommandProperty);
-
-        public static void SetCommand(BindableObject bindable, ICommand value) => bindable.SetValue(CommandProperty, value);
-
-        public static object GetCommandParameter(BindableObject bindable) => bindable.GetValue(CommandParameterProperty);
-
-        public static void SetCommandParameter(BindableObject bindable, object value) => bindable.SetValue(CommandParameterProperty, value);
-
-        public static bool GetNativeAnimation(BindableObject bindable) => (bool)bindable.GetValue(NativeAnimationProperty);
-
-        public static void SetNativeAnimation(BindableObject bindable, bool value) => bindable.SetValue(NativeAnimationProperty, value);
-
-        public static Color GetNativeAnimationColor(BindableObject bindable) => (Color)bindable.GetValue(NativeAnimationColorProperty);
-
-        public static void SetNativeAnimationColor(BindableObject bindable, Color value) => bindable.SetValue(NativeAnimationColorProperty, value);
-
         // A tapped element carrying a TouchEff (or an attached Command): run the command, then raise Completed.
         private static bool OnTapped(Element element)
         {
             var touch = element.Effects.OfType<TouchEff>().FirstOrDefault();
-            var command = GetCommand(element);
+            var command = (ICommand)element.GetValue(CommandProperty);
             if (touch == null && command == null)
             {
                 return false;
             }
-            var parameter = GetCommandParameter(element);
+            var parameter = element.GetValue(CommandParameterProperty);
             if (command != null && command.CanExecute(parameter))
             {
                 command.Execute(parameter);
             }
-            touch?.Completed?.Invoke(element as VisualElement, new TouchCompletedEventArgs(parameter));
+            touch?.Completed?.Invoke(element as VisualElement, new TouchCompletedEventArgs());
             return true;
         }
     }

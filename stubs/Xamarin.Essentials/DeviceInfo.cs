@@ -3,7 +3,7 @@ using System;
 
 namespace Xamarin.Essentials
 {
-    public readonly struct DeviceIdiom : IEquatable<DeviceIdiom>
+    public readonly record struct DeviceIdiom
     {
         private readonly string _name;
 
@@ -16,17 +16,7 @@ namespace Xamarin.Essentials
 
         public static DeviceIdiom TV { get; } = new DeviceIdiom("TV");
 
-        public bool Equals(DeviceIdiom other) => string.Equals(_name, other._name, StringComparison.Ordinal);
-
-        public override bool Equals(object obj) => obj is DeviceIdiom other && Equals(other);
-
-        public override int GetHashCode() => _name?.GetHashCode() ?? 0;
-
         public override string ToString() => _name ?? string.Empty;
-
-        public static bool operator ==(DeviceIdiom left, DeviceIdiom right) => left.Equals(right);
-
-        public static bool operator !=(DeviceIdiom left, DeviceIdiom right) => !left.Equals(right);
     }
 
     public readonly struct DevicePlatform
@@ -45,9 +35,7 @@ namespace Xamarin.Essentials
 
     public enum DeviceType
     {
-        Unknown,
-        Physical,
-        Virtual
+        Physical
     }
 
     public static class DeviceInfo
@@ -79,7 +67,6 @@ namespace Xamarin.Essentials
 
     public enum DisplayOrientation
     {
-        Unknown,
         Portrait,
         Landscape
     }
@@ -101,10 +88,7 @@ namespace Xamarin.Essentials
 
     public enum NetworkAccess
     {
-        Unknown,
         None,
-        Local,
-        ConstrainedInternet,
         Internet
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Essentials: Platform, MainThread, Browser (shown on the text screen) and WebAuthenticator (account from QUASABEX_ACCOUNT).
+// Stand-in for Xamarin.Essentials: Platform, Browser (shown on the text screen) and WebAuthenticator (account from QUASABEX_ACCOUNT).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,11 +19,6 @@ namespace Xamarin.Essentials
         }
     }
 
-    public static class MainThread
-    {
-        public static void BeginInvokeOnMainThread(Action action) => action();
-    }
-
     public static class Browser
     {
         public static readonly List<string> Opened = new List<string>();
@@ -42,14 +37,7 @@ namespace Xamarin.Essentials
 
     public class WebAuthenticatorResult
     {
-        public WebAuthenticatorResult(IDictionary<string, string> properties)
-        {
-            Properties = new Dictionary<string, string>(properties);
-        }
-
-        public Dictionary<string, string> Properties { get; }
-
-        public string AccessToken => Properties.TryGetValue("access_token", out var token) ? token : null;
+        public string AccessToken { get; internal set; }
     }
 
     public static class WebAuthenticator
@@ -66,13 +54,7 @@ namespace Xamarin.Essentials
             var provider = HttpUtility.ParseQueryString(url.Query).Get("provider")
                 ?? url.Segments.Select(s => s.Trim('/')).LastOrDefault(s => s.Length > 0)
                 ?? url.Host;
-            return Task.FromResult(new WebAuthenticatorResult(new Dictionary<string, string>
-            {
-                { "access_token", $"{provider}:{account}" },
-                { "provider", provider },
-                { "account", account },
-                { "callback", callbackUrl?.ToString() }
-            }));
+            return Task.FromResult(new WebAuthenticatorResult { AccessToken = $"{provider}:{account}" });
         }
     }
 }

@@ -35,13 +35,7 @@ namespace Xamarin.Forms.Platform.Android
 
         protected TNativeView Control { get; private set; }
 
-        protected void SetNativeControl(TNativeView control)
-        {
-            if (Control != null)
-                RemoveView(Control);
-            Control = control;
-            AddView(control);
-        }
+        protected void SetNativeControl(TNativeView control) => Control = control;
 
         protected virtual void OnElementChanged(ElementChangedEventArgs<TView> e)
         {

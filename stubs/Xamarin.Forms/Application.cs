@@ -6,16 +6,6 @@ using System.Threading.Tasks;
 
 namespace Xamarin.Forms
 {
-    public class ModalPushedEventArgs : EventArgs
-    {
-        public ModalPushedEventArgs(Page modal)
-        {
-            Modal = modal;
-        }
-
-        public Page Modal { get; }
-    }
-
     public class ModalPoppedEventArgs : EventArgs
     {
         public ModalPoppedEventArgs(Page modal)
@@ -83,8 +73,6 @@ namespace Xamarin.Forms
 
         internal IReadOnlyList<Page> ModalPages => _modalPages;
 
-        public event EventHandler<ModalPushedEventArgs> ModalPushed;
-
         public event EventHandler<ModalPoppedEventArgs> ModalPopped;
 
         internal override IEnumerable<Element> ShownChildren =>
@@ -97,7 +85,6 @@ namespace Xamarin.Forms
             AddLogicalChild(page);
             below?.SendDisappearing();
             page.SendAppearing();
-            ModalPushed?.Invoke(this, new ModalPushedEventArgs(page));
             return Task.CompletedTask;
         }
 
@@ -119,21 +106,9 @@ namespace Xamarin.Forms
         // Lifecycle calls made by the host (the Android activity stand-in).
         public void SendStart() => OnStart();
 
-        public void SendSleep() => OnSleep();
-
-        public void SendResume() => OnResume();
-
         public void SendOnAppLinkRequestReceived(Uri uri) => OnAppLinkRequestReceived(uri);
 
         protected virtual void OnStart()
-        {
-        }
-
-        protected virtual void OnSleep()
-        {
-        }
-
-        protected virtual void OnResume()
         {
         }
 

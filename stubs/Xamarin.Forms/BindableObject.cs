@@ -18,22 +18,18 @@ namespace Xamarin.Forms
 
     public delegate void BindingPropertyChangedDelegate(BindableObject bindable, object oldValue, object newValue);
 
-    public delegate bool ValidateValueDelegate(BindableObject bindable, object value);
-
     public sealed class BindableProperty
     {
         private readonly object _defaultValue;
 
         private BindableProperty(string propertyName, Type returnType, Type declaringType, object defaultValue, BindingMode defaultBindingMode,
-            ValidateValueDelegate validateValue, BindingPropertyChangedDelegate propertyChanged, bool attached)
+            BindingPropertyChangedDelegate propertyChanged)
         {
             PropertyName = propertyName;
             ReturnType = returnType;
             DeclaringType = declaringType;
             DefaultBindingMode = defaultBindingMode == BindingMode.Default ? BindingMode.OneWay : defaultBindingMode;
-            ValidateValue = validateValue;
             PropertyChanged = propertyChanged;
-            IsAttached = attached;
             if (defaultValue == null && returnType.IsValueType && Nullable.GetUnderlyingType(returnType) == null)
             {
                 defaultValue = Activator.CreateInstance(returnType);
@@ -55,27 +51,18 @@ namespace Xamarin.Forms
 
         public BindingMode DefaultBindingMode { get; }
 
-        internal ValidateValueDelegate ValidateValue { get; }
-
         internal BindingPropertyChangedDelegate PropertyChanged { get; }
 
-        internal bool IsAttached { get; }
-
-        // Creates a fresh default per object (collections) when set.
-        internal Func<BindableObject, object> DefaultValueCreator { get; set; }
-
         public static BindableProperty Create(string propertyName, Type returnType, Type declaringType, object defaultValue = null,
-            BindingMode defaultBindingMode = BindingMode.OneWay, ValidateValueDelegate validateValue = null,
-            BindingPropertyChangedDelegate propertyChanged = null)
+            BindingMode defaultBindingMode = BindingMode.OneWay, BindingPropertyChangedDelegate propertyChanged = null)
         {
-            return new BindableProperty(propertyName, returnType, declaringType, defaultValue, defaultBindingMode, validateValue, propertyChanged, false);
+            return new BindableProperty(propertyName, returnType, declaringType, defaultValue, defaultBindingMode, propertyChanged);
         }
 
         public static BindableProperty CreateAttached(string propertyName, Type returnType, Type declaringType, object defaultValue = null,
-            BindingMode defaultBindingMode = BindingMode.OneWay, ValidateValueDelegate validateValue = null,
-            BindingPropertyChangedDelegate propertyChanged = null)
+            BindingMode defaultBindingMode = BindingMode.OneWay, BindingPropertyChangedDelegate propertyChanged = null)
         {
-            return new BindableProperty(propertyName, returnType, declaringType, defaultValue, defaultBindingMode, validateValue, propertyChanged, true);
+            return Create(propertyName, returnType, declaringType, defaultValue, defaultBindingMode, propertyChanged);
         }
 
         public override string ToString() => DeclaringType.Name + "." + PropertyName;
@@ -143,13 +130,6 @@ namespace Xamarin.Forms
                     return slot.StyleValue;
                 }
             }
-            if (property.DefaultValueCreator != null)
-            {
-                slot = GetSlot(property, true);
-                slot.Local = property.DefaultValueCreator(this);
-                slot.HasLocal = true;
-                return slot.Local;
-            }
             return property.DefaultValue;
         }
 
@@ -169,7 +149,7 @@ namespace Xamarin.Forms
             SetLocal(property, ConvertForSet(property, value), true);
         }
 
-        // A value the control itself produces (selection, focus, position): keeps one-way bindings, feeds two-way ones.
+        // A value the control itself (focus, picker index) or a dynamic resource produces: keeps the bindings and the resource key, feeds two-way bindings.
         internal void SetValueFromRenderer(BindableProperty property, object value)
         {
             SetLocal(property, ConvertForSet(property, value), true);
@@ -178,11 +158,6 @@ namespace Xamarin.Forms
         internal void SetValueFromBinding(BindableProperty property, object value)
         {
             SetLocal(property, value, false);
-        }
-
-        internal void SetValueKeepDynamic(BindableProperty property, object value)
-        {
-            SetLocal(property, ConvertForSet(property, value), true);
         }
 
         private static object ConvertForSet(BindableProperty property, object value)
@@ -196,10 +171,6 @@ namespace Xamarin.Forms
 
         private void SetLocal(BindableProperty property, object value, bool pushToSource)
         {
-            if (property.ValidateValue != null && !property.ValidateValue(this, value))
-            {
-                throw new ArgumentException($"Value {value} is invalid for {property}");
-            }
             var old = GetValue(property);
             var slot = GetSlot(property, true);
             slot.Local = value;
@@ -357,10 +328,9 @@ namespace Xamarin.Forms
 
     public static class BindableObjectExtensions
     {
-        public static void SetBinding(this BindableObject self, BindableProperty targetProperty, string path, BindingMode mode = BindingMode.Default,
-            IValueConverter converter = null, string stringFormat = null)
+        public static void SetBinding(this BindableObject self, BindableProperty targetProperty, string path)
         {
-            self.SetBinding(targetProperty, new Binding(path, mode, converter, null, stringFormat));
+            self.SetBinding(targetProperty, new Binding(path));
         }
     }
 }

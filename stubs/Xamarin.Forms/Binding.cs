@@ -1,6 +1,5 @@
 // Stand-in for Xamarin.Forms: Binding, RelativeBindingSource, IValueConverter and the binding engine that follows the source path.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -20,16 +19,10 @@ namespace Xamarin.Forms
         public BindingMode Mode { get; set; }
 
         public string StringFormat { get; set; }
-
-        public object TargetNullValue { get; set; }
-
-        public object FallbackValue { get; set; }
     }
 
     public sealed class Binding : BindingBase
     {
-        public const string SelfPath = ".";
-
         public Binding()
         {
         }
@@ -56,8 +49,6 @@ namespace Xamarin.Forms
 
     public enum RelativeBindingSourceMode
     {
-        TemplatedParent,
-        Self,
         FindAncestor,
         FindAncestorBindingContext
     }
@@ -66,24 +57,17 @@ namespace Xamarin.Forms
     {
         public RelativeBindingSource()
         {
-            Mode = RelativeBindingSourceMode.FindAncestor;
-            AncestorLevel = 1;
         }
 
-        public RelativeBindingSource(RelativeBindingSourceMode mode, Type ancestorType = null, int ancestorLevel = 1)
+        public RelativeBindingSource(RelativeBindingSourceMode mode, Type ancestorType = null)
         {
             Mode = mode;
             AncestorType = ancestorType;
-            AncestorLevel = ancestorLevel;
         }
 
         public RelativeBindingSourceMode Mode { get; set; }
 
         public Type AncestorType { get; set; }
-
-        public int AncestorLevel { get; set; }
-
-        public static RelativeBindingSource Self { get; } = new RelativeBindingSource(RelativeBindingSourceMode.Self);
     }
 
     // One binding applied to one target property: walks the path, listens to every step, writes back for two-way modes.
@@ -151,22 +135,13 @@ namespace Xamarin.Forms
         private object ResolveRelative(RelativeBindingSource relative, out bool found)
         {
             found = true;
-            var mode = relative.Mode;
-            if (mode == RelativeBindingSourceMode.Self || mode == RelativeBindingSourceMode.TemplatedParent)
-            {
-                return _target;
-            }
             var type = relative.AncestorType;
-            if (mode == RelativeBindingSourceMode.FindAncestor && type != null && !typeof(Element).IsAssignableFrom(type))
-            {
-                mode = RelativeBindingSourceMode.FindAncestorBindingContext;
-            }
-            var level = Math.Max(1, relative.AncestorLevel);
-            if (mode == RelativeBindingSourceMode.FindAncestor)
+            // As in Xamarin.Forms: an ancestor type that is not an Element means the ancestor's BindingContext.
+            if (relative.Mode == RelativeBindingSourceMode.FindAncestor && type != null && typeof(Element).IsAssignableFrom(type))
             {
                 for (var e = (_target as Element)?.Parent; e != null; e = e.Parent)
                 {
-                    if (type != null && type.IsInstanceOfType(e) && --level == 0)
+                    if (type.IsInstanceOfType(e))
                     {
                         return e;
                     }
@@ -174,17 +149,12 @@ namespace Xamarin.Forms
             }
             else
             {
-                object last = null;
                 for (var e = _target as Element; e != null; e = e.Parent)
                 {
                     var context = e.BindingContext;
-                    if (context != null && type != null && type.IsInstanceOfType(context) && !ReferenceEquals(context, last))
+                    if (context != null && type != null && type.IsInstanceOfType(context))
                     {
-                        last = context;
-                        if (--level == 0)
-                        {
-                            return context;
-                        }
+                        return context;
                     }
                 }
             }
@@ -232,11 +202,9 @@ namespace Xamarin.Forms
                 if (mode != BindingMode.OneTime && value is INotifyPropertyChanged npc)
                 {
                     var name = parts[i];
-                    var bracket = name.IndexOf('[');
-                    var listenName = bracket > 0 ? name.Substring(0, bracket) : name;
                     PropertyChangedEventHandler handler = (s, e) =>
                     {
-                        if (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == listenName || e.PropertyName == "Item[]")
+                        if (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == name)
                         {
                             Apply();
                         }
@@ -248,11 +216,7 @@ namespace Xamarin.Forms
             }
             if (!ok)
             {
-                if (_bindingBase.FallbackValue != null)
-                {
-                    Set(_bindingBase.FallbackValue);
-                }
-                else if (source == null)
+                if (source == null)
                 {
                     _applying = true;
                     try
@@ -273,10 +237,6 @@ namespace Xamarin.Forms
             if (_binding.Converter != null)
             {
                 value = _binding.Converter.Convert(value, _property.ReturnType, _binding.ConverterParameter, CultureInfo.CurrentUICulture);
-            }
-            if (value == null && _bindingBase.TargetNullValue != null)
-            {
-                value = _bindingBase.TargetNullValue;
             }
             if (!string.IsNullOrEmpty(_bindingBase.StringFormat) && value != null)
             {
@@ -369,41 +329,16 @@ namespace Xamarin.Forms
             }
         }
 
-        internal static bool TryGetMember(object obj, string part, out object value)
+        private static bool TryGetMember(object obj, string name, out object value)
         {
-            value = null;
-            var bracket = part.IndexOf('[');
-            string index = null;
-            if (bracket >= 0)
+            var info = FindProperty(obj.GetType(), name);
+            if (info == null || info.GetIndexParameters().Length > 0)
             {
-                index = part.Substring(bracket + 1).TrimEnd(']');
-                part = part.Substring(0, bracket);
+                value = null;
+                return false;
             }
-            if (part.Length > 0)
-            {
-                var info = FindProperty(obj.GetType(), part);
-                if (info == null || info.GetIndexParameters().Length > 0)
-                {
-                    return false;
-                }
-                obj = info.GetValue(obj);
-            }
-            if (index == null)
-            {
-                value = obj;
-                return true;
-            }
-            if (obj is IList list && int.TryParse(index, out var i))
-            {
-                value = i >= 0 && i < list.Count ? list[i] : null;
-                return i >= 0 && i < list.Count;
-            }
-            if (obj is IDictionary dictionary)
-            {
-                value = dictionary.Contains(index) ? dictionary[index] : null;
-                return dictionary.Contains(index);
-            }
-            return false;
+            value = info.GetValue(obj);
+            return true;
         }
     }
 }

@@ -179,38 +179,24 @@ namespace Xamarin.Forms
     public class ImageButton : CommandView
     {
         public static readonly BindableProperty SourceProperty = BindableProperty.Create(nameof(Source), typeof(ImageSource), typeof(ImageButton));
-        public static readonly BindableProperty AspectProperty = BindableProperty.Create(nameof(Aspect), typeof(Aspect), typeof(ImageButton), Aspect.AspectFit);
 
         [TypeConverter(typeof(ImageSourceConverter))]
         public ImageSource Source
         {
             get => (ImageSource)GetValue(SourceProperty);
             set => SetValue(SourceProperty, value);
-        }
-
-        public Aspect Aspect
-        {
-            get => (Aspect)GetValue(AspectProperty);
-            set => SetValue(AspectProperty, value);
         }
     }
 
     public class Image : View
     {
         public static readonly BindableProperty SourceProperty = BindableProperty.Create(nameof(Source), typeof(ImageSource), typeof(Image));
-        public static readonly BindableProperty AspectProperty = BindableProperty.Create(nameof(Aspect), typeof(Aspect), typeof(Image), Aspect.AspectFit);
 
         [TypeConverter(typeof(ImageSourceConverter))]
         public ImageSource Source
         {
             get => (ImageSource)GetValue(SourceProperty);
             set => SetValue(SourceProperty, value);
-        }
-
-        public Aspect Aspect
-        {
-            get => (Aspect)GetValue(AspectProperty);
-            set => SetValue(AspectProperty, value);
         }
     }
 
@@ -297,9 +283,7 @@ namespace Xamarin.Forms
     {
         public static readonly BindableProperty IndicatorColorProperty = BindableProperty.Create(nameof(IndicatorColor), typeof(Color), typeof(IndicatorView), Color.Default);
         public static readonly BindableProperty SelectedIndicatorColorProperty = BindableProperty.Create(nameof(SelectedIndicatorColor), typeof(Color), typeof(IndicatorView), Color.Default);
-        public static readonly BindableProperty PositionProperty = BindableProperty.Create(nameof(Position), typeof(int), typeof(IndicatorView), 0, BindingMode.TwoWay);
         public static readonly BindableProperty CountProperty = BindableProperty.Create(nameof(Count), typeof(int), typeof(IndicatorView), 0);
-        public static readonly BindableProperty ItemsSourceProperty = BindableProperty.Create(nameof(ItemsSource), typeof(IEnumerable), typeof(IndicatorView));
 
         public Color IndicatorColor
         {
@@ -313,22 +297,10 @@ namespace Xamarin.Forms
             set => SetValue(SelectedIndicatorColorProperty, value);
         }
 
-        public int Position
-        {
-            get => (int)GetValue(PositionProperty);
-            set => SetValue(PositionProperty, value);
-        }
-
         public int Count
         {
             get => (int)GetValue(CountProperty);
             set => SetValue(CountProperty, value);
-        }
-
-        public IEnumerable ItemsSource
-        {
-            get => (IEnumerable)GetValue(ItemsSourceProperty);
-            set => SetValue(ItemsSourceProperty, value);
         }
     }
 }

@@ -8,30 +8,11 @@ namespace Xamarin.Forms
 {
     public static class Device
     {
-        public const string Android = "Android";
-        public const string iOS = "iOS";
-        public const string UWP = "UWP";
-
-        public static string RuntimePlatform => Android;
-
         public static TargetIdiom Idiom =>
             string.Equals(Environment.GetEnvironmentVariable("QUASABEX_IDIOM"), "TV", StringComparison.OrdinalIgnoreCase) ? TargetIdiom.TV : TargetIdiom.Phone;
 
         // There is no UI thread here: the caller's thread is the main thread.
         public static void BeginInvokeOnMainThread(Action action) => action();
-
-        public static Task InvokeOnMainThreadAsync(Action action)
-        {
-            try
-            {
-                action();
-                return Task.CompletedTask;
-            }
-            catch (Exception e)
-            {
-                return Task.FromException(e);
-            }
-        }
 
         public static Task InvokeOnMainThreadAsync(Func<Task> funcTask)
         {
@@ -42,30 +23,6 @@ namespace Xamarin.Forms
             catch (Exception e)
             {
                 return Task.FromException(e);
-            }
-        }
-
-        public static Task<T> InvokeOnMainThreadAsync<T>(Func<T> func)
-        {
-            try
-            {
-                return Task.FromResult(func());
-            }
-            catch (Exception e)
-            {
-                return Task.FromException<T>(e);
-            }
-        }
-
-        public static Task<T> InvokeOnMainThreadAsync<T>(Func<Task<T>> funcTask)
-        {
-            try
-            {
-                return funcTask();
-            }
-            catch (Exception e)
-            {
-                return Task.FromException<T>(e);
             }
         }
 
@@ -86,19 +43,15 @@ namespace Xamarin.Forms
             }
         }
 
-        public static double GetNamedSize(NamedSize size, Element targetElement) => GetNamedSize(size, targetElement?.GetType());
-
-        public static class Styles
+        // The built-in styles the app names as DynamicResource keys.
+        internal static class Styles
         {
-            public const string TitleStyleKey = "TitleStyle";
-            public const string SubtitleStyleKey = "SubtitleStyle";
-            public const string BodyStyleKey = "BodyStyle";
-            public const string CaptionStyleKey = "CaptionStyle";
-
-            public static readonly Style TitleStyle = Make(NamedSize.Title);
-            public static readonly Style SubtitleStyle = Make(NamedSize.Subtitle);
-            public static readonly Style BodyStyle = Make(NamedSize.Body);
-            public static readonly Style CaptionStyle = Make(NamedSize.Caption);
+            private static readonly Dictionary<string, Style> BuiltIn = new Dictionary<string, Style>
+            {
+                ["TitleStyle"] = Make(NamedSize.Title),
+                ["SubtitleStyle"] = Make(NamedSize.Subtitle),
+                ["CaptionStyle"] = Make(NamedSize.Caption)
+            };
 
             private static Style Make(NamedSize size)
             {
@@ -109,14 +62,9 @@ namespace Xamarin.Forms
 
             internal static bool TryGet(string key, out object value)
             {
-                switch (key)
-                {
-                    case TitleStyleKey: value = TitleStyle; return true;
-                    case SubtitleStyleKey: value = SubtitleStyle; return true;
-                    case BodyStyleKey: value = BodyStyle; return true;
-                    case CaptionStyleKey: value = CaptionStyle; return true;
-                    default: value = null; return false;
-                }
+                var found = BuiltIn.TryGetValue(key, out var style);
+                value = style;
+                return found;
             }
         }
     }
@@ -128,24 +76,12 @@ namespace Xamarin.Forms
             public WeakReference Subscriber;
             public string Message;
             public Type SenderType;
-            public Type ArgsType;
-            public object Source;
-            public Action<object, object> Callback;
+            public Action<object> Callback;
         }
 
         private static readonly List<Subscription> Subscriptions = new List<Subscription>();
 
-        public static void Subscribe<TSender>(object subscriber, string message, Action<TSender> callback, TSender source = null) where TSender : class
-        {
-            Add(subscriber, message, typeof(TSender), null, source, (s, a) => callback((TSender)s));
-        }
-
-        public static void Subscribe<TSender, TArgs>(object subscriber, string message, Action<TSender, TArgs> callback, TSender source = null) where TSender : class
-        {
-            Add(subscriber, message, typeof(TSender), typeof(TArgs), source, (s, a) => callback((TSender)s, (TArgs)a));
-        }
-
-        private static void Add(object subscriber, string message, Type senderType, Type argsType, object source, Action<object, object> callback)
+        public static void Subscribe<TSender>(object subscriber, string message, Action<TSender> callback) where TSender : class
         {
             if (subscriber == null)
             {
@@ -157,32 +93,22 @@ namespace Xamarin.Forms
                 {
                     Subscriber = new WeakReference(subscriber),
                     Message = message,
-                    SenderType = senderType,
-                    ArgsType = argsType,
-                    Source = source,
-                    Callback = callback
+                    SenderType = typeof(TSender),
+                    Callback = s => callback((TSender)s)
                 });
             }
         }
 
-        public static void Unsubscribe<TSender>(object subscriber, string message) where TSender : class => Remove(subscriber, message, typeof(TSender), null);
-
-        public static void Unsubscribe<TSender, TArgs>(object subscriber, string message) where TSender : class => Remove(subscriber, message, typeof(TSender), typeof(TArgs));
-
-        private static void Remove(object subscriber, string message, Type senderType, Type argsType)
+        public static void Unsubscribe<TSender>(object subscriber, string message) where TSender : class
         {
             lock (Subscriptions)
             {
-                Subscriptions.RemoveAll(s => s.Message == message && s.SenderType == senderType && s.ArgsType == argsType
+                Subscriptions.RemoveAll(s => s.Message == message && s.SenderType == typeof(TSender)
                     && (!s.Subscriber.IsAlive || ReferenceEquals(s.Subscriber.Target, subscriber)));
             }
         }
 
-        public static void Send<TSender>(TSender sender, string message) where TSender : class => Deliver(sender, message, typeof(TSender), null, null);
-
-        public static void Send<TSender, TArgs>(TSender sender, string message, TArgs args) where TSender : class => Deliver(sender, message, typeof(TSender), typeof(TArgs), args);
-
-        private static void Deliver(object sender, string message, Type senderType, Type argsType, object args)
+        public static void Send<TSender>(TSender sender, string message) where TSender : class
         {
             if (sender == null)
             {
@@ -192,12 +118,11 @@ namespace Xamarin.Forms
             lock (Subscriptions)
             {
                 Subscriptions.RemoveAll(s => !s.Subscriber.IsAlive);
-                targets = Subscriptions.Where(s => s.Message == message && s.ArgsType == argsType && s.SenderType.IsAssignableFrom(senderType)
-                    && (s.Source == null || ReferenceEquals(s.Source, sender))).ToList();
+                targets = Subscriptions.Where(s => s.Message == message && s.SenderType.IsAssignableFrom(typeof(TSender))).ToList();
             }
             foreach (var subscription in targets)
             {
-                subscription.Callback(sender, args);
+                subscription.Callback(sender);
             }
         }
     }

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Xamarin.Forms.Internals;
 
 namespace Xamarin.Forms
 {
@@ -61,13 +60,12 @@ namespace Xamarin.Forms
 
         protected Element()
         {
-            Effects = new ItemList<Effect>(e => e.AttachTo(this), e => e.DetachFrom(this));
             RefreshStyle();
         }
 
         public string StyleId { get; set; }
 
-        public IList<Effect> Effects { get; }
+        public IList<Effect> Effects { get; } = new List<Effect>();
 
         public Element Parent
         {
@@ -85,16 +83,13 @@ namespace Xamarin.Forms
                     value._children.Add(this);
                 }
                 SetInheritedBindingContext(value?.BindingContext);
-                OnParentSet();
                 TreeChanged();
                 OnPropertyChanged(nameof(Parent));
             }
         }
 
-        internal IReadOnlyList<Element> LogicalChildren => _children;
-
         // What the text screen walks: the children a person would see under this element.
-        internal virtual IEnumerable<Element> ShownChildren => _children.Where(c => !(c is GestureRecognizer));
+        internal virtual IEnumerable<Element> ShownChildren => _children;
 
         internal void AddLogicalChild(Element child)
         {
@@ -110,10 +105,6 @@ namespace Xamarin.Forms
             {
                 child.Parent = null;
             }
-        }
-
-        protected virtual void OnParentSet()
-        {
         }
 
         protected override void OnBindingContextChanged()
@@ -147,19 +138,6 @@ namespace Xamarin.Forms
             }
         }
 
-        public object FindByName(string name)
-        {
-            for (var e = this; e != null; e = e.Parent)
-            {
-                var scope = NameScope.GetNameScope(e);
-                if (scope != null)
-                {
-                    return scope.FindByName(name);
-                }
-            }
-            return null;
-        }
-
         public void SetDynamicResource(BindableProperty property, string key)
         {
             var slot = GetSlot(property, true);
@@ -168,16 +146,7 @@ namespace Xamarin.Forms
             slot.DynamicKey = key;
             if (TryGetResource(key, out var value))
             {
-                SetValueKeepDynamic(property, value);
-            }
-        }
-
-        public void RemoveDynamicResource(BindableProperty property)
-        {
-            var slot = GetSlot(property, false);
-            if (slot != null)
-            {
-                slot.DynamicKey = null;
+                SetValueFromRenderer(property, value);
             }
         }
 
@@ -188,7 +157,7 @@ namespace Xamarin.Forms
                 var key = pair.Value.DynamicKey;
                 if (key != null && TryGetResource(key, out var value) && !Equals(GetValue(pair.Key), value))
                 {
-                    SetValueKeepDynamic(pair.Key, value);
+                    SetValueFromRenderer(pair.Key, value);
                     pair.Value.DynamicKey = key;
                 }
             }
@@ -271,14 +240,6 @@ namespace Xamarin.Forms
         }
     }
 
-    public static class NameScopeExtensions
-    {
-        public static T FindByName<T>(this Element element, string name)
-        {
-            return (T)element.FindByName(name);
-        }
-    }
-
     public class FocusEventArgs : EventArgs
     {
         public FocusEventArgs(VisualElement visualElement, bool isFocused)
@@ -294,54 +255,17 @@ namespace Xamarin.Forms
 
     public class Effect
     {
-        public Element Element { get; private set; }
-
-        public bool IsAttached => Element != null;
-
-        public string ResolveId { get; protected set; }
-
-        internal void AttachTo(Element element)
-        {
-            Element = element;
-            OnAttached();
-        }
-
-        internal void DetachFrom(Element element)
-        {
-            OnDetached();
-            Element = null;
-        }
-
-        protected virtual void OnAttached()
-        {
-        }
-
-        protected virtual void OnDetached()
-        {
-        }
     }
 
     public class RoutingEffect : Effect
     {
         protected RoutingEffect(string effectId)
         {
-            ResolveId = effectId;
         }
     }
 
     public abstract class Behavior : BindableObject
     {
-        protected Behavior() : this(typeof(BindableObject))
-        {
-        }
-
-        internal Behavior(Type associatedType)
-        {
-            AssociatedType = associatedType;
-        }
-
-        protected Type AssociatedType { get; }
-
         internal void AttachTo(BindableObject bindable) => OnAttachedTo(bindable);
 
         internal void DetachFrom(BindableObject bindable) => OnDetachingFrom(bindable);
@@ -357,10 +281,6 @@ namespace Xamarin.Forms
 
     public abstract class Behavior<T> : Behavior where T : BindableObject
     {
-        protected Behavior() : base(typeof(T))
-        {
-        }
-
         protected override void OnAttachedTo(BindableObject bindable)
         {
             base.OnAttachedTo(bindable);
@@ -380,93 +300,5 @@ namespace Xamarin.Forms
         protected virtual void OnDetachingFrom(T bindable)
         {
         }
-    }
-
-    public interface IGestureRecognizer
-    {
-    }
-
-    public class GestureRecognizer : Element, IGestureRecognizer
-    {
-    }
-
-    public sealed class TapGestureRecognizer : GestureRecognizer
-    {
-        public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(System.Windows.Input.ICommand), typeof(TapGestureRecognizer));
-        public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(TapGestureRecognizer));
-        public static readonly BindableProperty NumberOfTapsRequiredProperty = BindableProperty.Create(nameof(NumberOfTapsRequired), typeof(int), typeof(TapGestureRecognizer), 1);
-
-        public System.Windows.Input.ICommand Command
-        {
-            get => (System.Windows.Input.ICommand)GetValue(CommandProperty);
-            set => SetValue(CommandProperty, value);
-        }
-
-        public object CommandParameter
-        {
-            get => GetValue(CommandParameterProperty);
-            set => SetValue(CommandParameterProperty, value);
-        }
-
-        public int NumberOfTapsRequired
-        {
-            get => (int)GetValue(NumberOfTapsRequiredProperty);
-            set => SetValue(NumberOfTapsRequiredProperty, value);
-        }
-
-        public event EventHandler Tapped;
-
-        internal void SendTapped(View sender)
-        {
-            var parameter = CommandParameter;
-            if (Command != null && Command.CanExecute(parameter))
-            {
-                Command.Execute(parameter);
-            }
-            Tapped?.Invoke(sender, EventArgs.Empty);
-        }
-    }
-}
-
-namespace Xamarin.Forms.Internals
-{
-    public interface INameScope
-    {
-        object FindByName(string name);
-
-        void RegisterName(string name, object scopedElement);
-
-        void UnregisterName(string name);
-    }
-
-    // x:Name registry of one XAML root; Element.FindByName asks the nearest one up the tree.
-    public class NameScope : INameScope
-    {
-        public static readonly BindableProperty NameScopeProperty = BindableProperty.CreateAttached("NameScope", typeof(INameScope), typeof(NameScope));
-
-        private readonly Dictionary<string, object> _names = new Dictionary<string, object>();
-
-        public static INameScope GetNameScope(BindableObject bindable) => (INameScope)bindable.GetValue(NameScopeProperty);
-
-        public static void SetNameScope(BindableObject bindable, INameScope value)
-        {
-            if (bindable.GetValue(NameScopeProperty) == null)
-            {
-                bindable.SetValue(NameScopeProperty, value);
-            }
-        }
-
-        public object FindByName(string name) => _names.TryGetValue(name, out var value) ? value : null;
-
-        public void RegisterName(string name, object scopedElement)
-        {
-            if (_names.ContainsKey(name))
-            {
-                throw new ArgumentException($"An element with the name \"{name}\" already exists in this NameScope");
-            }
-            _names[name] = scopedElement;
-        }
-
-        public void UnregisterName(string name) => _names.Remove(name);
     }
 }

@@ -8,8 +8,6 @@ namespace Xamarin.Forms
     [TypeConverter(typeof(ImageSourceConverter))]
     public abstract class ImageSource : Element
     {
-        public virtual bool IsEmpty => false;
-
         public static ImageSource FromFile(string file) => new FileImageSource { File = file };
 
         public static ImageSource FromUri(Uri uri) => uri.IsAbsoluteUri ? new UriImageSource { Uri = uri } : null;
@@ -24,8 +22,6 @@ namespace Xamarin.Forms
                 ? FromUri(uri)
                 : FromFile(source);
         }
-
-        public static implicit operator ImageSource(Uri uri) => uri == null ? null : FromUri(uri);
     }
 
     [TypeConverter(typeof(ImageSourceConverter))]
@@ -39,11 +35,7 @@ namespace Xamarin.Forms
             set => SetValue(FileProperty, value);
         }
 
-        public override bool IsEmpty => string.IsNullOrEmpty(File);
-
         public override string ToString() => File;
-
-        public static implicit operator FileImageSource(string file) => (FileImageSource)FromFile(file);
     }
 
     public sealed class UriImageSource : ImageSource
@@ -55,8 +47,6 @@ namespace Xamarin.Forms
             get => (Uri)GetValue(UriProperty);
             set => SetValue(UriProperty, value);
         }
-
-        public override bool IsEmpty => Uri == null;
 
         public override string ToString() => Uri?.ToString();
     }

@@ -137,33 +137,14 @@ namespace Xamarin.Forms
         }
     }
 
-    public class SelectionChangedEventArgs : EventArgs
-    {
-        public SelectionChangedEventArgs(IReadOnlyList<object> previousSelection, IReadOnlyList<object> currentSelection)
-        {
-            PreviousSelection = previousSelection;
-            CurrentSelection = currentSelection;
-        }
-
-        public IReadOnlyList<object> PreviousSelection { get; }
-
-        public IReadOnlyList<object> CurrentSelection { get; }
-    }
-
     public class ItemTappedEventArgs : EventArgs
     {
-        public ItemTappedEventArgs(object group, object item, int itemIndex)
+        public ItemTappedEventArgs(object item)
         {
-            Group = group;
             Item = item;
-            ItemIndex = itemIndex;
         }
 
-        public object Group { get; }
-
         public object Item { get; }
-
-        public int ItemIndex { get; }
     }
 
     internal enum RealizedKind
@@ -184,13 +165,10 @@ namespace Xamarin.Forms
             propertyChanged: (b, o, n) => ((ItemsView)b).Invalidate());
         public static readonly BindableProperty EmptyViewProperty = BindableProperty.Create(nameof(EmptyView), typeof(object), typeof(ItemsView),
             propertyChanged: (b, o, n) => ((ItemsView)b).Invalidate());
-        public static readonly BindableProperty EmptyViewTemplateProperty = BindableProperty.Create(nameof(EmptyViewTemplate), typeof(DataTemplate), typeof(ItemsView),
-            propertyChanged: (b, o, n) => ((ItemsView)b).Invalidate());
         public static readonly BindableProperty RemainingItemsThresholdProperty = BindableProperty.Create(nameof(RemainingItemsThreshold), typeof(int), typeof(ItemsView), -1);
         public static readonly BindableProperty RemainingItemsThresholdReachedCommandProperty = BindableProperty.Create(nameof(RemainingItemsThresholdReachedCommand), typeof(ICommand), typeof(ItemsView));
-        public static readonly BindableProperty RemainingItemsThresholdReachedCommandParameterProperty = BindableProperty.Create(nameof(RemainingItemsThresholdReachedCommandParameter), typeof(object), typeof(ItemsView));
 
-        private readonly List<(View View, object Item, RealizedKind Kind)> _realized = new List<(View, object, RealizedKind)>();
+        private readonly List<(View View, RealizedKind Kind)> _realized = new List<(View, RealizedKind)>();
         private readonly List<INotifyCollectionChanged> _watched = new List<INotifyCollectionChanged>();
         private bool _dirty = true;
         private int _version;
@@ -214,12 +192,6 @@ namespace Xamarin.Forms
             set => SetValue(EmptyViewProperty, value);
         }
 
-        public DataTemplate EmptyViewTemplate
-        {
-            get => (DataTemplate)GetValue(EmptyViewTemplateProperty);
-            set => SetValue(EmptyViewTemplateProperty, value);
-        }
-
         public int RemainingItemsThreshold
         {
             get => (int)GetValue(RemainingItemsThresholdProperty);
@@ -232,22 +204,12 @@ namespace Xamarin.Forms
             set => SetValue(RemainingItemsThresholdReachedCommandProperty, value);
         }
 
-        public object RemainingItemsThresholdReachedCommandParameter
-        {
-            get => GetValue(RemainingItemsThresholdReachedCommandParameterProperty);
-            set => SetValue(RemainingItemsThresholdReachedCommandParameterProperty, value);
-        }
-
-        public event EventHandler RemainingItemsThresholdReached;
-
         internal void SendRemainingItemsThresholdReached()
         {
-            RemainingItemsThresholdReached?.Invoke(this, EventArgs.Empty);
             var command = RemainingItemsThresholdReachedCommand;
-            var parameter = RemainingItemsThresholdReachedCommandParameter;
-            if (command != null && command.CanExecute(parameter))
+            if (command != null && command.CanExecute(null))
             {
-                command.Execute(parameter);
+                command.Execute(null);
             }
         }
 
@@ -255,11 +217,7 @@ namespace Xamarin.Forms
 
         internal virtual object HeaderObject => null;
 
-        internal virtual DataTemplate HeaderTemplateValue => null;
-
         internal virtual object FooterObject => null;
-
-        internal virtual DataTemplate FooterTemplateValue => null;
 
         internal virtual DataTemplate GroupHeaderTemplateValue => null;
 
@@ -314,7 +272,7 @@ namespace Xamarin.Forms
                 foreach (var item in e.NewItems)
                 {
                     var view = DataTemplate.CreateItemView(ItemTemplate, item, this);
-                    var entry = (view, item, RealizedKind.Item);
+                    var entry = (view, RealizedKind.Item);
                     if (at < 0)
                     {
                         _realized.Add(entry);
@@ -330,7 +288,7 @@ namespace Xamarin.Forms
             Invalidate();
         }
 
-        internal IReadOnlyList<(View View, object Item, RealizedKind Kind)> Realized
+        internal IReadOnlyList<(View View, RealizedKind Kind)> Realized
         {
             get
             {
@@ -344,18 +302,7 @@ namespace Xamarin.Forms
 
         internal override IEnumerable<Element> ShownChildren => Realized.Select(r => (Element)r.View).ToList();
 
-        private View MakeView(object content, DataTemplate template)
-        {
-            if (content is View view)
-            {
-                return view;
-            }
-            if (content == null)
-            {
-                return null;
-            }
-            return template != null ? DataTemplate.CreateItemView(template, content, this) : new Label { Text = content.ToString() };
-        }
+        private static View MakeView(object content) => content as View ?? (content == null ? null : new Label { Text = content.ToString() });
 
         private void Realize()
         {
@@ -366,71 +313,56 @@ namespace Xamarin.Forms
             }
             _realized.Clear();
             Watch();
-            void Add(View view, object item, RealizedKind kind)
+            void Add(View view, RealizedKind kind)
             {
                 if (view != null)
                 {
-                    _realized.Add((view, item, kind));
+                    _realized.Add((view, kind));
                     AddLogicalChild(view);
                 }
             }
-            Add(MakeView(HeaderObject, HeaderTemplateValue), HeaderObject, RealizedKind.Header);
+            Add(MakeView(HeaderObject), RealizedKind.Header);
             var any = false;
             foreach (var item in ItemsSource ?? Enumerable.Empty<object>())
             {
                 any = true;
                 if (Grouped)
                 {
-                    Add(GroupHeaderTemplateValue == null ? null : DataTemplate.CreateItemView(GroupHeaderTemplateValue, item, this), item, RealizedKind.GroupHeader);
+                    Add(GroupHeaderTemplateValue == null ? null : DataTemplate.CreateItemView(GroupHeaderTemplateValue, item, this), RealizedKind.GroupHeader);
                     foreach (var child in item as IEnumerable ?? Enumerable.Empty<object>())
                     {
-                        Add(DataTemplate.CreateItemView(ItemTemplate, child, this), child, RealizedKind.Item);
+                        Add(DataTemplate.CreateItemView(ItemTemplate, child, this), RealizedKind.Item);
                     }
-                    Add(GroupFooterTemplateValue == null ? null : DataTemplate.CreateItemView(GroupFooterTemplateValue, item, this), item, RealizedKind.GroupFooter);
+                    Add(GroupFooterTemplateValue == null ? null : DataTemplate.CreateItemView(GroupFooterTemplateValue, item, this), RealizedKind.GroupFooter);
                 }
                 else
                 {
-                    Add(DataTemplate.CreateItemView(ItemTemplate, item, this), item, RealizedKind.Item);
+                    Add(DataTemplate.CreateItemView(ItemTemplate, item, this), RealizedKind.Item);
                 }
             }
             if (!any)
             {
-                Add(MakeView(EmptyView, EmptyViewTemplate), EmptyView, RealizedKind.Empty);
+                Add(MakeView(EmptyView), RealizedKind.Empty);
             }
-            Add(MakeView(FooterObject, FooterTemplateValue), FooterObject, RealizedKind.Footer);
+            Add(MakeView(FooterObject), RealizedKind.Footer);
             _dirty = version != _version;
         }
-
-        // The item whose view this is (a tap inside it selects that item).
-        internal bool TryGetItem(Element view, out object item)
-        {
-            foreach (var entry in _realized)
-            {
-                if (entry.View == view && entry.Kind == RealizedKind.Item)
-                {
-                    item = entry.Item;
-                    return true;
-                }
-            }
-            item = null;
-            return false;
-        }
-
-        internal bool IsRealizedItemView(Element view) => _realized.Any(r => r.View == view && r.Kind == RealizedKind.Item);
     }
 
-    public abstract class StructuredItemsView : ItemsView
+    public class CollectionView : ItemsView
     {
-        public static readonly BindableProperty HeaderProperty = BindableProperty.Create(nameof(Header), typeof(object), typeof(StructuredItemsView),
+        public static readonly BindableProperty HeaderProperty = BindableProperty.Create(nameof(Header), typeof(object), typeof(CollectionView),
             propertyChanged: (b, o, n) => ((ItemsView)b).Invalidate());
-        public static readonly BindableProperty HeaderTemplateProperty = BindableProperty.Create(nameof(HeaderTemplate), typeof(DataTemplate), typeof(StructuredItemsView),
+        public static readonly BindableProperty FooterProperty = BindableProperty.Create(nameof(Footer), typeof(object), typeof(CollectionView),
             propertyChanged: (b, o, n) => ((ItemsView)b).Invalidate());
-        public static readonly BindableProperty FooterProperty = BindableProperty.Create(nameof(Footer), typeof(object), typeof(StructuredItemsView),
+        public static readonly BindableProperty ItemsLayoutProperty = BindableProperty.Create(nameof(ItemsLayout), typeof(IItemsLayout), typeof(CollectionView), LinearItemsLayout.Vertical);
+        public static readonly BindableProperty ItemSizingStrategyProperty = BindableProperty.Create(nameof(ItemSizingStrategy), typeof(ItemSizingStrategy), typeof(CollectionView), ItemSizingStrategy.MeasureAllItems);
+        public static readonly BindableProperty IsGroupedProperty = BindableProperty.Create(nameof(IsGrouped), typeof(bool), typeof(CollectionView), false,
             propertyChanged: (b, o, n) => ((ItemsView)b).Invalidate());
-        public static readonly BindableProperty FooterTemplateProperty = BindableProperty.Create(nameof(FooterTemplate), typeof(DataTemplate), typeof(StructuredItemsView),
+        public static readonly BindableProperty GroupHeaderTemplateProperty = BindableProperty.Create(nameof(GroupHeaderTemplate), typeof(DataTemplate), typeof(CollectionView),
             propertyChanged: (b, o, n) => ((ItemsView)b).Invalidate());
-        public static readonly BindableProperty ItemsLayoutProperty = BindableProperty.Create(nameof(ItemsLayout), typeof(IItemsLayout), typeof(StructuredItemsView), LinearItemsLayout.Vertical);
-        public static readonly BindableProperty ItemSizingStrategyProperty = BindableProperty.Create(nameof(ItemSizingStrategy), typeof(ItemSizingStrategy), typeof(StructuredItemsView), ItemSizingStrategy.MeasureAllItems);
+        public static readonly BindableProperty GroupFooterTemplateProperty = BindableProperty.Create(nameof(GroupFooterTemplate), typeof(DataTemplate), typeof(CollectionView),
+            propertyChanged: (b, o, n) => ((ItemsView)b).Invalidate());
 
         public object Header
         {
@@ -438,22 +370,10 @@ namespace Xamarin.Forms
             set => SetValue(HeaderProperty, value);
         }
 
-        public DataTemplate HeaderTemplate
-        {
-            get => (DataTemplate)GetValue(HeaderTemplateProperty);
-            set => SetValue(HeaderTemplateProperty, value);
-        }
-
         public object Footer
         {
             get => GetValue(FooterProperty);
             set => SetValue(FooterProperty, value);
-        }
-
-        public DataTemplate FooterTemplate
-        {
-            get => (DataTemplate)GetValue(FooterTemplateProperty);
-            set => SetValue(FooterTemplateProperty, value);
         }
 
         public IItemsLayout ItemsLayout
@@ -467,73 +387,6 @@ namespace Xamarin.Forms
             get => (ItemSizingStrategy)GetValue(ItemSizingStrategyProperty);
             set => SetValue(ItemSizingStrategyProperty, value);
         }
-
-        internal override object HeaderObject => Header;
-
-        internal override DataTemplate HeaderTemplateValue => HeaderTemplate;
-
-        internal override object FooterObject => Footer;
-
-        internal override DataTemplate FooterTemplateValue => FooterTemplate;
-    }
-
-    public class SelectableItemsView : StructuredItemsView
-    {
-        public static readonly BindableProperty SelectionModeProperty = BindableProperty.Create(nameof(SelectionMode), typeof(SelectionMode), typeof(SelectableItemsView), SelectionMode.None);
-        public static readonly BindableProperty SelectedItemProperty = BindableProperty.Create(nameof(SelectedItem), typeof(object), typeof(SelectableItemsView), null, BindingMode.TwoWay,
-            propertyChanged: (b, o, n) => ((SelectableItemsView)b).OnSelectedItemChanged(o, n));
-        public static readonly BindableProperty SelectionChangedCommandProperty = BindableProperty.Create(nameof(SelectionChangedCommand), typeof(ICommand), typeof(SelectableItemsView));
-        public static readonly BindableProperty SelectionChangedCommandParameterProperty = BindableProperty.Create(nameof(SelectionChangedCommandParameter), typeof(object), typeof(SelectableItemsView));
-
-        public SelectionMode SelectionMode
-        {
-            get => (SelectionMode)GetValue(SelectionModeProperty);
-            set => SetValue(SelectionModeProperty, value);
-        }
-
-        public object SelectedItem
-        {
-            get => GetValue(SelectedItemProperty);
-            set => SetValue(SelectedItemProperty, value);
-        }
-
-        public ICommand SelectionChangedCommand
-        {
-            get => (ICommand)GetValue(SelectionChangedCommandProperty);
-            set => SetValue(SelectionChangedCommandProperty, value);
-        }
-
-        public object SelectionChangedCommandParameter
-        {
-            get => GetValue(SelectionChangedCommandParameterProperty);
-            set => SetValue(SelectionChangedCommandParameterProperty, value);
-        }
-
-        public event EventHandler<SelectionChangedEventArgs> SelectionChanged;
-
-        internal void SelectFromTap(object item) => SetValueFromRenderer(SelectedItemProperty, item);
-
-        private void OnSelectedItemChanged(object oldItem, object newItem)
-        {
-            IReadOnlyList<object> List(object item) => item == null ? new object[0] : new[] { item };
-            SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(List(oldItem), List(newItem)));
-            var command = SelectionChangedCommand;
-            var parameter = SelectionChangedCommandParameter;
-            if (command != null && command.CanExecute(parameter))
-            {
-                command.Execute(parameter);
-            }
-        }
-    }
-
-    public class GroupableItemsView : SelectableItemsView
-    {
-        public static readonly BindableProperty IsGroupedProperty = BindableProperty.Create(nameof(IsGrouped), typeof(bool), typeof(GroupableItemsView), false,
-            propertyChanged: (b, o, n) => ((ItemsView)b).Invalidate());
-        public static readonly BindableProperty GroupHeaderTemplateProperty = BindableProperty.Create(nameof(GroupHeaderTemplate), typeof(DataTemplate), typeof(GroupableItemsView),
-            propertyChanged: (b, o, n) => ((ItemsView)b).Invalidate());
-        public static readonly BindableProperty GroupFooterTemplateProperty = BindableProperty.Create(nameof(GroupFooterTemplate), typeof(DataTemplate), typeof(GroupableItemsView),
-            propertyChanged: (b, o, n) => ((ItemsView)b).Invalidate());
 
         public bool IsGrouped
         {
@@ -553,6 +406,10 @@ namespace Xamarin.Forms
             set => SetValue(GroupFooterTemplateProperty, value);
         }
 
+        internal override object HeaderObject => Header;
+
+        internal override object FooterObject => Footer;
+
         internal override bool Grouped => IsGrouped;
 
         internal override DataTemplate GroupHeaderTemplateValue => GroupHeaderTemplate;
@@ -560,20 +417,11 @@ namespace Xamarin.Forms
         internal override DataTemplate GroupFooterTemplateValue => GroupFooterTemplate;
     }
 
-    public class CollectionView : GroupableItemsView
-    {
-    }
-
+    // The IndicatorView it names shows one dot per item.
     public class CarouselView : ItemsView
     {
-        public static readonly BindableProperty ItemsLayoutProperty = BindableProperty.Create(nameof(ItemsLayout), typeof(LinearItemsLayout), typeof(CarouselView),
-            new LinearItemsLayout(ItemsLayoutOrientation.Horizontal));
         public static readonly BindableProperty IndicatorViewProperty = BindableProperty.Create(nameof(IndicatorView), typeof(IndicatorView), typeof(CarouselView),
             propertyChanged: (b, o, n) => ((CarouselView)b).SyncIndicator());
-        public static readonly BindableProperty CurrentItemProperty = BindableProperty.Create(nameof(CurrentItem), typeof(object), typeof(CarouselView), null, BindingMode.TwoWay,
-            propertyChanged: (b, o, n) => ((CarouselView)b).OnCurrentItemChanged());
-        public static readonly BindableProperty PositionProperty = BindableProperty.Create(nameof(Position), typeof(int), typeof(CarouselView), 0, BindingMode.TwoWay,
-            propertyChanged: (b, o, n) => ((CarouselView)b).OnPositionChanged());
 
         public CarouselView()
         {
@@ -582,15 +430,8 @@ namespace Xamarin.Forms
                 if (e.PropertyName == nameof(ItemsSource))
                 {
                     SyncIndicator();
-                    OnPositionChanged();
                 }
             };
-        }
-
-        public LinearItemsLayout ItemsLayout
-        {
-            get => (LinearItemsLayout)GetValue(ItemsLayoutProperty);
-            set => SetValue(ItemsLayoutProperty, value);
         }
 
         public IndicatorView IndicatorView
@@ -599,48 +440,12 @@ namespace Xamarin.Forms
             set => SetValue(IndicatorViewProperty, value);
         }
 
-        public object CurrentItem
-        {
-            get => GetValue(CurrentItemProperty);
-            set => SetValue(CurrentItemProperty, value);
-        }
-
-        public int Position
-        {
-            get => (int)GetValue(PositionProperty);
-            set => SetValue(PositionProperty, value);
-        }
-
-        private List<object> Items => ItemsSource?.Cast<object>().ToList() ?? new List<object>();
-
         private void SyncIndicator()
         {
-            var indicator = IndicatorView;
-            if (indicator != null)
+            if (IndicatorView != null)
             {
-                indicator.ItemsSource = ItemsSource;
-                indicator.Count = Items.Count;
-                indicator.Position = Position;
+                IndicatorView.Count = ItemsSource?.Cast<object>().Count() ?? 0;
             }
-        }
-
-        private void OnCurrentItemChanged()
-        {
-            var index = Items.IndexOf(CurrentItem);
-            if (index >= 0 && index != Position)
-            {
-                SetValueFromRenderer(PositionProperty, index);
-            }
-        }
-
-        private void OnPositionChanged()
-        {
-            var items = Items;
-            if (Position >= 0 && Position < items.Count && !Equals(items[Position], CurrentItem))
-            {
-                SetValueFromRenderer(CurrentItemProperty, items[Position]);
-            }
-            SyncIndicator();
         }
     }
 
@@ -656,15 +461,11 @@ namespace Xamarin.Forms
 
         public static IEnumerable GetItemsSource(BindableObject b) => (IEnumerable)b.GetValue(ItemsSourceProperty);
 
-        public static void SetItemsSource(BindableObject b, IEnumerable value) => b.SetValue(ItemsSourceProperty, value);
-
         public static DataTemplate GetItemTemplate(BindableObject b) => (DataTemplate)b.GetValue(ItemTemplateProperty);
 
         public static void SetItemTemplate(BindableObject b, DataTemplate value) => b.SetValue(ItemTemplateProperty, value);
 
         public static DataTemplateSelector GetItemTemplateSelector(BindableObject b) => (DataTemplateSelector)b.GetValue(ItemTemplateSelectorProperty);
-
-        public static void SetItemTemplateSelector(BindableObject b, DataTemplateSelector value) => b.SetValue(ItemTemplateSelectorProperty, value);
 
         internal static bool IsItemsLayout(BindableObject b) => b.GetValue(WatcherProperty) != null && GetItemsSource(b) != null;
 

@@ -69,19 +69,9 @@ namespace Xamarin.Forms
 
         public static int GetRow(BindableObject bindable) => (int)bindable.GetValue(RowProperty);
 
-        public static void SetRow(BindableObject bindable, int value) => bindable.SetValue(RowProperty, value);
-
         public static int GetColumn(BindableObject bindable) => (int)bindable.GetValue(ColumnProperty);
 
         public static void SetColumn(BindableObject bindable, int value) => bindable.SetValue(ColumnProperty, value);
-
-        public static int GetRowSpan(BindableObject bindable) => (int)bindable.GetValue(RowSpanProperty);
-
-        public static void SetRowSpan(BindableObject bindable, int value) => bindable.SetValue(RowSpanProperty, value);
-
-        public static int GetColumnSpan(BindableObject bindable) => (int)bindable.GetValue(ColumnSpanProperty);
-
-        public static void SetColumnSpan(BindableObject bindable, int value) => bindable.SetValue(ColumnSpanProperty, value);
     }
 
     public class AbsoluteLayout : Layout<View>
@@ -146,7 +136,6 @@ namespace Xamarin.Forms
             propertyChanged: (b, o, n) => ((Element)b).SwapChild((Element)o, (Element)n));
         public static readonly BindableProperty OrientationProperty = BindableProperty.Create(nameof(Orientation), typeof(ScrollOrientation), typeof(ScrollView), ScrollOrientation.Vertical);
         public static readonly BindableProperty VerticalScrollBarVisibilityProperty = BindableProperty.Create(nameof(VerticalScrollBarVisibility), typeof(ScrollBarVisibility), typeof(ScrollView), ScrollBarVisibility.Default);
-        public static readonly BindableProperty HorizontalScrollBarVisibilityProperty = BindableProperty.Create(nameof(HorizontalScrollBarVisibility), typeof(ScrollBarVisibility), typeof(ScrollView), ScrollBarVisibility.Default);
 
         public View Content
         {
@@ -164,12 +153,6 @@ namespace Xamarin.Forms
         {
             get => (ScrollBarVisibility)GetValue(VerticalScrollBarVisibilityProperty);
             set => SetValue(VerticalScrollBarVisibilityProperty, value);
-        }
-
-        public ScrollBarVisibility HorizontalScrollBarVisibility
-        {
-            get => (ScrollBarVisibility)GetValue(HorizontalScrollBarVisibilityProperty);
-            set => SetValue(HorizontalScrollBarVisibilityProperty, value);
         }
 
         internal override IEnumerable<Element> ShownChildren => Content == null ? Enumerable.Empty<Element>() : new Element[] { Content };
@@ -209,7 +192,6 @@ namespace Xamarin.Forms
     public class TableView : View
     {
         public static readonly BindableProperty HasUnevenRowsProperty = BindableProperty.Create(nameof(HasUnevenRows), typeof(bool), typeof(TableView), false);
-        public static readonly BindableProperty RowHeightProperty = BindableProperty.Create(nameof(RowHeight), typeof(int), typeof(TableView), -1);
 
         private TableRoot _root;
 
@@ -237,12 +219,6 @@ namespace Xamarin.Forms
             set => SetValue(HasUnevenRowsProperty, value);
         }
 
-        public int RowHeight
-        {
-            get => (int)GetValue(RowHeightProperty);
-            set => SetValue(RowHeightProperty, value);
-        }
-
         internal override IEnumerable<Element> ShownChildren => _root == null ? Enumerable.Empty<Element>() : new Element[] { _root };
     }
 
@@ -257,8 +233,8 @@ namespace Xamarin.Forms
         }
     }
 
-    // A section is itself the list of its items (XAML adds child elements to it).
-    public abstract class TableSectionBase<T> : TableSectionBase, IList<T>, IList where T : Element
+    // A section holds its items itself (XAML adds child elements to it).
+    public abstract class TableSectionBase<T> : TableSectionBase, IEnumerable<T> where T : Element
     {
         private readonly ItemList<T> _items;
 
@@ -267,118 +243,33 @@ namespace Xamarin.Forms
             _items = new ItemList<T>(AddLogicalChild, RemoveLogicalChild);
         }
 
-        protected TableSectionBase(string title) : this()
-        {
-            Title = title;
-        }
-
         internal override IEnumerable<Element> ShownChildren => _items;
 
-        public T this[int index]
-        {
-            get => _items[index];
-            set => _items[index] = value;
-        }
-
-        object IList.this[int index]
-        {
-            get => _items[index];
-            set => _items[index] = (T)value;
-        }
-
-        public int Count => _items.Count;
-
-        public bool IsReadOnly => false;
-
-        bool IList.IsFixedSize => false;
-
-        object ICollection.SyncRoot => this;
-
-        bool ICollection.IsSynchronized => false;
-
         public void Add(T item) => _items.Add(item);
-
-        int IList.Add(object value)
-        {
-            _items.Add((T)value);
-            return _items.Count - 1;
-        }
-
-        public void Clear() => _items.Clear();
-
-        public bool Contains(T item) => _items.Contains(item);
-
-        bool IList.Contains(object value) => value is T item && _items.Contains(item);
-
-        public void CopyTo(T[] array, int arrayIndex) => _items.CopyTo(array, arrayIndex);
-
-        void ICollection.CopyTo(Array array, int index) => ((ICollection)_items).CopyTo(array, index);
 
         public IEnumerator<T> GetEnumerator() => _items.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => _items.GetEnumerator();
-
-        public int IndexOf(T item) => _items.IndexOf(item);
-
-        int IList.IndexOf(object value) => value is T item ? _items.IndexOf(item) : -1;
-
-        public void Insert(int index, T item) => _items.Insert(index, item);
-
-        void IList.Insert(int index, object value) => _items.Insert(index, (T)value);
-
-        public bool Remove(T item) => _items.Remove(item);
-
-        void IList.Remove(object value) => _items.Remove((T)value);
-
-        public void RemoveAt(int index) => _items.RemoveAt(index);
     }
 
     public sealed class TableRoot : TableSectionBase<TableSection>
     {
-        public TableRoot()
-        {
-        }
-
-        public TableRoot(string title) : base(title)
-        {
-        }
     }
 
     public sealed class TableSection : TableSectionBase<Cell>
     {
-        public TableSection()
-        {
-        }
-
-        public TableSection(string title) : base(title)
-        {
-        }
     }
 
     public abstract class Cell : Element
     {
-        public static readonly BindableProperty IsEnabledProperty = BindableProperty.Create(nameof(IsEnabled), typeof(bool), typeof(Cell), true);
-
-        public bool IsEnabled
-        {
-            get => (bool)GetValue(IsEnabledProperty);
-            set => SetValue(IsEnabledProperty, value);
-        }
-
-        public event EventHandler Tapped;
-
         protected internal virtual void OnTapped()
         {
-            Tapped?.Invoke(this, EventArgs.Empty);
         }
     }
-
     public class TextCell : Cell
     {
         public static readonly BindableProperty TextProperty = BindableProperty.Create(nameof(Text), typeof(string), typeof(TextCell));
         public static readonly BindableProperty TextColorProperty = BindableProperty.Create(nameof(TextColor), typeof(Color), typeof(TextCell), Color.Default);
-        public static readonly BindableProperty DetailProperty = BindableProperty.Create(nameof(Detail), typeof(string), typeof(TextCell));
-        public static readonly BindableProperty DetailColorProperty = BindableProperty.Create(nameof(DetailColor), typeof(Color), typeof(TextCell), Color.Default);
         public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(TextCell));
         public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(TextCell));
 
@@ -392,18 +283,6 @@ namespace Xamarin.Forms
         {
             get => (Color)GetValue(TextColorProperty);
             set => SetValue(TextColorProperty, value);
-        }
-
-        public string Detail
-        {
-            get => (string)GetValue(DetailProperty);
-            set => SetValue(DetailProperty, value);
-        }
-
-        public Color DetailColor
-        {
-            get => (Color)GetValue(DetailColorProperty);
-            set => SetValue(DetailColorProperty, value);
         }
 
         public ICommand Command
@@ -420,8 +299,7 @@ namespace Xamarin.Forms
 
         protected internal override void OnTapped()
         {
-            base.OnTapped();
-            if (IsEnabled && Command != null && Command.CanExecute(CommandParameter))
+            if (Command != null && Command.CanExecute(CommandParameter))
             {
                 Command.Execute(CommandParameter);
             }

@@ -12,29 +12,9 @@ namespace Xamarin.Forms
 
         IReadOnlyList<Page> ModalStack { get; }
 
-        void InsertPageBefore(Page page, Page before);
-
-        Task<Page> PopAsync();
-
-        Task<Page> PopAsync(bool animated);
-
         Task<Page> PopModalAsync();
 
-        Task<Page> PopModalAsync(bool animated);
-
-        Task PopToRootAsync();
-
-        Task PopToRootAsync(bool animated);
-
-        Task PushAsync(Page page);
-
-        Task PushAsync(Page page, bool animated);
-
         Task PushModalAsync(Page page);
-
-        Task PushModalAsync(Page page, bool animated);
-
-        void RemovePage(Page page);
     }
 
     public class NavigationEventArgs : EventArgs
@@ -47,7 +27,7 @@ namespace Xamarin.Forms
         public Page Page { get; }
     }
 
-    // Page.Navigation: pushes go to the nearest NavigationPage up the tree, modals to the Application.
+    // Page.Navigation: the stack of the nearest NavigationPage up the tree; modals go to the Application.
     internal sealed class PageNavigation : INavigation
     {
         private readonly Page _page;
@@ -57,7 +37,9 @@ namespace Xamarin.Forms
             _page = page;
         }
 
-        private NavigationPage Host
+        private static Application App => Application.Current ?? throw new InvalidOperationException("No Application.Current for modal navigation");
+
+        public IReadOnlyList<Page> NavigationStack
         {
             get
             {
@@ -65,51 +47,24 @@ namespace Xamarin.Forms
                 {
                     if (e is NavigationPage navigationPage)
                     {
-                        return navigationPage;
+                        return navigationPage.Stack.ToList();
                     }
                 }
-                return null;
+                return new List<Page>();
             }
         }
 
-        private NavigationPage RequiredHost => Host ?? throw new InvalidOperationException("PushAsync is not supported globally on Android, please use a NavigationPage.");
-
-        private static Application App => Application.Current ?? throw new InvalidOperationException("No Application.Current for modal navigation");
-
-        public IReadOnlyList<Page> NavigationStack => Host?.Stack.ToList() ?? new List<Page>();
-
         public IReadOnlyList<Page> ModalStack => Application.Current?.ModalPages.ToList() ?? new List<Page>();
-
-        public void InsertPageBefore(Page page, Page before) => RequiredHost.InsertPageBefore(page, before);
-
-        public Task<Page> PopAsync() => RequiredHost.PopAsync();
-
-        public Task<Page> PopAsync(bool animated) => RequiredHost.PopAsync();
 
         public Task<Page> PopModalAsync() => App.PopModal();
 
-        public Task<Page> PopModalAsync(bool animated) => App.PopModal();
-
-        public Task PopToRootAsync() => RequiredHost.PopToRootAsync();
-
-        public Task PopToRootAsync(bool animated) => RequiredHost.PopToRootAsync();
-
-        public Task PushAsync(Page page) => RequiredHost.PushAsync(page);
-
-        public Task PushAsync(Page page, bool animated) => RequiredHost.PushAsync(page);
-
         public Task PushModalAsync(Page page) => App.PushModal(page);
-
-        public Task PushModalAsync(Page page, bool animated) => App.PushModal(page);
-
-        public void RemovePage(Page page) => RequiredHost.RemovePage(page);
     }
 
     public class Page : VisualElement
     {
         public static readonly BindableProperty TitleProperty = BindableProperty.Create(nameof(Title), typeof(string), typeof(Page));
         public static readonly BindableProperty IconImageSourceProperty = BindableProperty.Create(nameof(IconImageSource), typeof(ImageSource), typeof(Page));
-        public static readonly BindableProperty PaddingProperty = BindableProperty.Create(nameof(Padding), typeof(Thickness), typeof(Page), default(Thickness));
 
         private bool _hasAppeared;
 
@@ -129,12 +84,6 @@ namespace Xamarin.Forms
         {
             get => (ImageSource)GetValue(IconImageSourceProperty);
             set => SetValue(IconImageSourceProperty, value);
-        }
-
-        public Thickness Padding
-        {
-            get => (Thickness)GetValue(PaddingProperty);
-            set => SetValue(PaddingProperty, value);
         }
 
         public INavigation Navigation { get; }
@@ -227,20 +176,14 @@ namespace Xamarin.Forms
 
         public NavigationPage(Page root)
         {
-            PushPage(root);
+            PushAsync(root);
         }
 
         internal IReadOnlyList<Page> Stack => _stack;
 
         public Page CurrentPage => _stack.LastOrDefault();
 
-        public Page RootPage => _stack.FirstOrDefault();
-
-        public event EventHandler<NavigationEventArgs> Pushed;
-
         public event EventHandler<NavigationEventArgs> Popped;
-
-        public event EventHandler<NavigationEventArgs> PoppedToRoot;
 
         internal override Page VisibleChild => CurrentPage;
 
@@ -252,13 +195,9 @@ namespace Xamarin.Forms
 
         public static bool GetHasBackButton(Page page) => (bool)page.GetValue(HasBackButtonProperty);
 
-        public static void SetHasBackButton(Page page, bool value) => page.SetValue(HasBackButtonProperty, value);
-
         public static View GetTitleView(BindableObject bindable) => (View)bindable.GetValue(TitleViewProperty);
 
-        public static void SetTitleView(BindableObject bindable, View value) => bindable.SetValue(TitleViewProperty, value);
-
-        private void PushPage(Page page)
+        public Task PushAsync(Page page)
         {
             var previous = CurrentPage;
             _stack.Add(page);
@@ -269,16 +208,8 @@ namespace Xamarin.Forms
                 previous?.SendDisappearing();
                 page.SendAppearing();
             }
-        }
-
-        public Task PushAsync(Page page)
-        {
-            PushPage(page);
-            Pushed?.Invoke(this, new NavigationEventArgs(page));
             return Task.CompletedTask;
         }
-
-        public Task PushAsync(Page page, bool animated) => PushAsync(page);
 
         public Task<Page> PopAsync()
         {
@@ -300,59 +231,6 @@ namespace Xamarin.Forms
             }
             Popped?.Invoke(this, new NavigationEventArgs(page));
             return Task.FromResult(page);
-        }
-
-        public Task<Page> PopAsync(bool animated) => PopAsync();
-
-        public Task PopToRootAsync()
-        {
-            if (_stack.Count <= 1)
-            {
-                return Task.CompletedTask;
-            }
-            var top = CurrentPage;
-            if (HasAppeared)
-            {
-                top.SendDisappearing();
-            }
-            foreach (var page in _stack.Skip(1).ToList())
-            {
-                _stack.Remove(page);
-                RemoveLogicalChild(page);
-            }
-            OnPropertyChanged(nameof(CurrentPage));
-            if (HasAppeared)
-            {
-                CurrentPage.SendAppearing();
-            }
-            PoppedToRoot?.Invoke(this, new NavigationEventArgs(top));
-            return Task.CompletedTask;
-        }
-
-        public Task PopToRootAsync(bool animated) => PopToRootAsync();
-
-        internal void InsertPageBefore(Page page, Page before)
-        {
-            var index = _stack.IndexOf(before);
-            if (index < 0)
-            {
-                throw new ArgumentException("before must be a child of the NavigationPage", nameof(before));
-            }
-            _stack.Insert(index, page);
-            AddLogicalChild(page);
-        }
-
-        internal void RemovePage(Page page)
-        {
-            if (page == CurrentPage)
-            {
-                PopAsync();
-                return;
-            }
-            if (_stack.Remove(page))
-            {
-                RemoveLogicalChild(page);
-            }
         }
 
         protected override bool OnBackButtonPressed()
@@ -403,11 +281,8 @@ namespace Xamarin.Forms
                 {
                     value?.SendAppearing();
                 }
-                CurrentPageChanged?.Invoke(this, EventArgs.Empty);
             }
         }
-
-        public event EventHandler CurrentPageChanged;
 
         internal override Page VisibleChild => CurrentPage;
 

@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.Linq;
 
 namespace Xamarin.Forms
@@ -10,48 +9,14 @@ namespace Xamarin.Forms
     public class ResourceDictionary : IEnumerable<KeyValuePair<string, object>>
     {
         private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
-        private readonly ObservableCollection<ResourceDictionary> _merged = new ObservableCollection<ResourceDictionary>();
-
-        public ResourceDictionary()
-        {
-            _merged.CollectionChanged += (s, e) =>
-            {
-                foreach (ResourceDictionary d in e.NewItems ?? new List<ResourceDictionary>())
-                {
-                    d.ValuesChanged += OnValuesChanged;
-                }
-                OnValuesChanged();
-            };
-        }
+        private readonly List<ResourceDictionary> _merged = new List<ResourceDictionary>();
 
         internal event Action ValuesChanged;
 
         private void OnValuesChanged() => ValuesChanged?.Invoke();
 
-        public ICollection<ResourceDictionary> MergedDictionaries => _merged;
-
-        public int Count => _values.Count;
-
-        public ICollection<string> Keys => _values.Keys;
-
-        public ICollection<object> Values => _values.Values;
-
-        public object this[string index]
-        {
-            get
-            {
-                if (TryGetValue(index, out var value))
-                {
-                    return value;
-                }
-                throw new KeyNotFoundException($"The resource '{index}' is not present in the dictionary.");
-            }
-            set
-            {
-                _values[index] = value;
-                OnValuesChanged();
-            }
-        }
+        public object this[string index] =>
+            TryGetValue(index, out var value) ? value : throw new KeyNotFoundException($"The resource '{index}' is not present in the dictionary.");
 
         public void Add(string key, object value)
         {
@@ -69,20 +34,7 @@ namespace Xamarin.Forms
         public void Add(ResourceDictionary mergedResourceDictionary)
         {
             _merged.Add(mergedResourceDictionary);
-        }
-
-        public bool ContainsKey(string key) => TryGetValue(key, out _);
-
-        public bool Remove(string key)
-        {
-            var removed = _values.Remove(key);
-            OnValuesChanged();
-            return removed;
-        }
-
-        public void Clear()
-        {
-            _values.Clear();
+            mergedResourceDictionary.ValuesChanged += OnValuesChanged;
             OnValuesChanged();
         }
 
@@ -114,8 +66,6 @@ namespace Xamarin.Forms
 
         public object Value { get; set; }
 
-        public string TargetName { get; set; }
-
         // String values (from XAML) become the property's type when applied.
         internal object ValueFor(BindableProperty property)
         {
@@ -141,27 +91,16 @@ namespace Xamarin.Forms
 
         public bool ApplyToDerivedTypes { get; set; }
 
-        public Style BasedOn { get; set; }
-
-        public string BaseResourceKey { get; set; }
-
         public IList<Setter> Setters { get; } = new List<Setter>();
 
         internal void Apply(BindableObject target)
         {
-            var properties = new List<BindableProperty>();
-            for (var style = this; style != null; style = style.BasedOn)
+            var properties = Setters.Where(s => s.Property != null).ToList();
+            foreach (var setter in properties)
             {
-                foreach (var setter in style.Setters.Where(s => s.Property != null))
-                {
-                    if (!properties.Contains(setter.Property))
-                    {
-                        properties.Add(setter.Property);
-                        target.SetStyleValue(setter.Property, setter.ValueFor(setter.Property), true);
-                    }
-                }
+                target.SetStyleValue(setter.Property, setter.ValueFor(setter.Property), true);
             }
-            _applied[target] = properties;
+            _applied[target] = properties.Select(s => s.Property).ToList();
         }
 
         internal void Unapply(BindableObject target)

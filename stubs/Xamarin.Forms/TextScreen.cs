@@ -374,7 +374,7 @@ namespace Xamarin.Forms
         private static void WalkItems(Screen frame, ItemsView items, int indent)
         {
             var realized = items.Realized.ToList();
-            foreach (var (view, item, kind) in realized)
+            foreach (var (view, kind) in realized)
             {
                 var bullet = kind == RealizedKind.Item;
                 frame.Bullet |= bullet;
@@ -419,12 +419,12 @@ namespace Xamarin.Forms
                     tapText = picker.Title + ":";
                     return $"[{picker.Title}: {picker.SelectedItem} ▾]";
                 case IndicatorView dots:
-                    return dots.Count > 1 ? string.Concat(Enumerable.Range(0, dots.Count).Select(i => i == dots.Position ? "●" : "○")) : null;
+                    return dots.Count > 1 ? string.Concat(Enumerable.Range(0, dots.Count).Select(i => i == 0 ? "●" : "○")) : null;
                 case TableSectionBase section when !(section is TableRoot):
                     return string.IsNullOrEmpty(section.Title) ? null : section.Title + ":";
                 case TextCell cell:
                     tapText = cell.Text;
-                    return string.IsNullOrEmpty(cell.Text) ? null : "> " + cell.Text + (string.IsNullOrEmpty(cell.Detail) ? "" : " — " + cell.Detail);
+                    return string.IsNullOrEmpty(cell.Text) ? null : "> " + cell.Text;
                 case View view when !(view is Layout) && !(view is ItemsView) && !view.ShownChildren.Any()
                     && view.GetType().Assembly != typeof(View).Assembly:
                     var source = view.GetType().GetProperty("Source", BindingFlags.Public | BindingFlags.Instance);
@@ -467,12 +467,6 @@ namespace Xamarin.Forms
                         }
                     }
                 }
-                if (e.Parent is ItemsView items && items.TryGetItem(e, out var item)
-                    && items is SelectableItemsView selectable && selectable.SelectionMode != SelectionMode.None)
-                {
-                    selectable.SelectFromTap(item);
-                    return true;
-                }
                 if (Handle(e))
                 {
                     return true;
@@ -513,15 +507,6 @@ namespace Xamarin.Forms
                 case Picker picker:
                     OpenPicker(picker);
                     return true;
-            }
-            if (e is View view)
-            {
-                var tap = view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
-                if (tap != null)
-                {
-                    tap.SendTapped(view);
-                    return true;
-                }
             }
             foreach (var handler in TapHandlers.ToList())
             {

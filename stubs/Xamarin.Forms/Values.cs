@@ -19,10 +19,6 @@ namespace Xamarin.Forms
             IsDefault = false;
         }
 
-        public Color(double r, double g, double b) : this(r, g, b, 1)
-        {
-        }
-
         private Color(bool isDefault)
         {
             R = G = B = A = -1;
@@ -43,13 +39,7 @@ namespace Xamarin.Forms
 
         public static Color Default { get; } = new Color(true);
 
-        public static Color FromRgba(double r, double g, double b, double a) => new Color(r, g, b, a);
-
-        public static Color FromRgb(double r, double g, double b) => new Color(r, g, b, 1);
-
         public static Color FromRgba(int r, int g, int b, int a) => new Color(r / 255.0, g / 255.0, b / 255.0, a / 255.0);
-
-        public static Color FromRgb(int r, int g, int b) => FromRgba(r, g, b, 255);
 
         public static Color FromHex(string hex)
         {
@@ -73,12 +63,10 @@ namespace Xamarin.Forms
         public static readonly Color AliceBlue = FromHex("#F0F8FF");
         public static readonly Color Black = FromHex("#000000");
         public static readonly Color BlanchedAlmond = FromHex("#FFEBCD");
-        public static readonly Color Blue = FromHex("#0000FF");
         public static readonly Color BurlyWood = FromHex("#DEB887");
         public static readonly Color DarkGray = FromHex("#A9A9A9");
         public static readonly Color DimGray = FromHex("#696969");
         public static readonly Color Gray = FromHex("#808080");
-        public static readonly Color Green = FromHex("#008000");
         public static readonly Color LightGray = FromHex("#D3D3D3");
         public static readonly Color NavajoWhite = FromHex("#FFDEAD");
         public static readonly Color OrangeRed = FromHex("#FF4500");
@@ -151,10 +139,6 @@ namespace Xamarin.Forms
 
         public double Bottom { get; set; }
 
-        public double HorizontalThickness => Left + Right;
-
-        public double VerticalThickness => Top + Bottom;
-
         public static implicit operator Thickness(double uniformSize) => new Thickness(uniformSize);
 
         public bool Equals(Thickness o) => Left == o.Left && Top == o.Top && Right == o.Right && Bottom == o.Bottom;
@@ -212,7 +196,6 @@ namespace Xamarin.Forms
         public static readonly LayoutOptions Center = new LayoutOptions(LayoutAlignment.Center, false);
         public static readonly LayoutOptions End = new LayoutOptions(LayoutAlignment.End, false);
         public static readonly LayoutOptions Fill = new LayoutOptions(LayoutAlignment.Fill, false);
-        public static readonly LayoutOptions StartAndExpand = new LayoutOptions(LayoutAlignment.Start, true);
         public static readonly LayoutOptions CenterAndExpand = new LayoutOptions(LayoutAlignment.Center, true);
         public static readonly LayoutOptions EndAndExpand = new LayoutOptions(LayoutAlignment.End, true);
         public static readonly LayoutOptions FillAndExpand = new LayoutOptions(LayoutAlignment.Fill, true);
@@ -259,14 +242,8 @@ namespace Xamarin.Forms
 
         public GridUnitType GridUnitType { get; }
 
-        public bool IsAuto => GridUnitType == GridUnitType.Auto;
-
-        public bool IsStar => GridUnitType == GridUnitType.Star;
-
         public static readonly GridLength Auto = new GridLength(1, GridUnitType.Auto);
         public static readonly GridLength Star = new GridLength(1, GridUnitType.Star);
-
-        public static implicit operator GridLength(double absoluteValue) => new GridLength(absoluteValue);
     }
 
     public class GridLengthTypeConverter : TypeConverter
@@ -329,27 +306,12 @@ namespace Xamarin.Forms
     [TypeConverter(typeof(CornerRadiusTypeConverter))]
     public struct CornerRadius
     {
-        public CornerRadius(double uniformRadius) : this(uniformRadius, uniformRadius, uniformRadius, uniformRadius)
+        public CornerRadius(double uniformRadius)
         {
+            Radius = uniformRadius;
         }
 
-        public CornerRadius(double topLeft, double topRight, double bottomLeft, double bottomRight)
-        {
-            TopLeft = topLeft;
-            TopRight = topRight;
-            BottomLeft = bottomLeft;
-            BottomRight = bottomRight;
-        }
-
-        public double TopLeft { get; }
-
-        public double TopRight { get; }
-
-        public double BottomLeft { get; }
-
-        public double BottomRight { get; }
-
-        public static implicit operator CornerRadius(double uniformRadius) => new CornerRadius(uniformRadius);
+        public double Radius { get; }
     }
 
     public class CornerRadiusTypeConverter : TypeConverter
@@ -358,8 +320,7 @@ namespace Xamarin.Forms
 
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
         {
-            var n = Numbers.Parse((string)value);
-            return n.Length == 4 ? new CornerRadius(n[0], n[1], n[2], n[3]) : new CornerRadius(n[0]);
+            return new CornerRadius(Numbers.Parse((string)value)[0]);
         }
     }
 
@@ -526,13 +487,6 @@ namespace Xamarin.Forms
     {
         MeasureAllItems,
         MeasureFirstItem
-    }
-
-    public enum SelectionMode
-    {
-        None,
-        Single,
-        Multiple
     }
 
     [AttributeUsage(AttributeTargets.Class)]

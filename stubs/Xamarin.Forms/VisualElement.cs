@@ -94,8 +94,6 @@ namespace Xamarin.Forms
 
         public event EventHandler<FocusEventArgs> Unfocused;
 
-        public event EventHandler SizeChanged;
-
         public bool Focus()
         {
             if (_focused == this)
@@ -131,7 +129,6 @@ namespace Xamarin.Forms
             Width = width;
             Height = height;
             OnSizeAllocated(width, height);
-            SizeChanged?.Invoke(this, EventArgs.Empty);
         }
 
         protected virtual void OnSizeAllocated(double width, double height)
@@ -144,11 +141,6 @@ namespace Xamarin.Forms
         public static readonly BindableProperty MarginProperty = BindableProperty.Create(nameof(Margin), typeof(Thickness), typeof(View), default(Thickness));
         public static readonly BindableProperty HorizontalOptionsProperty = BindableProperty.Create(nameof(HorizontalOptions), typeof(LayoutOptions), typeof(View), LayoutOptions.Fill);
         public static readonly BindableProperty VerticalOptionsProperty = BindableProperty.Create(nameof(VerticalOptions), typeof(LayoutOptions), typeof(View), LayoutOptions.Fill);
-
-        public View()
-        {
-            GestureRecognizers = new ItemList<IGestureRecognizer>(g => AddLogicalChild(g as Element), g => RemoveLogicalChild(g as Element));
-        }
 
         public Thickness Margin
         {
@@ -167,8 +159,6 @@ namespace Xamarin.Forms
             get => (LayoutOptions)GetValue(VerticalOptionsProperty);
             set => SetValue(VerticalOptionsProperty, value);
         }
-
-        public IList<IGestureRecognizer> GestureRecognizers { get; }
     }
 
     public abstract class Layout : View

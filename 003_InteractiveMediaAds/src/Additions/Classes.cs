@@ -40,32 +40,6 @@ namespace Com.Google.Ads.Interactivemedia.V3.Api {
 	public sealed partial class FriendlyObstructionPurpose : global::Java.Lang.Enum {
 		static readonly JniPeerMembers _members = new XAPeerMembers ("com/google/ads/interactivemedia/v3/api/FriendlyObstructionPurpose", typeof (FriendlyObstructionPurpose));
 
-		[Register ("CLOSE_AD")]
-		public static FriendlyObstructionPurpose CloseAd {
-			get { return Field ("CLOSE_AD.Lcom/google/ads/interactivemedia/v3/api/FriendlyObstructionPurpose;"); }
-		}
-
-		[Register ("NOT_VISIBLE")]
-		public static FriendlyObstructionPurpose NotVisible {
-			get { return Field ("NOT_VISIBLE.Lcom/google/ads/interactivemedia/v3/api/FriendlyObstructionPurpose;"); }
-		}
-
-		[Register ("OTHER")]
-		public static FriendlyObstructionPurpose Other {
-			get { return Field ("OTHER.Lcom/google/ads/interactivemedia/v3/api/FriendlyObstructionPurpose;"); }
-		}
-
-		[Register ("VIDEO_CONTROLS")]
-		public static FriendlyObstructionPurpose VideoControls {
-			get { return Field ("VIDEO_CONTROLS.Lcom/google/ads/interactivemedia/v3/api/FriendlyObstructionPurpose;"); }
-		}
-
-		static FriendlyObstructionPurpose Field (string __id)
-		{
-			var __v = _members.StaticFields.GetObjectValue (__id);
-			return global::Java.Lang.Object.GetObject<FriendlyObstructionPurpose> (__v.Handle, JniHandleOwnership.TransferLocalRef);
-		}
-
 		public override JniPeerMembers JniPeerMembers { get { return _members; } }
 
 		protected override IntPtr ThresholdClass { get { return _members.JniPeerType.PeerReference.Handle; } }

@@ -1,24 +1,9 @@
-// Binding-generator output for the IMA binding: invokers of the interfaces that have no generated file in the tree.
+// Binding-generator output for the IMA binding: invokers of the interfaces the factory returns that have no generated file in the tree.
 using System;
 using Android.Runtime;
 using Java.Interop;
 
 namespace Com.Google.Ads.Interactivemedia.V3.Api {
-
-	[Register ("com/google/ads/interactivemedia/v3/api/Ad", DoNotGenerateAcw=true)]
-	internal partial class IAdInvoker : global::Java.Lang.Object, IAd {
-		static readonly JniPeerMembers _members = new XAPeerMembers ("com/google/ads/interactivemedia/v3/api/Ad", typeof (IAdInvoker));
-
-		public override JniPeerMembers JniPeerMembers { get { return _members; } }
-
-		protected override IntPtr ThresholdClass { get { return _members.JniPeerType.PeerReference.Handle; } }
-
-		protected override Type ThresholdType { get { return _members.ManagedPeerType; } }
-
-		public IAdInvoker (IntPtr handle, JniHandleOwnership transfer) : base (InvokerSupport.Validate (handle, _members), transfer)
-		{
-		}
-	}
 
 	[Register ("com/google/ads/interactivemedia/v3/api/AdDisplayContainer", DoNotGenerateAcw=true)]
 	internal partial class IAdDisplayContainerInvoker : global::Java.Lang.Object, IAdDisplayContainer {
@@ -31,51 +16,6 @@ namespace Com.Google.Ads.Interactivemedia.V3.Api {
 		protected override Type ThresholdType { get { return _members.ManagedPeerType; } }
 
 		public IAdDisplayContainerInvoker (IntPtr handle, JniHandleOwnership transfer) : base (InvokerSupport.Validate (handle, _members), transfer)
-		{
-		}
-	}
-
-	[Register ("com/google/ads/interactivemedia/v3/api/AdErrorEvent$AdErrorListener", DoNotGenerateAcw=true)]
-	internal partial class IAdErrorEventAdErrorListenerInvoker : global::Java.Lang.Object, IAdErrorEventAdErrorListener {
-		static readonly JniPeerMembers _members = new XAPeerMembers ("com/google/ads/interactivemedia/v3/api/AdErrorEvent$AdErrorListener", typeof (IAdErrorEventAdErrorListenerInvoker));
-
-		public override JniPeerMembers JniPeerMembers { get { return _members; } }
-
-		protected override IntPtr ThresholdClass { get { return _members.JniPeerType.PeerReference.Handle; } }
-
-		protected override Type ThresholdType { get { return _members.ManagedPeerType; } }
-
-		public IAdErrorEventAdErrorListenerInvoker (IntPtr handle, JniHandleOwnership transfer) : base (InvokerSupport.Validate (handle, _members), transfer)
-		{
-		}
-	}
-
-	[Register ("com/google/ads/interactivemedia/v3/api/AdEvent$AdEventListener", DoNotGenerateAcw=true)]
-	internal partial class IAdEventAdEventListenerInvoker : global::Java.Lang.Object, IAdEventAdEventListener {
-		static readonly JniPeerMembers _members = new XAPeerMembers ("com/google/ads/interactivemedia/v3/api/AdEvent$AdEventListener", typeof (IAdEventAdEventListenerInvoker));
-
-		public override JniPeerMembers JniPeerMembers { get { return _members; } }
-
-		protected override IntPtr ThresholdClass { get { return _members.JniPeerType.PeerReference.Handle; } }
-
-		protected override Type ThresholdType { get { return _members.ManagedPeerType; } }
-
-		public IAdEventAdEventListenerInvoker (IntPtr handle, JniHandleOwnership transfer) : base (InvokerSupport.Validate (handle, _members), transfer)
-		{
-		}
-	}
-
-	[Register ("com/google/ads/interactivemedia/v3/api/AdProgressInfo", DoNotGenerateAcw=true)]
-	internal partial class IAdProgressInfoInvoker : global::Java.Lang.Object, IAdProgressInfo {
-		static readonly JniPeerMembers _members = new XAPeerMembers ("com/google/ads/interactivemedia/v3/api/AdProgressInfo", typeof (IAdProgressInfoInvoker));
-
-		public override JniPeerMembers JniPeerMembers { get { return _members; } }
-
-		protected override IntPtr ThresholdClass { get { return _members.JniPeerType.PeerReference.Handle; } }
-
-		protected override Type ThresholdType { get { return _members.ManagedPeerType; } }
-
-		public IAdProgressInfoInvoker (IntPtr handle, JniHandleOwnership transfer) : base (InvokerSupport.Validate (handle, _members), transfer)
 		{
 		}
 	}
@@ -140,21 +80,6 @@ namespace Com.Google.Ads.Interactivemedia.V3.Api {
 		}
 	}
 
-	[Register ("com/google/ads/interactivemedia/v3/api/CuePoint", DoNotGenerateAcw=true)]
-	internal partial class ICuePointInvoker : global::Java.Lang.Object, ICuePoint {
-		static readonly JniPeerMembers _members = new XAPeerMembers ("com/google/ads/interactivemedia/v3/api/CuePoint", typeof (ICuePointInvoker));
-
-		public override JniPeerMembers JniPeerMembers { get { return _members; } }
-
-		protected override IntPtr ThresholdClass { get { return _members.JniPeerType.PeerReference.Handle; } }
-
-		protected override Type ThresholdType { get { return _members.ManagedPeerType; } }
-
-		public ICuePointInvoker (IntPtr handle, JniHandleOwnership transfer) : base (InvokerSupport.Validate (handle, _members), transfer)
-		{
-		}
-	}
-
 	[Register ("com/google/ads/interactivemedia/v3/api/FriendlyObstruction", DoNotGenerateAcw=true)]
 	internal partial class IFriendlyObstructionInvoker : global::Java.Lang.Object, IFriendlyObstruction {
 		static readonly JniPeerMembers _members = new XAPeerMembers ("com/google/ads/interactivemedia/v3/api/FriendlyObstruction", typeof (IFriendlyObstructionInvoker));
@@ -197,44 +122,6 @@ namespace Com.Google.Ads.Interactivemedia.V3.Api {
 }
 
 namespace Com.Google.Ads.Interactivemedia.V3.Api.Player {
-
-	[Register ("com/google/ads/interactivemedia/v3/api/player/AdProgressProvider", DoNotGenerateAcw=true)]
-	internal partial class IAdProgressProviderInvoker : global::Java.Lang.Object, IAdProgressProvider {
-		static readonly JniPeerMembers _members = new XAPeerMembers ("com/google/ads/interactivemedia/v3/api/player/AdProgressProvider", typeof (IAdProgressProviderInvoker));
-
-		public override JniPeerMembers JniPeerMembers { get { return _members; } }
-
-		protected override IntPtr ThresholdClass { get { return _members.JniPeerType.PeerReference.Handle; } }
-
-		protected override Type ThresholdType { get { return _members.ManagedPeerType; } }
-
-		public IAdProgressProviderInvoker (IntPtr handle, JniHandleOwnership transfer) : base (InvokerSupport.Validate (handle, _members), transfer)
-		{
-		}
-
-		static Delegate cb_getAdProgress;
-		static Delegate GetGetAdProgressHandler ()
-		{
-			if (cb_getAdProgress == null)
-				cb_getAdProgress = JNINativeWrapper.CreateDelegate (new _JniMarshal_PP_L (n_GetAdProgress));
-			return cb_getAdProgress;
-		}
-
-		static IntPtr n_GetAdProgress (IntPtr jnienv, IntPtr native__this)
-		{
-			IAdProgressProvider __this = global::Java.Lang.Object.GetObject<IAdProgressProvider> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			return JNIEnv.ToLocalJniHandle (__this.AdProgress);
-		}
-
-		IntPtr id_getAdProgress;
-		public VideoProgressUpdate AdProgress {
-			get {
-				if (id_getAdProgress == IntPtr.Zero)
-					id_getAdProgress = JNIEnv.GetMethodID (ThresholdClass, "getAdProgress", "()Lcom/google/ads/interactivemedia/v3/api/player/VideoProgressUpdate;");
-				return global::Java.Lang.Object.GetObject<VideoProgressUpdate> (JNIEnv.CallObjectMethod (Handle, id_getAdProgress), JniHandleOwnership.TransferLocalRef);
-			}
-		}
-	}
 
 	[Register ("com/google/ads/interactivemedia/v3/api/player/VideoAdPlayer", DoNotGenerateAcw=true)]
 	internal partial class IVideoAdPlayerInvoker : global::Java.Lang.Object, IVideoAdPlayer {

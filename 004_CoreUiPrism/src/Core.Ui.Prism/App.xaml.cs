@@ -55,7 +55,6 @@ namespace Core.Ui.Prism
             containerRegistry.RegisterInstance<IAppConfRepository>(new LiteDbAppConfRepository(db));
             containerRegistry.RegisterInstance<ICacheManager<Catalog>>(new LiteDbCatalogCacheManager(db));
             containerRegistry.RegisterInstance<ICacheManager<MediaObject>>(new LiteDbMediaCacheManager(db));
-            containerRegistry.RegisterInstance<ICacheManager<string>>(new LiteDbTextCacheManager(db));
             // LiteDB maps a type on its first use, which is not safe from the parallel loads of the catalog pages: map it here once
             LiteDB.BsonMapper.Global.ToDocument(new ContentCollectionEntity { Items = new List<CatalogItem> { new CatalogItem() } });
 
@@ -85,7 +84,7 @@ namespace Core.Ui.Prism
             containerRegistry.RegisterForNavigation<LiveDetailPage, LiveDetailPageViewModel>();
             containerRegistry.RegisterForNavigation<VodDetailPage, VodDetailPageViewModel>();
             containerRegistry.RegisterForNavigation<ShowDetailForTvPage, ShowDetailForTvPageViewModel>();
-            containerRegistry.RegisterForNavigation<TvShowDetailPage>();
+            containerRegistry.RegisterForNavigation<TvShowDetailPage, VodDetailPageViewModel>();
 
             containerRegistry.RegisterDialog<ProgressDialog, ProgressDialogViewModel>("Processing");
             containerRegistry.RegisterDialog<PremiumContentDialog, PremiumContentDialogViewModel>("PremiumContentDialog");

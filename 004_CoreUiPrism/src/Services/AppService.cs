@@ -119,11 +119,8 @@ namespace Core.Ui.Prism.Services
             {
                 SubjectId = claim.GetString("sub"),
                 Name = claim.GetString("name"),
-                Email = claim.GetString("email"),
                 IsSubscribed = claim.GetString("subscription") == "active",
-                Provider = claim.GetString("idp"),
-                EmailAuth = claim.GetString("email_auth"),
-                ExternalIdAuth = claim.GetString("external_id_auth")
+                Provider = claim.GetString("idp")
             };
         }
 

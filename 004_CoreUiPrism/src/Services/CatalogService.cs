@@ -102,24 +102,13 @@ namespace Core.Ui.Prism.Services
                 });
                 foreach (var item in items)
                 {
-                    Content content = item.GetString("mediaType") switch
-                    {
-                        "LiveRadio" => new LiveRadio(),
-                        "Video" => new OndemandVideo(),
-                        "Audio" => new OndemandAudio(),
-                        _ => new LiveStreamChannel()
-                    };
+                    Content content = item.GetString("mediaType") == "LiveRadio"
+                        ? new LiveRadio() : new LiveStreamChannel();
                     content.ContentId = item.GetString("contentId");
                     content.Page = pages.Count;
                     content.Title = item.GetString("title");
-                    content.SubTitle = item.GetString("subTitle");
                     content.TagHighlight = item.GetString("tagHighlight");
                     content.ThumbUrl = item.GetString("thumbUrl");
-                    content.PlayImageUrl = item.GetString("playImageUrl");
-                    content.FeatureImageUrl = item.GetString("featureImageUrl");
-                    content.ShareLinkUrl = item.GetString("shareLinkUrl");
-                    content.LikeLinkUrl = item.GetString("likeLinkUrl");
-                    content.IsFeatured = item.TryGetProperty("isFeatured", out var featured) && featured.GetBoolean();
                     contents.Add(content);
                 }
             }

@@ -74,19 +74,11 @@ namespace Core.Domain.Services
                 request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", p.AuthToken);
             }
 
-            request.Headers.TryAddWithoutValidation("User-Agent", p.UserAgent);
+            // the device headers the backend reads: the build it checks, and what the app token is made of
             AddHeader(request, "X-Platform", p.Platform);
             AddHeader(request, "X-Device-Id", p.DeviceId);
             AddHeader(request, "X-App-Build", p.AppVersioncode);
             AddHeader(request, "X-Timestamp", p.TimeStamp.ToString());
-            AddHeader(request, "X-Purchase-Token", p.PurchaseToken);
-            AddHeader(request, "X-Install-Id", p.AppcenterInstallId);
-            AddHeader(request, "X-Device-Type", p.DeviceType);
-            AddHeader(request, "X-Device-Model", p.DeviceModel);
-            AddHeader(request, "X-Device-Manufacturer", p.DeviceManufacturer);
-            AddHeader(request, "X-Os-Version", p.OsVersion);
-            AddHeader(request, "X-Network", p.Network);
-            AddHeader(request, "Accept-Language", p.Culture);
             return request;
         }
 

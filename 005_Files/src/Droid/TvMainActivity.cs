@@ -1,24 +1,11 @@
-using Android.App;
-using Android.OS;
 using Android.Views;
-using Core.Ui.Prism;
 using Xamarin.Forms;
-using Xamarin.Forms.Platform.Android;
 
 namespace Droid.TV
 {
-    public class TvMainActivity : FormsAppCompatActivity
+    // The Android TV activity: starts the app as MainActivity does; a D-pad key shows the player's controller.
+    public class TvMainActivity : MainActivity
     {
-        protected override void OnCreate(Bundle savedInstanceState)
-        {
-            base.OnCreate(savedInstanceState);
-
-            Forms.Init(this, savedInstanceState);
-            Xamarin.Essentials.Platform.Init(this, savedInstanceState);
-
-            LoadApplication(new App(new AndroidInitializer()));
-        }
-
         public override bool OnKeyDown(Keycode keyCode, KeyEvent e)
         {
             switch (keyCode)

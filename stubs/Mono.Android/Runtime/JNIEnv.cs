@@ -37,8 +37,6 @@ namespace Android.Runtime
 
         public static IntPtr GetObjectClass(IntPtr obj) => Jvm.FindClass(Jvm.ClassOf(obj));
 
-        public static IntPtr FindClass(string name) => Jvm.FindClass(name);
-
         // The stand-in JVM keeps its objects for the life of the process; references need no counting.
         public static IntPtr NewGlobalRef(IntPtr obj) => obj;
 
@@ -62,13 +60,7 @@ namespace Android.Runtime
 
         public static unsafe bool CallBooleanMethod(IntPtr obj, IntPtr method) => Jvm.Invoke(obj, method, null).z;
 
-        public static unsafe bool CallBooleanMethod(IntPtr obj, IntPtr method, JValue* args) => Jvm.Invoke(obj, method, args).z;
-
         public static unsafe int CallIntMethod(IntPtr obj, IntPtr method) => Jvm.Invoke(obj, method, null).i;
-
-        public static unsafe int CallIntMethod(IntPtr obj, IntPtr method, JValue* args) => Jvm.Invoke(obj, method, args).i;
-
-        public static unsafe double CallDoubleMethod(IntPtr obj, IntPtr method) => Jvm.Invoke(obj, method, null).d;
 
         public static unsafe double CallDoubleMethod(IntPtr obj, IntPtr method, JValue* args) => Jvm.Invoke(obj, method, args).d;
 

@@ -12,18 +12,13 @@ namespace Android.Runtime
             Name = name;
         }
 
+        // On members: the JNI name, signature and handler connector (the stand-in's JVM runs no Java code, so only the name is kept).
         public RegisterAttribute(string name, string signature, string connector)
         {
             Name = name;
-            Signature = signature;
-            Connector = connector;
         }
 
         public string Name { get; }
-
-        public string Signature { get; }
-
-        public string Connector { get; }
 
         public bool DoNotGenerateAcw { get; set; }
     }
@@ -32,7 +27,6 @@ namespace Android.Runtime
     {
         DoNotTransfer = 0,
         TransferLocalRef = 1,
-        TransferGlobalRef = 2,
     }
 
     public interface IJavaObject : IDisposable

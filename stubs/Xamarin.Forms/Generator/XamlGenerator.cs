@@ -98,8 +98,6 @@ namespace Xamarin.Forms.Generator
                 namespaces.Add(uri.Substring("clr-namespace:".Length).Split(';')[0].Trim());
             else if (xmlns.TryGetValue(uri, out var mapped))
                 namespaces.AddRange(mapped);
-            if (uri == FormsXmlns && !namespaces.Contains("Xamarin.Forms"))
-                namespaces.Add("Xamarin.Forms");
             foreach (var ns in namespaces)
             {
                 var symbol = compilation.GetTypeByMetadataName(ns + "." + local);

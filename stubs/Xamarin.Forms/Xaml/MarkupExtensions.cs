@@ -187,20 +187,9 @@ namespace Xamarin.Forms.Xaml
     [ContentProperty(nameof(Path))]
     public sealed class BindingExtension : IMarkupExtension<BindingBase>
     {
-        private BindingMode _mode;
-        private bool _hasMode;
-
         public string Path { get; set; } = ".";
 
-        public BindingMode Mode
-        {
-            get => _mode;
-            set
-            {
-                _mode = value;
-                _hasMode = true;
-            }
-        }
+        public BindingMode Mode { get; set; }
 
         public IValueConverter Converter { get; set; }
 
@@ -212,17 +201,15 @@ namespace Xamarin.Forms.Xaml
 
         public BindingBase ProvideValue(IServiceProvider serviceProvider)
         {
-            var binding = new Binding
+            return new Binding
             {
                 Path = Path,
+                Mode = Mode,
                 Converter = Converter,
                 ConverterParameter = ConverterParameter,
                 StringFormat = StringFormat,
                 Source = Source,
             };
-            if (_hasMode)
-                binding.Mode = _mode;
-            return binding;
         }
 
         object IMarkupExtension.ProvideValue(IServiceProvider serviceProvider)
@@ -231,31 +218,13 @@ namespace Xamarin.Forms.Xaml
         }
     }
 
-    [ContentProperty(nameof(Mode))]
     public sealed class RelativeSourceExtension : IMarkupExtension<RelativeBindingSource>
     {
-        private RelativeBindingSourceMode _mode = RelativeBindingSourceMode.FindAncestor;
-        private bool _hasMode;
-
-        public RelativeBindingSourceMode Mode
-        {
-            get => _mode;
-            set
-            {
-                _mode = value;
-                _hasMode = true;
-            }
-        }
-
         public Type AncestorType { get; set; }
 
         public RelativeBindingSource ProvideValue(IServiceProvider serviceProvider)
         {
-            var mode = _mode;
-            // As in Xamarin.Forms: an ancestor type that is not an Element means the ancestor's BindingContext.
-            if (!_hasMode && AncestorType != null && !typeof(Element).IsAssignableFrom(AncestorType))
-                mode = RelativeBindingSourceMode.FindAncestorBindingContext;
-            return new RelativeBindingSource(mode, AncestorType);
+            return new RelativeBindingSource { AncestorType = AncestorType };
         }
 
         object IMarkupExtension.ProvideValue(IServiceProvider serviceProvider)

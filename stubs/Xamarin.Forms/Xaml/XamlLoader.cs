@@ -10,7 +10,6 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Xml;
 using System.Xml.Linq;
-using Xamarin.Forms.Internals;
 
 namespace Xamarin.Forms.Xaml
 {
@@ -44,11 +43,7 @@ namespace Xamarin.Forms.Xaml
             if (_names.ContainsKey(name))
                 throw XamlLoader.Error($"x:Name {name} is already defined in this scope", line);
             _names[name] = value;
-            Forms.RegisterName(name, value);
         }
-
-        // The same names for Element.FindByName.
-        public NameScope Forms { get; } = new NameScope();
 
         public object Find(string name)
         {
@@ -148,8 +143,6 @@ namespace Xamarin.Forms.Xaml
             var document = FindDocument(callingType);
             var context = new Context { Root = view, Scope = new NameScopeTable(null) };
             RootScopes.AddOrUpdate(view, context.Scope);
-            if (view is BindableObject bindable)
-                NameScope.SetNameScope(bindable, context.Scope.Forms);
             Create(document.Root, context, view);
             Apply(document.Root, context, new List<object>());
         }
@@ -298,10 +291,7 @@ namespace Xamarin.Forms.Xaml
                     return null;
                 var templateContext = new Context { Root = root, Scope = new NameScopeTable(scope) };
                 Create(body, templateContext, null);
-                var content = ApplyObject(body, templateContext, definedIn, null);
-                if (content is BindableObject bindable)
-                    NameScope.SetNameScope(bindable, templateContext.Scope.Forms);
-                return content;
+                return ApplyObject(body, templateContext, definedIn, null);
             });
         }
 
@@ -446,7 +436,7 @@ namespace Xamarin.Forms.Xaml
             else if (item is Style style)
                 dictionary.Add(style);
             else if (item is ResourceDictionary merged)
-                dictionary.MergedDictionaries.Add(merged);
+                dictionary.Add(merged);
             else
                 throw Error("A resource needs an x:Key", element);
         }

@@ -9,15 +9,7 @@ namespace Core.Ui.Prism.Converters
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            switch (value)
-            {
-                case DateTime dateTime:
-                    return dateTime.Humanize();
-                case DateTimeOffset dateTimeOffset:
-                    return dateTimeOffset.Humanize();
-                default:
-                    return null;
-            }
+            return value is DateTime dateTime ? dateTime.Humanize() : null;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

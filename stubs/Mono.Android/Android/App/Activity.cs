@@ -8,8 +8,6 @@ namespace Android.App
     {
         public Window Window { get; }
 
-        public bool IsInPictureInPictureMode { get; private set; }
-
         public Activity()
         {
             Window = new Window(this);
@@ -24,19 +22,13 @@ namespace Android.App
 
         public bool EnterPictureInPictureMode(PictureInPictureParams @params)
         {
-            IsInPictureInPictureMode = true;
             DeviceLog.Record("PictureInPicture: entered");
             return true;
         }
 
-        public virtual bool DispatchKeyEvent(KeyEvent e)
-        {
-            return e.Action == KeyEventActions.Down ? OnKeyDown(e.KeyCode, e) : OnKeyUp(e.KeyCode, e);
-        }
+        public virtual bool DispatchKeyEvent(KeyEvent e) => e.Action == KeyEventActions.Down && OnKeyDown(e.KeyCode, e);
 
         public virtual bool OnKeyDown(Keycode keyCode, KeyEvent e) => false;
-
-        public virtual bool OnKeyUp(Keycode keyCode, KeyEvent e) => false;
     }
 
     public sealed class PictureInPictureParams : Java.Lang.Object

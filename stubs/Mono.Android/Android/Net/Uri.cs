@@ -12,8 +12,6 @@ namespace Android.Net
 
         public static Uri Parse(string uriString) => new Uri(uriString);
 
-        public string Scheme => System.Uri.TryCreate(_text, System.UriKind.Absolute, out var uri) ? uri.Scheme : null;
-
         public override string ToString() => _text;
     }
 }

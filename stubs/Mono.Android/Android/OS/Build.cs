@@ -3,8 +3,6 @@ namespace Android.OS
 {
     public enum BuildVersionCodes
     {
-        P = 28,
-        Q = 29,
         R = 30,
     }
 

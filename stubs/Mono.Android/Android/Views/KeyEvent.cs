@@ -3,13 +3,11 @@ namespace Android.Views
 {
     public enum Keycode
     {
-        Back = 4,
         DpadUp = 19,
         DpadDown = 20,
         DpadLeft = 21,
         DpadRight = 22,
         DpadCenter = 23,
-        Enter = 66,
     }
 
     public enum KeyEventActions

@@ -7,7 +7,6 @@ namespace Android.Widget
     public enum ToastLength
     {
         Short = 0,
-        Long = 1,
     }
 
     public sealed class Toast : Java.Lang.Object

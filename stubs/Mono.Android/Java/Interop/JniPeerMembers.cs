@@ -1,6 +1,5 @@
 // Stand-in for Mono.Android: Java.Interop peer members (JniPeerMembers, JniType, JniObjectReference, JniArgumentValue, IJavaPeerable).
 using System;
-using System.Runtime.InteropServices;
 using Android.Runtime;
 
 namespace Java.Interop
@@ -20,26 +19,14 @@ namespace Java.Interop
         }
 
         public IntPtr Handle { get; }
-
-        public bool IsValid => Handle != IntPtr.Zero;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    // Laid out as a JValue: the members pass an argument array on as JValue*.
     public struct JniArgumentValue
     {
-        [FieldOffset(0)] internal JValue Value;
+        internal JValue Value;
 
         public JniArgumentValue(IntPtr value) { Value = new JValue(value); }
-
-        public JniArgumentValue(int value) { Value = new JValue(value); }
-
-        public JniArgumentValue(long value) { Value = new JValue(value); }
-
-        public JniArgumentValue(bool value) { Value = new JValue(value); }
-
-        public JniArgumentValue(double value) { Value = new JValue(value); }
-
-        public JniArgumentValue(float value) { Value = new JValue(value); }
     }
 
     public sealed class JniType
@@ -111,12 +98,6 @@ namespace Java.Interop
                 var result = Jvm.Invoke(_members.JniPeerType.PeerReference.Handle, name, signature, (JValue*)parameters);
                 return new JniObjectReference(result.l);
             }
-
-            public unsafe void InvokeVoidMethod(string encodedMember, JniArgumentValue* parameters)
-            {
-                var (name, signature) = Split(encodedMember);
-                Jvm.Invoke(_members.JniPeerType.PeerReference.Handle, name, signature, (JValue*)parameters);
-            }
         }
 
         public sealed class JniInstanceMethods
@@ -133,12 +114,6 @@ namespace Java.Interop
                 var (name, signature) = Split(encodedMember);
                 var result = Jvm.Invoke(self.PeerReference.Handle, name, signature, (JValue*)parameters);
                 return new JniObjectReference(result.l);
-            }
-
-            public unsafe void InvokeVirtualVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters)
-            {
-                var (name, signature) = Split(encodedMember);
-                Jvm.Invoke(self.PeerReference.Handle, name, signature, (JValue*)parameters);
             }
         }
 

@@ -52,7 +52,7 @@ namespace Java.Lang
             => GetObject<T>(handle, transfer);
 
         // The peer already bound to the handle, else a new one: the binding class known for the object's Java type,
-        // or for an interface its invoker ([Register(name, "", "Invoker")] or the <Name>Invoker convention).
+        // or for an interface its <Name>Invoker.
         public static T GetObject<T>(IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject
         {
             if (handle == IntPtr.Zero)
@@ -62,16 +62,13 @@ namespace Java.Lang
             var type = typeof(T);
             if (type.IsInterface)
             {
-                string connector = type.GetCustomAttribute<RegisterAttribute>(false)?.Connector;
-                type = (string.IsNullOrEmpty(connector) ? null : type.Assembly.GetType(connector))
-                    ?? type.Assembly.GetType(type.FullName + "Invoker")
+                type = type.Assembly.GetType(type.FullName + "Invoker")
                     ?? throw new NotSupportedException($"No invoker for {typeof(T).FullName}");
             }
             else
             {
-                var known = Jvm.BindingsOf(Jvm.ClassOf(handle) ?? string.Empty)
-                    .Find(t => !t.IsInterface && !t.IsAbstract && type.IsAssignableFrom(t));
-                type = known ?? (type.IsAbstract ? type.Assembly.GetType(type.FullName + "Invoker") ?? type : type);
+                type = Jvm.BindingsOf(Jvm.ClassOf(handle) ?? string.Empty)
+                    .Find(t => !t.IsInterface && !t.IsAbstract && type.IsAssignableFrom(t)) ?? type;
             }
             return (T)Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
                 null, new object[] { handle, transfer }, null);
