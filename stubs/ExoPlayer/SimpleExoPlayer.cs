@@ -56,12 +56,14 @@ namespace Com.Google.Android.Exoplayer2
                 Load();
         }
 
-        // Frees the player without telling the listeners.
+        // Frees the player without telling the listeners; a callback under way ends first, as on the device's one main thread.
         public void Release()
         {
-            _released = true;
             lock (_listeners)
+            {
+                _released = true;
                 _listeners.Clear();
+            }
             _load?.Cancel();
             SetLoading(false);
             SetState(Player.StateIdle);
@@ -127,11 +129,14 @@ namespace Com.Google.Android.Exoplayer2
 
         private void Notify(Action<IPlayerEventListener> callback)
         {
-            IPlayerEventListener[] listeners;
             lock (_listeners)
-                listeners = _listeners.ToArray();
-            foreach (var listener in listeners)
-                callback(listener);
+            {
+                foreach (var listener in _listeners.ToArray())
+                {
+                    if (!_released)
+                        callback(listener);
+                }
+            }
         }
 
         public sealed class Builder : Java.Lang.Object
