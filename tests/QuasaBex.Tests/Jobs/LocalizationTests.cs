@@ -58,7 +58,7 @@ namespace QuasaBex.Tests.Jobs
             Assert.Equal("UA-XXXXXXXX-X", Plugin.GoogleAnalytics.GoogleAnalytics.Current.Tracker.TrackingId);
             lock (Tracker.Hits)
             {
-                Assert.Contains("screenview app_launched", Tracker.Hits);
+                Assert.Contains(Tracker.Hits, h => h.StartsWith("screenview app_launched"));
                 Assert.Contains(Tracker.Hits, h => h.StartsWith("screenview Catalog-Live-Detail-Dhaka News 24"));
             }
         }
