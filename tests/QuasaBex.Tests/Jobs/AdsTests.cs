@@ -37,12 +37,17 @@ namespace QuasaBex.Tests.Jobs
                 await app.Until(_ => Loaded(shown, "banner-live-detail"), "the live detail banner loaded");
 
                 // a monetized video has the interstitial loader load the player's placement
+                int logged;
+                lock (DeviceLog.Entries)
+                {
+                    logged = DeviceLog.Entries.Count;
+                }
                 await app.Tap("ic_play.png", "{MediaPlayerControl}");
                 await app.Until(_ =>
                 {
                     lock (DeviceLog.Entries)
                     {
-                        return DeviceLog.Entries.Contains("Ad loaded: interstitial-video-player");
+                        return DeviceLog.Entries.Skip(logged).Contains("Ad loaded: interstitial-video-player");
                     }
                 }, "the interstitial loaded");
             }

@@ -41,6 +41,11 @@ namespace QuasaBex.Tests.Jobs
         [Fact]
         public async Task PreloadedMediaIsCachedInLiteDbAndAnalyticsGetTheScreens()
         {
+            int sent;
+            lock (Tracker.Hits)
+            {
+                sent = Tracker.Hits.Count;
+            }
             using var app = await AppHarness.Start(waitFor: "Dhaka News 24");
             lock (AppCenter.Log)
             {
@@ -58,8 +63,9 @@ namespace QuasaBex.Tests.Jobs
             Assert.Equal("UA-XXXXXXXX-X", Plugin.GoogleAnalytics.GoogleAnalytics.Current.Tracker.TrackingId);
             lock (Tracker.Hits)
             {
-                Assert.Contains(Tracker.Hits, h => h.StartsWith("screenview app_launched"));
-                Assert.Contains(Tracker.Hits, h => h.StartsWith("screenview Catalog-Live-Detail-Dhaka News 24"));
+                var hits = Tracker.Hits.Skip(sent).ToList();
+                Assert.Contains(hits, h => h.StartsWith("screenview app_launched"));
+                Assert.Contains(hits, h => h.StartsWith("screenview Catalog-Live-Detail-Dhaka News 24"));
             }
         }
     }
