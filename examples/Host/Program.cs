@@ -1,6 +1,7 @@
 // Host example: does Android's part and no more. It starts MainActivity (TvMainActivity with --tv) and passes
-// typed lines on: tap <text>, back, show, link <uri>, push <json>, key, quit; the text screen is printed after each.
+// typed lines on: tap <text>, back, show, link <uri>, push <json>, key, log, quit; the text screen is printed after each.
 using System;
+using System.Collections.Generic;
 using Process = System.Diagnostics.Process;
 using System.Diagnostics.Metrics;
 using System.Text;
@@ -8,6 +9,8 @@ using System.Threading;
 using Android.App;
 using Android.Views;
 using Com.OneSignal;
+using Microsoft.AppCenter;
+using Plugin.GoogleAnalytics;
 using Droid.TV;
 using Xamarin.Forms;
 
@@ -58,13 +61,18 @@ namespace Host
                         case "key":
                             activity.DispatchKeyEvent(new KeyEvent(KeyEventActions.Down, Keycode.DpadCenter));
                             break;
+                        case "log":
+                            PrintLog("Google Analytics", Tracker.Hits);
+                            PrintLog("AppCenter", AppCenter.Log);
+                            PrintLog("device log", DeviceLog.Entries);
+                            continue;
                         case "quit":
                             return;
                         case "show":
                         case "":
                             break;
                         default:
-                            Console.WriteLine("commands: tap <text>, back, show, link <uri>, push <json>, key, quit");
+                            Console.WriteLine("commands: tap <text>, back, show, link <uri>, push <json>, key, log, quit");
                             continue;
                     }
                 }
@@ -73,6 +81,17 @@ namespace Host
                     Console.WriteLine($"({command} failed: {e.Message})");
                 }
                 Show();
+            }
+        }
+
+        // What the device has sent to Google Analytics and AppCenter, and its own log.
+        private static void PrintLog(string title, List<string> entries)
+        {
+            Console.WriteLine($"{title}:");
+            lock (entries)
+            {
+                foreach (var entry in entries)
+                    Console.WriteLine($"  {entry}");
             }
         }
 
@@ -91,7 +110,7 @@ namespace Host
             listener.Start();
         }
 
-        // Lets async work settle (two renders 300 ms apart agree, no request in flight, the app idle; at most ~10 s),
+        // Lets async work settle (two renders 300 ms apart agree, no request in flight, no queued work, the app idle; at most ~10 s),
         // then prints the screen with the notices ("» " lines, shown once) that came up meanwhile.
         private static void Show()
         {
@@ -106,7 +125,7 @@ namespace Host
                 var next = Render(notices);
                 process.Refresh();
                 var idle = (process.TotalProcessorTime - cpu).TotalMilliseconds < 15;
-                if (next == screen && idle && Interlocked.Read(ref _activeRequests) == 0)
+                if (next == screen && idle && Interlocked.Read(ref _activeRequests) == 0 && ThreadPool.PendingWorkItemCount == 0)
                     break;
                 screen = next;
             }

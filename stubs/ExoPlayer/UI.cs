@@ -34,7 +34,7 @@ namespace Com.Google.Android.Exoplayer2.UI
         public void ShowController()
         {
             if (UseController)
-                DeviceLog.Record("PlayerView: controller shown");
+                DeviceLog.Show("PlayerView: controller shown");
         }
 
         public void SetKeepContentOnPlayerReset(bool keepContentOnPlayerReset)

@@ -49,9 +49,15 @@ namespace Core.Ui.Prism.Services
                 return cached;
             }
 
+            var appConf = await _svcApp.RefreshAppConfig(reqParams);
+            if (appConf.ForceUpgrade)
+            {
+                throw new AppVersionNotSupportedException();
+            }
+
             _svcApi.RequestParam(reqParams);
             var resp = await _svcApi.Get(
-                _svcApp.GetAppConfig().GetAbsoluteApiUrl($"/catalog/{catalog.ToString().ToLowerInvariant()}"),
+                appConf.GetAbsoluteApiUrl($"/catalog/{catalog.ToString().ToLowerInvariant()}"),
                 onlyIfModified,
                 cached?.ETag);
             if (resp.StatusCode == HttpStatusCode.NotModified && cached != null)

@@ -157,6 +157,7 @@ namespace Core.Ui.Prism.ViewModels
                     {
                         await NavigationService.NavigateAsync("LoginPage");
                     }
+                    return;
                 }
 
                 try
