@@ -6,6 +6,7 @@ using Core.Domain.Constants;
 using Core.Ui.Prism.Business;
 using Core.Ui.Prism.Business.CacheManager;
 using Core.Ui.Prism.Business.Data;
+using Core.Ui.Prism.Business.Dto;
 using GoogleAnalytics;
 using Microsoft.AppCenter;
 using Microsoft.AppCenter.Analytics;
@@ -55,8 +56,14 @@ namespace Core.Ui.Prism
             containerRegistry.RegisterInstance<IAppConfRepository>(new LiteDbAppConfRepository(db));
             containerRegistry.RegisterInstance<ICacheManager<Catalog>>(new LiteDbCatalogCacheManager(db));
             containerRegistry.RegisterInstance<ICacheManager<MediaObject>>(new LiteDbMediaCacheManager(db));
-            // LiteDB maps a type on its first use, which is not safe from the parallel loads of the catalog pages: map it here once
+            // LiteDB maps a type on its first use, which is not safe from the parallel loads of the pages: map the stored types here once
             LiteDB.BsonMapper.Global.ToDocument(new ContentCollectionEntity { Items = new List<CatalogItem> { new CatalogItem() } });
+            LiteDB.BsonMapper.Global.ToDocument(new AppConfig());
+            LiteDB.BsonMapper.Global.ToDocument(new AppConfigDto { Ads = new Dictionary<string, AdItemDto> { { "", new AdItemDto() } } });
+            LiteDB.BsonMapper.Global.ToDocument(new CatalogCacheEntry { Contents = new Content[] { new LiveStreamChannel(), new LiveRadio(), new OndemandVideo(), new OndemandAudio() }, CatalogPages = new[] { new CatalogPage { Ad = new Advert() } } });
+            LiteDB.BsonMapper.Global.ToDocument(new MediaCacheEntry { Media = new MediaObject() });
+            LiteDB.BsonMapper.Global.ToDocument(new TextCacheEntry());
+            LiteDB.BsonMapper.Global.ToDocument(new KeyValEntity());
 
             containerRegistry.RegisterSingleton<ILocalizedResource, LocalizedResource>();
             containerRegistry.RegisterSingleton<HttpApiService>();
