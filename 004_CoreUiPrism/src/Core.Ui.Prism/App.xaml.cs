@@ -62,7 +62,6 @@ namespace Core.Ui.Prism
             LiteDB.BsonMapper.Global.ToDocument(new AppConfigDto { Ads = new Dictionary<string, AdItemDto> { { "", new AdItemDto() } } });
             LiteDB.BsonMapper.Global.ToDocument(new CatalogCacheEntry { Contents = new Content[] { new LiveStreamChannel(), new LiveRadio(), new OndemandVideo(), new OndemandAudio() }, CatalogPages = new[] { new CatalogPage { Ad = new Advert() } } });
             LiteDB.BsonMapper.Global.ToDocument(new MediaCacheEntry { Media = new MediaObject() });
-            LiteDB.BsonMapper.Global.ToDocument(new TextCacheEntry());
             LiteDB.BsonMapper.Global.ToDocument(new KeyValEntity());
 
             containerRegistry.RegisterSingleton<ILocalizedResource, LocalizedResource>();
