@@ -55,19 +55,15 @@ namespace Xamarin.Forms
 
     public sealed class RelativeBindingSource
     {
-        public RelativeBindingSource()
-        {
-        }
-
         public RelativeBindingSource(RelativeBindingSourceMode mode, Type ancestorType = null)
         {
             Mode = mode;
             AncestorType = ancestorType;
         }
 
-        public RelativeBindingSourceMode Mode { get; set; }
+        public RelativeBindingSourceMode Mode { get; }
 
-        public Type AncestorType { get; set; }
+        public Type AncestorType { get; }
     }
 
     // One binding applied to one target property: walks the path, listens to every step, writes back for two-way modes.

@@ -85,7 +85,12 @@ namespace Xamarin.Forms
                 SetInheritedBindingContext(value?.BindingContext);
                 TreeChanged();
                 OnPropertyChanged(nameof(Parent));
+                OnParentSet();
             }
+        }
+
+        protected virtual void OnParentSet()
+        {
         }
 
         // What the text screen walks: the children a person would see under this element.

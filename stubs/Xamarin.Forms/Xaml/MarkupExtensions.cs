@@ -224,7 +224,7 @@ namespace Xamarin.Forms.Xaml
 
         public RelativeBindingSource ProvideValue(IServiceProvider serviceProvider)
         {
-            return new RelativeBindingSource { AncestorType = AncestorType };
+            return new RelativeBindingSource(RelativeBindingSourceMode.FindAncestor, AncestorType);
         }
 
         object IMarkupExtension.ProvideValue(IServiceProvider serviceProvider)

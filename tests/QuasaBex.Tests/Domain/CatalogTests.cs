@@ -51,5 +51,12 @@ namespace QuasaBex.Tests.Domain
             Assert.Equal("LiveTv", CatalogType.LiveTv.GetDescription());
             Assert.Equal(string.Empty, ((MimeType)42).GetDescription());
         }
+
+        [Fact]
+        public void ContentUrlsAreBuiltOnTheContentEndpoint()
+        {
+            var conf = new AppConfig { ApiEndpoint = new Uri("https://api.test/v2"), ContentEndpoint = new Uri("https://content.test/v2") };
+            Assert.Equal("https://content.test/v2/media/a.m3u8", conf.GetAbsoluteContentUrl("/media/a.m3u8"));
+        }
     }
 }

@@ -1,4 +1,7 @@
+using System;
 using System.Threading.Tasks;
+using Core.Ui.Prism.Views.Controls;
+using Xamarin.Forms;
 using Xunit;
 
 namespace QuasaBex.Tests.Jobs
@@ -20,6 +23,24 @@ namespace QuasaBex.Tests.Jobs
             await app.Until("Talk of the Town");
             Assert.True(Xamarin.Forms.TextScreen.Back());
             await app.Tap("Election special", "{MediaPlayerControl}");
+        }
+
+        [Fact]
+        public async Task EventTimerShowsLiveThenEndedWhenTheEventEnds()
+        {
+            var timer = new LiveEventTimerControl
+            {
+                LocalStr_LiveNow = "Live now",
+                LocalStr_Ended = "Ended",
+                StartsAt = DateTimeOffset.Now.AddMinutes(-1),
+                EndsAt = DateTimeOffset.Now.AddSeconds(2)
+            };
+            var label = (Label)timer.Content;
+            for (var waited = 0; label.Text != "Ended" && waited < 5000; waited += 50)
+            {
+                await Task.Delay(50);
+            }
+            Assert.Equal("Ended", label.Text);
         }
     }
 }

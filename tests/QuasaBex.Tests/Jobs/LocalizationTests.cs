@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using Core.Domain;
@@ -35,6 +36,23 @@ namespace QuasaBex.Tests.Jobs
             finally
             {
                 StringResourceExtension.Language = "en-US";
+            }
+        }
+
+        [Fact]
+        public async Task EnglishChosenOnABanglaDeviceStaysEnglish()
+        {
+            using var app = await AppHarness.Start(waitFor: "Dhaka News 24");
+            var device = CultureInfo.CurrentUICulture;
+            try
+            {
+                CultureInfo.CurrentUICulture = new CultureInfo("bn-BD");
+                Assert.Equal("Sign in", ContainerLocator.Container.Resolve<ILocalizedResource>().GetString("SignIn"));
+                Assert.Equal("Sign in", new StringResourceExtension { Key = "SignIn" }.ProvideValue(null));
+            }
+            finally
+            {
+                CultureInfo.CurrentUICulture = device;
             }
         }
 

@@ -29,8 +29,7 @@ namespace QuasaBex.Tests.Jobs
                 var onDemand = screen.IndexOf("  On demand\n", live + 1);
                 Assert.True(live >= 0 && live < screen.IndexOf("Dhaka News 24") && screen.IndexOf("Dhaka News 24") < onDemand, screen);
                 Assert.True(onDemand < screen.IndexOf("River of Lanterns"), screen);
-                // a series is kept in the list but not shown in either group
-                Assert.DoesNotContain("Village Doctor", screen);
+                Assert.True(onDemand < screen.IndexOf("Village Doctor"), screen);
 
                 // a live item opens its catch-up detail
                 await again.Tap("Dhaka News 24", "Catch-up TV");

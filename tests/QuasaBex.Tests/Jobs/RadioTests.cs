@@ -1,4 +1,6 @@
+using System.Linq;
 using System.Threading.Tasks;
+using Microsoft.AppCenter.Crashes;
 using Xunit;
 
 namespace QuasaBex.Tests.Jobs
@@ -16,6 +18,19 @@ namespace QuasaBex.Tests.Jobs
 
             var screen = await app.Tap("City FM 96.0", "Stream Offline");
             Assert.Contains("[▶]", screen);
+
+            // a second tap on the failed station tries it again
+            var failures = CityFmFailures();
+            await app.Tap("City FM 96.0");
+            await app.Until(_ => CityFmFailures() > failures, "a second attempt");
+        }
+
+        private static int CityFmFailures()
+        {
+            lock (Crashes.Errors)
+            {
+                return Crashes.Errors.Count(e => e.Properties != null && e.Properties.TryGetValue("ContentId", out var id) && id == "rd-city");
+            }
         }
     }
 }

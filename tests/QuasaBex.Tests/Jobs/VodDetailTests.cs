@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using Core.Ui.Prism.ViewModels;
 using Xamarin.Forms;
 using Xunit;
 
@@ -18,6 +19,14 @@ namespace QuasaBex.Tests.Jobs
                 Assert.Contains("2019   2h 1m", screen);
                 Assert.Contains("Starring: Nadia Hossain, Tanvir Alam, Shila Roy", screen);
                 await app.Until("Old Town Letters");
+
+                // more like this (selected already on the phone; a command of the view model) lists related movies
+                var vm = (VodDetailPageViewModel)JobsApp.Top().BindingContext;
+                var similar = vm.CollectionItems;
+                vm.MoreLikeThisCommand.Execute(null);
+                screen = await app.Until(_ => vm.CollectionItems != similar, "more like this");
+                Assert.Contains("Old Town Letters", screen);
+                Assert.DoesNotContain("Kitchen Stories", screen);
 
                 await app.Tap("My list", "Toast: Added to my list");
                 await app.Until("ic_tick.png");

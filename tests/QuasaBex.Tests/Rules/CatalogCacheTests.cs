@@ -36,5 +36,16 @@ namespace QuasaBex.Tests.Rules
             Assert.Equal(5, (await svc.FetchCatalog(CatalogType.Radio, RulesApp.Params(), onlyIfModified: true)).AllContents.Length);
             Assert.Equal(fetched.ETag, (await svc.FetchCatalog(CatalogType.Radio, RulesApp.Params(), onlyFromCache: true)).ETag);
         }
+
+        [Fact]
+        public async Task MediaCachedWithoutExpiryIsKept()
+        {
+            using var app = await AppHarness.Start(waitFor: "Dhaka News 24");
+            var cache = RulesApp.Resolve<ICacheManager<MediaObject>>();
+            cache.Set("kept", new MediaObject { MediaUrl = "a.m3u8" });
+            cache.Set("kept-related", "related", new MediaObject { MediaUrl = "b.m3u8" });
+            Assert.Equal("a.m3u8", cache.Get("kept")?.MediaUrl);
+            Assert.Equal("b.m3u8", cache.Get("kept-related")?.MediaUrl);
+        }
     }
 }

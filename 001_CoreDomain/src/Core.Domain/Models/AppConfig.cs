@@ -64,8 +64,8 @@ namespace Core.Domain.Models
 
         public string GetAbsoluteContentUrl(string apiPath)
         {
-            var path = ApiEndpoint.AbsolutePath + apiPath;
-            var x = new Uri(ApiEndpoint, path);
+            var path = ContentEndpoint.AbsolutePath + apiPath;
+            var x = new Uri(ContentEndpoint, path);
             return x.AbsoluteUri;
         }
     }

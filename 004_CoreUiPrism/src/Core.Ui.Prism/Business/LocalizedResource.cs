@@ -56,7 +56,7 @@ namespace Core.Ui.Prism.Business
                 return _resMgr.Value.GetString(key, _currentCi) ?? key.Humanize();
             }
 
-            return _resMgr.Value.GetString(key) ?? key.Humanize();
+            return _resMgr.Value.GetString(key, _currentCi) ?? key.Humanize();
         }
 
         public string GetNumber(int number)

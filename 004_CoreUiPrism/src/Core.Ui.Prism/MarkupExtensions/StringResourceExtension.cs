@@ -22,7 +22,7 @@ namespace Core.Ui.Prism.MarkupExtensions
         {
             if (Language != "en-US")
                 return ResMgr.Value.GetString(Key, CultureInfo.CreateSpecificCulture(Language));
-            return ResMgr.Value.GetString(Key);
+            return ResMgr.Value.GetString(Key, CultureInfo.CreateSpecificCulture(Language));
         }
 
         public object ProvideValue(IServiceProvider serviceProvider)

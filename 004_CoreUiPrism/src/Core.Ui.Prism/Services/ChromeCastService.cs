@@ -50,8 +50,12 @@ namespace Core.Ui.Prism.Services
             if (receiver == null) return;
             
             if (_sender != null)
+            {
                 _sender.Disconnected -= _sender_Disconnected;
+                _sender.Disconnect();
+            }
 
+            IsConnected = false;
             _sender = new GoogleCast.Sender();
             _sender.Disconnected += _sender_Disconnected;
             try
@@ -77,6 +81,7 @@ namespace Core.Ui.Prism.Services
             }
             catch (Exception e)
             {
+                _status_Changed(State.Disconnected, new PlaybackException(e.Message, e) { DisplayError = e.Message });
             }
         }
 

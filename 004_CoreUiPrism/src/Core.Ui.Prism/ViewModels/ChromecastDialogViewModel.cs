@@ -128,7 +128,7 @@ namespace Core.Ui.Prism.ViewModels.Dialogs
 
         public event Action<IDialogParameters> RequestClose;
 
-        public bool CanCloseDialog() => false;
+        public bool CanCloseDialog() => true;
 
         public void OnDialogClosed()
         {

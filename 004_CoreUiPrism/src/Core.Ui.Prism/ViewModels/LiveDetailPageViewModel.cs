@@ -169,7 +169,7 @@ namespace Core.Ui.Prism.ViewModels
             GoogleAnalyticsService.SendView("Catalog-Live-Detail-" + Title);
             if (!await CheckInternet()) return;
             
-            Ad = await _adProvider.GetAd("live_detail", await GetApiRequestParams());
+            await IgnoreAllPolicy.ExecuteAsync(async () => { Ad = await _adProvider.GetAd("live_detail", await GetApiRequestParams()); });
 
             await IgnoreAllPolicy.ExecuteAsync(async () => 
             {

@@ -189,7 +189,7 @@ namespace Core.Ui.Prism.ViewModels
             if (ContentGroups == null)
             {
                 IsBusy = true;
-                Ad = await _adprovider.GetAd("live_home", await GetApiRequestParams());
+                await IgnoreAllPolicy.ExecuteAsync(async () => { Ad = await _adprovider.GetAd("live_home", await GetApiRequestParams()); });
                 await CombinedPolicy.ExecuteAsync(async () =>
                 {
                     _conf = await _svcTmdb.GetAppConfig(await GetApiRequestParams());

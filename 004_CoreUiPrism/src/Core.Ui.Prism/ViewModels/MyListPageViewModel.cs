@@ -49,7 +49,7 @@ namespace Core.Ui.Prism.ViewModels
             }
             else if (contentItem.ContentCategory == ContentMediaType.LiveVideo)
             {
-                if (!_conf.EnableCatchup)
+                if (_conf?.EnableCatchup != true)
                 {
                     await CombinedPolicy.ExecuteAsync(async () =>
                     {
@@ -126,9 +126,9 @@ namespace Core.Ui.Prism.ViewModels
 
         public override async void Initialize(INavigationParameters parameters)
         {
-            _conf = await _svcTmdb.GetAppConfig(await GetApiRequestParams());
+            await IgnoreAllPolicy.ExecuteAsync(async () => { _conf = await _svcTmdb.GetAppConfig(await GetApiRequestParams()); });
 
-            Ad = await _adprovider.GetAd("my_list", await GetApiRequestParams());
+            await IgnoreAllPolicy.ExecuteAsync(async () => { Ad = await _adprovider.GetAd("my_list", await GetApiRequestParams()); });
         }
 
         public async override void OnAppearing()
@@ -150,7 +150,7 @@ namespace Core.Ui.Prism.ViewModels
                     });
                 }
 
-                var onDemand = myList.Where(x => x.ContentCategory != ContentMediaType.LiveVideo && x.ContentCategory != ContentMediaType.TvSeries);
+                var onDemand = myList.Where(x => x.ContentCategory != ContentMediaType.LiveVideo);
                 if (onDemand.Any())
                 {
                     col.Add(new ContentCollection(onDemand.ToArray())

@@ -179,7 +179,7 @@ namespace Core.Ui.Prism.ViewModels
             if (ContentGroups == null)
             {
                 IsBusy = true;
-                Ad = await _adprovider.GetAd("ondemand_home", await GetApiRequestParams());
+                await IgnoreAllPolicy.ExecuteAsync(async () => { Ad = await _adprovider.GetAd("ondemand_home", await GetApiRequestParams()); });
 
                 await CombinedPolicy.ExecuteAsync(async () =>
                 {

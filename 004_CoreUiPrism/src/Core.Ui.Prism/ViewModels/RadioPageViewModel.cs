@@ -79,6 +79,7 @@ namespace Core.Ui.Prism.ViewModels
                     {"PlaybackError", e.InternalError},
                     {"DisplayError", e.DisplayError}
                 });
+                _contentId = null;
             });
 
             // Command for play-pause button
@@ -154,6 +155,7 @@ namespace Core.Ui.Prism.ViewModels
             catch (System.Exception)
             {
                 PlayerChannel = null;
+                _contentId = null;
                 _svcPlatform.ShowToast("Error retrieving media. Check internet connection.");
             }
         }

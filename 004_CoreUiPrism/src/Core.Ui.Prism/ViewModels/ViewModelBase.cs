@@ -198,8 +198,10 @@ namespace Core.Ui.Prism.ViewModels
                             await _dlg.DisplayAlertAsync(LocalResource.GetString(StringKeys.YouHaveBeenSignedOut), LocalResource.GetString(StringKeys.SignedOutReasonNoSub), LocalResource.GetString(StringKeys.Ok));
                         }
                     }
-
-                    IsSigningIn = false;
+                    finally
+                    {
+                        IsSigningIn = false;
+                    }
                 }
             }
 

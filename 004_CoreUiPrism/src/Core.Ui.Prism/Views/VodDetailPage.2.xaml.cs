@@ -31,10 +31,7 @@ namespace Core.Ui.Prism.Views
             container.SetValue(TouchEffect.TouchEff.NativeAnimationColorProperty, Color.DarkGray);
             container.SetBinding(TouchEffect.TouchEff.CommandProperty, new Binding
             {
-                Source = new RelativeBindingSource
-                {
-                    AncestorType = typeof(VodDetailPageViewModel)
-                },
+                Source = new RelativeBindingSource(RelativeBindingSourceMode.FindAncestorBindingContext, typeof(VodDetailPageViewModel)),
                 Path = nameof(VodDetailPageViewModel.RelatedItemSelected)
             });
             container.SetBinding(TouchEffect.TouchEff.CommandParameterProperty, new Binding("."));

@@ -255,6 +255,9 @@ namespace Core.Ui.Prism.Views
                 HeightRequest = 20
             };
             footer.SetBinding(VisualElement.IsVisibleProperty, new Binding("CastErrorMsg", converter: FindResource<IValueConverter>("NotNullOrEmptyConverter")));
+            var castErrorLabel = new Label { TextColor = Color.OrangeRed };
+            castErrorLabel.SetBinding(Label.TextProperty, "CastErrorMsg");
+            footer.Children.Add(castErrorLabel);
 
             // Main list
             MainColView = new CollectionView

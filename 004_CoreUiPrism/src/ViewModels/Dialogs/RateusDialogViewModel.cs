@@ -21,6 +21,7 @@ namespace Core.Ui.Prism.ViewModels.Dialogs
             {
                 Preferences.Set("dontask", true);
                 await Browser.OpenAsync("http://play.google.com/store/apps/details?id=com.example.castapp");
+                RequestClose(null);
             });
 
             DontAskCommand = new DelegateCommand(() =>

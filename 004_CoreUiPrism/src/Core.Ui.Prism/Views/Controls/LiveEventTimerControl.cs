@@ -73,7 +73,7 @@ namespace Core.Ui.Prism.Views.Controls
                 }
                 else if (EndsAt != null && EndsAt > now)
                 {
-                    _clock.Dispose();
+                    _clock.Change(EndsAt.Value - now, Timeout.InfiniteTimeSpan);
                     _lbl.BackgroundColor = Color.Red;
                     _lbl.Text = LocalStr_LiveNow;
                 }
@@ -84,6 +84,15 @@ namespace Core.Ui.Prism.Views.Controls
                     _lbl.Text = LocalStr_Ended;
                 }
             });
+        }
+
+        protected override void OnParentSet()
+        {
+            base.OnParentSet();
+            if (Parent == null)
+            {
+                _clock.Dispose();
+            }
         }
     }
 }

@@ -68,7 +68,7 @@ namespace Core.Ui.Prism.Views.Controls
         public static readonly BindableProperty OnAdLoadedCommandProperty =
             BindableProperty.Create(nameof(OnAdLoadedCommand),
                 typeof(ICommand),
-                typeof(BannerAdControl),
+                typeof(NativeAdControl),
                 null, BindingMode.TwoWay);
 
         public static readonly BindableProperty AdSizeProperty =

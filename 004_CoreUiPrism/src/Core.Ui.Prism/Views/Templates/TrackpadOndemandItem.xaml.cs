@@ -6,12 +6,12 @@ namespace Core.Ui.Prism.Views.Templates
 {
     public partial class TrackpadOndemandItem
     {
-        public static readonly BindableProperty OnAdSelectCommandProperty = BindableProperty.Create("OnSelectCommand", typeof(ICommand), typeof(TrackpadOndemandItem));
+        public static readonly BindableProperty OnSelectCommandProperty = BindableProperty.Create("OnSelectCommand", typeof(ICommand), typeof(TrackpadOndemandItem));
 
         public ICommand OnSelectCommand
         {
-            get => (ICommand) GetValue(OnAdSelectCommandProperty);
-            set => SetValue(OnAdSelectCommandProperty, value);
+            get => (ICommand) GetValue(OnSelectCommandProperty);
+            set => SetValue(OnSelectCommandProperty, value);
         }
 
         public TrackpadOndemandItem()

@@ -143,7 +143,9 @@ namespace Core.Ui.Prism.ViewModels
             {
                 if (_relatedItems == null)
                 {
-                    _relatedItems = await _svcTmdb.GetRelatedTvShows(ContentId, await GetApiRequestParams());
+                    _relatedItems = IsMovie
+                        ? await _svcTmdb.GetRelatedMovies(ContentId, await GetApiRequestParams())
+                        : await _svcTmdb.GetRelatedTvShows(ContentId, await GetApiRequestParams());
                 }
                 CollectionItems = _relatedItems;
             });
@@ -398,7 +400,7 @@ namespace Core.Ui.Prism.ViewModels
 
             IsBusy = true;
 
-            Ad = await _adProvider.GetAd("vod_detail", await GetApiRequestParams());
+            await IgnoreAllPolicy.ExecuteAsync(async () => { Ad = await _adProvider.GetAd("vod_detail", await GetApiRequestParams()); });
 
             await IgnoreAllPolicy.ExecuteAsync(async () =>
             {

@@ -26,7 +26,7 @@ namespace Core.Ui.Prism.Business.CacheManager
                     MediaCacheEntry ent = new MediaCacheEntry
                     {
                         Key = key,
-                        ExpireAt = expiryMinutes == 0 ? DateTime.MinValue : DateTime.Now.AddMinutes(expiryMinutes),
+                        ExpireAt = expiryMinutes == 0 ? DateTime.MaxValue : DateTime.Now.AddMinutes(expiryMinutes),
                         Media = cacheObj
                     };
 
@@ -100,7 +100,7 @@ namespace Core.Ui.Prism.Business.CacheManager
                     {
                         ProtoCacheKey = relatedKey,
                         Key = key,
-                        ExpireAt = expiryMinutes == 0 ? DateTime.MinValue : DateTime.Now.AddMinutes(expiryMinutes),
+                        ExpireAt = expiryMinutes == 0 ? DateTime.MaxValue : DateTime.Now.AddMinutes(expiryMinutes),
                         Media = cacheObj
                     };
 

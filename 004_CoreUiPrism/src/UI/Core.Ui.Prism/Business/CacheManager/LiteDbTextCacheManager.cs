@@ -26,7 +26,7 @@ namespace Core.Ui.Prism.Business.CacheManager
                     TextCacheEntry ent = new TextCacheEntry
                     {
                         Key = key,
-                        ExpireAt = expiryMinutes == 0 ? DateTime.MinValue : DateTime.Now.AddMinutes(expiryMinutes),
+                        ExpireAt = expiryMinutes == 0 ? DateTime.MaxValue : DateTime.Now.AddMinutes(expiryMinutes),
                         Value = cacheObj
                     };
 
