@@ -34,6 +34,9 @@ namespace QuasaBex.Server
 
         public static TimeSpan AccessTokenLifetime { get; set; } = TimeSpan.FromMinutes((int)Data["accessTokenMinutes"]);
 
+        /// <summary>False: JSON answers carry no ETag and no 304 (a server that keeps none). Only for a test's own in-process call.</summary>
+        public static bool SendsETags { get; set; } = true;
+
         /// <summary>Makes an account subscribed (premium). Only for a test's own in-process call: no route leads here.</summary>
         public static void Subscribe(string account)
         {
@@ -103,10 +106,14 @@ namespace QuasaBex.Server
             return index;
         }
 
-        /// <summary>Answers JSON with an ETag (a hash of the body), or 304 when If-None-Match names it.</summary>
+        /// <summary>Answers JSON with an ETag (a hash of the body), or 304 when If-None-Match names it; without either when SendsETags is off.</summary>
         private static IResult Send(HttpContext ctx, JsonNode body)
         {
             var bytes = Encoding.UTF8.GetBytes(body.ToJsonString());
+            if (!SendsETags)
+            {
+                return Results.Bytes(bytes, "application/json");
+            }
             var etag = $"\"{Convert.ToHexString(SHA256.HashData(bytes), 0, 12).ToLowerInvariant()}\"";
             ctx.Response.Headers.ETag = etag;
             var ifNoneMatch = ctx.Request.Headers.IfNoneMatch.ToString().Split(',').Select(x => x.Trim());

@@ -68,7 +68,7 @@ namespace Core.Ui.Prism.Services
                   PropertyNamingPolicy = JsonNamingPolicy.CamelCase,
                   Converters = { new JsonStringEnumConverter() }
               });
-            fresh.ETag = resp.Headers.ETag.ToString();
+            fresh.ETag = resp.Headers.ETag?.ToString();
             fresh.CreatedAt = DateTime.Now;
             _repo.SaveUpdate(fresh);
             return fresh;

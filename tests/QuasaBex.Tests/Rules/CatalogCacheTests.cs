@@ -1,7 +1,10 @@
+using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Core.Domain;
 using Core.Domain.Models;
+using Core.Domain.Repository;
+using QuasaBex.Server;
 using Xunit;
 
 namespace QuasaBex.Tests.Rules
@@ -35,6 +38,27 @@ namespace QuasaBex.Tests.Rules
             cache.Set("catalog_Radio", new Catalog(fetched.AllContents.Take(1).ToList(), CatalogType.Radio, "\"stale\"", page));
             Assert.Equal(5, (await svc.FetchCatalog(CatalogType.Radio, RulesApp.Params(), onlyIfModified: true)).AllContents.Length);
             Assert.Equal(fetched.ETag, (await svc.FetchCatalog(CatalogType.Radio, RulesApp.Params(), onlyFromCache: true)).ETag);
+        }
+
+        [Fact]
+        public async Task AppConfigAnsweredWithoutAnETagIsSavedAndReturned()
+        {
+            using var app = await AppHarness.Start(waitFor: "Dhaka News 24");
+            var repo = RulesApp.Resolve<IAppConfRepository>();
+            var expired = repo.Get();
+            expired.CreatedAt = DateTime.Now.AddMinutes(-expired.ExpiryMins - 1);
+            repo.SaveUpdate(expired);
+            try
+            {
+                Backend.SendsETags = false;
+                var fresh = await RulesApp.Resolve<IAppService>().RefreshAppConfig(RulesApp.Params());
+                Assert.Null(fresh.ETag);
+                Assert.True(repo.Get().CreatedAt > expired.CreatedAt);
+            }
+            finally
+            {
+                Backend.SendsETags = true;
+            }
         }
     }
 }
