@@ -194,7 +194,7 @@ namespace Core.Ui.Prism.Services
         private static async Task<SigninResult> ReadTokens(HttpResponseMessage resp)
         {
             var stream = await resp.Content.ReadAsStreamAsync();
-            var json = await JsonDocument.ParseAsync(stream);
+            using var json = await JsonDocument.ParseAsync(stream);
             return new SigninResult
             {
                 AccessToken = json.RootElement.GetString("access_token"),
@@ -206,7 +206,7 @@ namespace Core.Ui.Prism.Services
         {
             try
             {
-                var json = JsonDocument.Parse(await resp.Content.ReadAsStringAsync());
+                using var json = JsonDocument.Parse(await resp.Content.ReadAsStringAsync());
                 return json.RootElement.GetString("error_description") ?? json.RootElement.GetString("error");
             }
             catch (JsonException)

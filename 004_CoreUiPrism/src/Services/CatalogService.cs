@@ -89,7 +89,7 @@ namespace Core.Ui.Prism.Services
         private async Task<Catalog> ReadCatalog(HttpResponseMessage resp, CatalogType catalog)
         {
             var stream = await resp.Content.ReadAsStreamAsync();
-            var json = await JsonDocument.ParseAsync(stream);
+            using var json = await JsonDocument.ParseAsync(stream);
             var contents = new List<Content>();
             var pages = new List<CatalogPage>();
             foreach (var section in json.RootElement.GetProperty("sections").EnumerateArray())
@@ -184,7 +184,7 @@ namespace Core.Ui.Prism.Services
                 new Uri(_svcApp.GetAppConfig().ApiEndpoint, $"/v3/play/{Uri.EscapeDataString(contentId)}").AbsoluteUri);
             await EnsureSuccess(resp, contentId, isForCast);
             var stream = await resp.Content.ReadAsStreamAsync();
-            var json = await JsonDocument.ParseAsync(stream);
+            using var json = await JsonDocument.ParseAsync(stream);
             if (json.RootElement.GetString("type") != "play_media")
             {
                 throw new ContentNotSupportedException(json.RootElement.GetString("message")
@@ -276,7 +276,7 @@ namespace Core.Ui.Prism.Services
             var message = resp.ReasonPhrase;
             try
             {
-                var json = JsonDocument.Parse(await resp.Content.ReadAsStringAsync());
+                using var json = JsonDocument.Parse(await resp.Content.ReadAsStringAsync());
                 code = json.RootElement.GetString("code");
                 message = json.RootElement.GetString("message") ?? message;
             }

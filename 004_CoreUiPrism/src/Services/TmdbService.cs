@@ -42,10 +42,10 @@ namespace Core.Ui.Prism.Business
         public async Task<ContentCollection> GetCatchupTvShows(string liveChannelId, ApiRequestParameters reqParams)
         {
             _svcApi.RequestParam(reqParams);
-            var respo = await _svcApi
+            using var respo = await _svcApi
               .Get($"{ApiBase}/v3/live/tv/{liveChannelId}/catchup?language={_lan}");
             var stream = await respo.Content.ReadAsStreamAsync();
-            var json = await JsonDocument.ParseAsync(stream);
+            using var json = await JsonDocument.ParseAsync(stream);
             var items = new List<CatalogItem>();
             foreach (var item in json.RootElement.GetProperty("results").EnumerateArray())
             {
@@ -81,7 +81,8 @@ namespace Core.Ui.Prism.Business
             var cachedMovies = _repo.Find<ContentCollectionEntity>(cachedMoviesKey);
 
             if (cachedTvs != null && !cachedTvs.IsStale
-              && cachedTvs.ExpireAt > DateTime.Now && cachedMovies != null)
+              && cachedTvs.ExpireAt > DateTime.Now && cachedMovies != null
+              && !cachedMovies.IsStale && cachedMovies.ExpireAt > DateTime.Now)
             {
                 return new ContentCollection(cachedTvs.Items
                   .Concat(cachedMovies.Items)
@@ -92,13 +93,13 @@ namespace Core.Ui.Prism.Business
                 };
             }
             _svcApi.RequestParam(reqParams);
-            var tvResp = await _svcApi.Get(
+            using var tvResp = await _svcApi.Get(
                 $"{ApiBase}/v3/discover/tv?language={_lan}&sortBy=PublishDate_Desc&maxResults=10&page={page}",
                 true,
                 cachedTvs?.ETag);
 
             _svcApi.RequestParam(reqParams);
-            var movieResp = await _svcApi.Get(
+            using var movieResp = await _svcApi.Get(
                 $"{ApiBase}/v3/discover/movie?language={_lan}&sortBy=PublishDate_Desc&maxResults=10&page={page}",
                 true,
                 cachedMovies?.ETag);
@@ -110,9 +111,9 @@ namespace Core.Ui.Prism.Business
             }
             else if (tvResp.StatusCode == System.Net.HttpStatusCode.OK)
             {
-                var tvETag = tvResp.Headers.ETag.ToString();
+                var tvETag = tvResp.Headers.ETag?.ToString();
                 var stream = await tvResp.Content.ReadAsStreamAsync();
-                var json = await JsonDocument.ParseAsync(stream);
+                using var json = await JsonDocument.ParseAsync(stream);
                 var tmdbItems = new List<CatalogItem>();
                 foreach (var item in json.RootElement.GetProperty("results").EnumerateArray())
                 {
@@ -147,9 +148,9 @@ namespace Core.Ui.Prism.Business
             }
             else if (movieResp.StatusCode == System.Net.HttpStatusCode.OK)
             {
-                var movieETag = movieResp.Headers.ETag.ToString();
+                var movieETag = movieResp.Headers.ETag?.ToString();
                 var stream = await movieResp.Content.ReadAsStreamAsync();
-                var json = await JsonDocument.ParseAsync(stream);
+                using var json = await JsonDocument.ParseAsync(stream);
                 var tmdbItems = new List<CatalogItem>();
                 foreach (var item in json.RootElement.GetProperty("results").EnumerateArray())
                 {
@@ -202,7 +203,7 @@ namespace Core.Ui.Prism.Business
                 };
             }
             _svcApi.RequestParam(reqParams);
-            var tvResp = await _svcApi.Get(
+            using var tvResp = await _svcApi.Get(
                 $"{ApiBase}/v3/discover/tv?language={_lan}&sortBy=FirstAirDate_Desc&page={page}",
                 true,
                 cachedTvs?.ETag);
@@ -214,9 +215,10 @@ namespace Core.Ui.Prism.Business
                     Title = title
                 };
             }
-            var tvETag = tvResp.Headers.ETag.ToString();
+            tvResp.EnsureSuccessStatusCode();
+            var tvETag = tvResp.Headers.ETag?.ToString();
             var stream = await tvResp.Content.ReadAsStreamAsync();
-            var json = await JsonDocument.ParseAsync(stream);
+            using var json = await JsonDocument.ParseAsync(stream);
             var items = new List<CatalogItem>();
             foreach (var item in json.RootElement.GetProperty("results").EnumerateArray())
             {
@@ -265,7 +267,7 @@ namespace Core.Ui.Prism.Business
                 };
             }
             _svcApi.RequestParam(reqParams);
-            var movieResp = await _svcApi.Get(
+            using var movieResp = await _svcApi.Get(
                 $"{ApiBase}/v3/discover/movie?language={_lan}&sortBy=ReleaseDate_Desc&page={page}",
                 true,
                 cachedMovies?.ETag);
@@ -277,9 +279,10 @@ namespace Core.Ui.Prism.Business
                     Title = title
                 };
             }
-            var movieETag = movieResp.Headers.ETag.ToString();
+            movieResp.EnsureSuccessStatusCode();
+            var movieETag = movieResp.Headers.ETag?.ToString();
             var stream = await movieResp.Content.ReadAsStreamAsync();
-            var json = await JsonDocument.ParseAsync(stream);
+            using var json = await JsonDocument.ParseAsync(stream);
             var items = new List<CatalogItem>();
             foreach (var item in json.RootElement.GetProperty("results").EnumerateArray())
             {
@@ -334,7 +337,7 @@ namespace Core.Ui.Prism.Business
             }
 
             _svcApi.RequestParam(reqParams);
-            var tvResp = await _svcApi.Get(
+            using var tvResp = await _svcApi.Get(
                 $"{ApiBase}/v3/discover/tv?language={_lan}&sortBy=FirstAirDate_Asc&page={page}",
                 true,
                 cachedTvs?.ETag);
@@ -346,9 +349,10 @@ namespace Core.Ui.Prism.Business
                     Title = title
                 };
             }
-            var tvETag = tvResp.Headers.ETag.ToString();
+            tvResp.EnsureSuccessStatusCode();
+            var tvETag = tvResp.Headers.ETag?.ToString();
             var stream = await tvResp.Content.ReadAsStreamAsync();
-            var json = await JsonDocument.ParseAsync(stream);
+            using var json = await JsonDocument.ParseAsync(stream);
             var items = new List<CatalogItem>();
             foreach (var item in json.RootElement.GetProperty("results").EnumerateArray())
             {
@@ -392,8 +396,8 @@ namespace Core.Ui.Prism.Business
 
             await Task.WhenAll(respShow, respCast);
 
-            var stream = await (await respShow).Content.ReadAsStreamAsync();
-            var json = await JsonDocument.ParseAsync(stream);
+            using var stream = await (await respShow).Content.ReadAsStreamAsync();
+            using var json = await JsonDocument.ParseAsync(stream);
 
             var infoOut = new VodItemDetail
             {
@@ -415,12 +419,12 @@ namespace Core.Ui.Prism.Business
                   creators.EnumerateArray().Select(x => x.GetString("name")));
             }
 
-            var streamCast = await (await respCast)
+            using var streamCast = await (await respCast)
               .Content.ReadAsStreamAsync();
-            json = await JsonDocument.ParseAsync(streamCast);
-            infoOut.Starring = string.Join(", ", json.RootElement.GetProperty("cast")
+            using var jsonCast = await JsonDocument.ParseAsync(streamCast);
+            infoOut.Starring = string.Join(", ", jsonCast.RootElement.GetProperty("cast")
                 .EnumerateArray().Take(3).Select(x => x.GetString("name")));
-            infoOut.Director = string.Join(", ", json.RootElement.GetProperty("crew")
+            infoOut.Director = string.Join(", ", jsonCast.RootElement.GetProperty("crew")
                 .EnumerateArray().Where(x => x.GetString("job") == "Director")
                 .Select(x => x.GetString("name")));
             return infoOut;
@@ -436,9 +440,9 @@ namespace Core.Ui.Prism.Business
             };
             await Task.WhenAll(tasks);
 
-            var stream = await (await tasks[0])
+            using var stream = await (await tasks[0])
               .Content.ReadAsStreamAsync();
-            var json = await JsonDocument.ParseAsync(stream);
+            using var json = await JsonDocument.ParseAsync(stream);
             var infoOut = new VodItemDetail
             {
                 ContentId = json.RootElement.GetString("contentId"),
@@ -447,12 +451,12 @@ namespace Core.Ui.Prism.Business
                 Runtime = json.RootElement.GetProperty("runtime").GetInt32()
             };
 
-            var streamCast = await (await tasks[1])
+            using var streamCast = await (await tasks[1])
               .Content.ReadAsStreamAsync();
-            json = await JsonDocument.ParseAsync(streamCast);
-            infoOut.Starring = string.Join(", ", json.RootElement.GetProperty("cast")
+            using var jsonCast = await JsonDocument.ParseAsync(streamCast);
+            infoOut.Starring = string.Join(", ", jsonCast.RootElement.GetProperty("cast")
                 .EnumerateArray().Take(3).Select(x => x.GetString("name")));
-            infoOut.Director = string.Join(", ", json.RootElement.GetProperty("crew")
+            infoOut.Director = string.Join(", ", jsonCast.RootElement.GetProperty("crew")
                 .EnumerateArray().Where(x => x.GetString("job") == "Director")
                 .Select(x => x.GetString("name")));
 
@@ -463,10 +467,10 @@ namespace Core.Ui.Prism.Business
             string showId, int seasonNo, ApiRequestParameters reqParams)
         {
             _svcApi.RequestParam(reqParams);
-            var resp = await _svcApi.Get(
+            using var resp = await _svcApi.Get(
                 $"{ApiBase}/v3/tv/{showId}/season/{seasonNo}?language={_lan}");
             var stream = await resp.Content.ReadAsStreamAsync();
-            var json = await JsonDocument.ParseAsync(stream);
+            using var json = await JsonDocument.ParseAsync(stream);
             var items = new List<CatalogItem>();
             foreach (var item in json.RootElement.GetProperty("episodes").EnumerateArray())
             {
@@ -491,10 +495,10 @@ namespace Core.Ui.Prism.Business
             string showId, ApiRequestParameters reqParams)
         {
             _svcApi.RequestParam(reqParams);
-            var resp = await _svcApi.Get(
+            using var resp = await _svcApi.Get(
                 $"{ApiBase}/v3/tv/{showId}/similar?language={_lan}");
             var stream = await resp.Content.ReadAsStreamAsync();
-            var json = await JsonDocument.ParseAsync(stream);
+            using var json = await JsonDocument.ParseAsync(stream);
             var items = new List<CatalogItem>();
             foreach (var item in json.RootElement.GetProperty("results").EnumerateArray())
             {
@@ -512,7 +516,7 @@ namespace Core.Ui.Prism.Business
             }
             return new ContentCollection(items)
             {
-                Title = AppResources.LatestTvShows
+                Title = AppResources.MoreLikeThis
             };
         }
 
@@ -520,10 +524,10 @@ namespace Core.Ui.Prism.Business
             string movieId, ApiRequestParameters reqParams)
         {
             _svcApi.RequestParam(reqParams);
-            var resp = await _svcApi.Get(
+            using var resp = await _svcApi.Get(
                 $"{ApiBase}/v3/movie/{movieId}/similar?language={_lan}");
             var stream = await resp.Content.ReadAsStreamAsync();
-            var json = await JsonDocument.ParseAsync(stream);
+            using var json = await JsonDocument.ParseAsync(stream);
             var items = new List<CatalogItem>();
             foreach (var item in json.RootElement.GetProperty("results").EnumerateArray())
             {
@@ -540,7 +544,7 @@ namespace Core.Ui.Prism.Business
             }
             return new ContentCollection(items)
             {
-                Title = AppResources.LatestMovies
+                Title = AppResources.MoreLikeThis
             };
         }
         #endregion details
@@ -552,18 +556,18 @@ namespace Core.Ui.Prism.Business
             if (cacheCol != null && !cacheCol.IsStale
               && cacheCol.ExpireAt > DateTime.Now)
             {
-                return new ContentCollection(cacheCol.Items);
+                return new ContentCollection(cacheCol.Items) { Title = cacheCol.Title };
             }
 
             _svcApi.RequestParam(reqParams);
-            var resp = await _svcApi
+            using var resp = await _svcApi
               .Get($"{ApiBase}/v3/list/mylist?language={_lan}",
               true,
               cacheCol?.ETag);
             if (resp.StatusCode == System.Net.HttpStatusCode.NotModified
               && cacheCol != null)
             {
-                return new ContentCollection(cacheCol.Items);
+                return new ContentCollection(cacheCol.Items) { Title = cacheCol.Title };
             }
             if (resp.StatusCode == System.Net.HttpStatusCode.Unauthorized)
             {
@@ -577,9 +581,9 @@ namespace Core.Ui.Prism.Business
                     AppErrorCode.ResourceNotFound);
             }
             resp.EnsureSuccessStatusCode();
-            var cacheETag = resp.Headers.ETag.ToString();
+            var cacheETag = resp.Headers.ETag?.ToString();
             var stream = await resp.Content.ReadAsStreamAsync();
-            var json = await JsonDocument.ParseAsync(stream);
+            using var json = await JsonDocument.ParseAsync(stream);
             var items = new List<CatalogItem>();
             foreach (var item in json.RootElement.GetProperty("results").EnumerateArray())
             {
@@ -622,6 +626,7 @@ namespace Core.Ui.Prism.Business
             _repo.Upsert("mylist", new ContentCollectionEntity
             {
                 ETag = cacheETag,
+                Title = outCol.Title,
                 Items = outCol.ToList(),
                 IsStale = false,
                 ExpireAt = DateTime.Now.AddMinutes(_cacheDurationMinutes)
@@ -642,7 +647,7 @@ namespace Core.Ui.Prism.Business
             var body = JsonSerializer.Serialize(new{
                 items = new []{ new { mediaType, contentId } }
             });
-            var resp = await _svcApi.Post(
+            using var resp = await _svcApi.Post(
                 $"{ApiBase}/v3/list/mylist/items",
                 new StringContent(body, Encoding.UTF8, "application/json"));
             resp.EnsureSuccessStatusCode();
@@ -661,7 +666,7 @@ namespace Core.Ui.Prism.Business
             var body = JsonSerializer.Serialize(new{
                 items = new []{ new { mediaType, contentId } }
             });
-            var resp = await _svcApi.Delete(
+            using var resp = await _svcApi.Delete(
                 $"{ApiBase}/v3/list/mylist/items",
                 new StringContent(body, Encoding.UTF8, "application/json"));
             resp.EnsureSuccessStatusCode();
@@ -680,7 +685,7 @@ namespace Core.Ui.Prism.Business
         {
             _svcApi.RequestParam(reqParams);
             var body = JsonSerializer.Serialize(new {rating = value});
-            var resp = await _svcApi.Post(
+            using var resp = await _svcApi.Post(
                 $"{ApiBase}/v3/movie/{movieId}/rating",
                 new StringContent(body, Encoding.UTF8, "application/json"));
             resp.EnsureSuccessStatusCode();
@@ -690,7 +695,7 @@ namespace Core.Ui.Prism.Business
         {
             _svcApi.RequestParam(reqParams);
             var body = JsonSerializer.Serialize(new {rating = value});
-            var resp = await _svcApi.Post(
+            using var resp = await _svcApi.Post(
                 $"{ApiBase}/v3/tv/{tvId}/rating",
                 new StringContent(body, Encoding.UTF8, "application/json"));
             resp.EnsureSuccessStatusCode();
@@ -708,7 +713,7 @@ namespace Core.Ui.Prism.Business
                 return appConf;
             }
             _svcApi.RequestParam(reqParams);
-            var resp = await _svcApi.Get(
+            using var resp = await _svcApi.Get(
               $"{ApiBase}/v3/configuration/app", true, appConf?.ETag);
             if (resp.StatusCode == System.Net.HttpStatusCode.NotModified
               && appConf != null)
@@ -716,7 +721,7 @@ namespace Core.Ui.Prism.Business
                 return appConf;
             }
             resp.EnsureSuccessStatusCode();
-            var etag = resp.Headers.ETag.ToString();
+            var etag = resp.Headers.ETag?.ToString();
             var stream = await resp.Content.ReadAsStreamAsync();
             appConf = await JsonSerializer.DeserializeAsync<AppConfigDto>(stream,
               new JsonSerializerOptions
@@ -736,7 +741,7 @@ namespace Core.Ui.Prism.Business
             try
             {
                 _svcApi.RequestParam(reqParams);
-                var respUser = await _svcApi
+                using var respUser = await _svcApi
                   .Get($"{IdentityBase}/profile/my");
                 respUser.EnsureSuccessStatusCode();
                 var stream = await respUser.Content.ReadAsStreamAsync();
@@ -772,26 +777,26 @@ namespace Core.Ui.Prism.Business
               .Find<ContentCollectionEntity>($"featuredlist-{listName}");
             if (cached != null && !cached.IsStale && cached.ExpireAt > DateTime.Now)
             {
-                return new ContentCollection(cached.Items);
+                return new ContentCollection(cached.Items) { Title = cached.Title };
             }
             _svcApi.RequestParam(reqParams);
-            var resp = await _svcApi.Get(
+            using var resp = await _svcApi.Get(
               $"{ApiBase}/v3/list/{listName}?language={_lan}",
               true,
               cached?.ETag);
             if (resp.StatusCode == System.Net.HttpStatusCode.NotModified
               && cached != null)
             {
-                return new ContentCollection(cached.Items);
+                return new ContentCollection(cached.Items) { Title = cached.Title };
             }
             if (resp.StatusCode == System.Net.HttpStatusCode.NotFound)
             {
                 return new ContentCollection(cached?.Items ?? new List<CatalogItem>());
             }
             resp.EnsureSuccessStatusCode();
-            var eTag = resp.Headers.ETag.ToString();
+            var eTag = resp.Headers.ETag?.ToString();
             var stream = await resp.Content.ReadAsStreamAsync();
-            var json = await JsonDocument.ParseAsync(stream);
+            using var json = await JsonDocument.ParseAsync(stream);
             var items = new List<CatalogItem>();
             foreach (var item in json.RootElement.GetProperty("results").EnumerateArray())
             {
@@ -838,6 +843,7 @@ namespace Core.Ui.Prism.Business
               new ContentCollectionEntity
               {
                   ETag = eTag,
+                  Title = outCol.Title,
                   Items = outCol.ToList(),
                   IsStale = false,
                   ExpireAt = DateTime.Now.AddMinutes(_cacheDurationMinutes)
