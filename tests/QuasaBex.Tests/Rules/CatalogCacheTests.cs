@@ -1,7 +1,10 @@
+using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Core.Domain;
 using Core.Domain.Models;
+using Core.Domain.Repository;
+using QuasaBex.Server;
 using Xunit;
 
 namespace QuasaBex.Tests.Rules
@@ -46,6 +49,27 @@ namespace QuasaBex.Tests.Rules
             cache.Set("kept-related", "related", new MediaObject { MediaUrl = "b.m3u8" });
             Assert.Equal("a.m3u8", cache.Get("kept")?.MediaUrl);
             Assert.Equal("b.m3u8", cache.Get("kept-related")?.MediaUrl);
+        }
+
+        [Fact]
+        public async Task AppConfigAnsweredWithoutAnETagIsSavedAndReturned()
+        {
+            using var app = await AppHarness.Start(waitFor: "Dhaka News 24");
+            var repo = RulesApp.Resolve<IAppConfRepository>();
+            var expired = repo.Get();
+            expired.CreatedAt = DateTime.Now.AddMinutes(-expired.ExpiryMins - 1);
+            repo.SaveUpdate(expired);
+            try
+            {
+                Backend.SendsETags = false;
+                var fresh = await RulesApp.Resolve<IAppService>().RefreshAppConfig(RulesApp.Params());
+                Assert.Null(fresh.ETag);
+                Assert.True(repo.Get().CreatedAt > expired.CreatedAt);
+            }
+            finally
+            {
+                Backend.SendsETags = true;
+            }
         }
     }
 }
