@@ -1,9 +1,14 @@
+using System.Collections;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Views;
+using Com.Google.Android.Exoplayer2.UI;
 using Core.Domain.Constants;
+using Core.Ui.Prism.Views.Controls;
 using Xamarin.Essentials;
+using Xamarin.Forms;
 using Xunit;
 
 namespace QuasaBex.Tests.Jobs
@@ -32,14 +37,31 @@ namespace QuasaBex.Tests.Jobs
 
             await app.Tap("Live TV", "dn24.png");
             await app.Until(s => !s.Contains("Old is gold"), "the live catalog");
+            await app.Tap("dn24.png", "{MediaPlayerControl}");
+
+            // the D-pad shows the player's controller once the player is ready
+            await ShowsController(app);
+
+            // suspended, the player takes play, pause and a new source; resumed, it shows its video and the D-pad works again
+            var player = JobsApp.Find<MediaPlayerControl>(JobsApp.Top());
+            player.SendCommand.Execute(MediaPlayerControl.PlayerCommand.SuspendPlayer);
+            player.SendCommand.Execute(MediaPlayerControl.PlayerCommand.Play);
+            player.SendCommand.Execute(MediaPlayerControl.PlayerCommand.Pause);
+            player.Source += "&resumed=1";
+            player.SendCommand.Execute(MediaPlayerControl.PlayerCommand.ResumePlayer);
+            var renderer = ((IDictionary)typeof(Forms).GetField("Renderers", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))[player];
+            var view = (PlayerView)renderer.GetType().GetField("_playerView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(renderer);
+            Assert.Equal(ViewStates.Visible, view.VideoSurfaceView.Visibility);
+            await ShowsController(app);
+        }
+
+        private static async Task ShowsController(AppHarness app)
+        {
             int logged;
             lock (DeviceLog.Entries)
             {
                 logged = DeviceLog.Entries.Count;
             }
-            await app.Tap("dn24.png", "{MediaPlayerControl}");
-
-            // the D-pad shows the player's controller once the player is ready
             await app.Until(_ =>
             {
                 app.Activity.DispatchKeyEvent(new KeyEvent(KeyEventActions.Down, Keycode.DpadCenter));

@@ -19,11 +19,12 @@ namespace QuasaBex.Tests.Jobs
             var screen = await app.Tap("ic_play.png", "{MediaPlayerControl}");
             Assert.DoesNotContain("ic_pip.png", screen);
 
-            // the stream answers only with the channel's Referer, which the detail passed on with the media
+            // the stream answers only with the channel's Referer and Origin (a value with a colon), which the detail passed on with the media
             var player = JobsApp.Find<MediaPlayerControl>(JobsApp.Top());
             await app.Until(_ => player.CurrentState == MediaPlayerControl.PlayerState.Playing, "the player playing");
             Assert.StartsWith(AppHarness.ApiUrl + "/media/ch-padma.m3u8?", player.Source);
             Assert.Equal("https://www.quasabex.example/", player.Referrer);
+            Assert.Equal("Origin:https://www.quasabex.example", player.CustomHeader1);
             Assert.Equal(AppHarness.ApiUrl + "/ads/vast.xml", player.VastTag);
         }
 

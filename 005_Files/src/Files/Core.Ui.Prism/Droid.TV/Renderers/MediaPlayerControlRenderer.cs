@@ -88,7 +88,7 @@ namespace Droid.TV.Renderers
 		protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs args)
 		{
 			base.OnElementPropertyChanged(sender, args);
-			if (args.PropertyName == MediaPlayerControl.SourceProperty.PropertyName)
+			if (args.PropertyName == MediaPlayerControl.SourceProperty.PropertyName && _player != null)
 			{
 				PrepareMedia();
 			}
@@ -96,6 +96,7 @@ namespace Droid.TV.Renderers
 
 		protected override void Dispose(bool disposing)
 		{
+			MessagingCenter.Unsubscribe<TvMainActivity>(this, "show_controller");
 			ReleasePlayer();
 			base.Dispose(disposing);
 		}
@@ -125,6 +126,7 @@ namespace Droid.TV.Renderers
 			_player.PlayWhenReady = Element.AutoPlay;
 			_player.AddListener(this);
 			_playerView.Player = _player;
+			_playerView.VideoSurfaceView.Visibility = ViewStates.Visible;
 			_playerView.SetKeepContentOnPlayerReset(true);
 			_playerView.SetPlaybackPreparer(this);
 			_playerView.UseController = Element.ShowSeekbar;
@@ -136,13 +138,13 @@ namespace Droid.TV.Renderers
 		{
 			if (_player != null)
 			{
-				MessagingCenter.Unsubscribe<TvMainActivity>(this, "show_controller");
 				ShowSystemUi();
 				_player.Release();
 				_player = null;
 
 				_playerView.VideoSurfaceView.Visibility = ViewStates.Gone;
 				_adsLoader?.Release();
+				_adsLoader = null;
 			}
 		}
 
@@ -153,6 +155,8 @@ namespace Droid.TV.Renderers
 				Uri sourceUri = Uri.Parse(Element.Source);
 				_mediaSource = BuildMediaSource(sourceUri, Element.MediaType, Element.PlayerAgent, Element.Referrer, Element.CustomHeader1);
 
+				_adsLoader?.Release();
+				_adsLoader = null;
 				if (!string.IsNullOrEmpty(Element.VastTag))
 				{
 					_adsLoader = new ImaAdsLoader(_ctx, Uri.Parse(Element.VastTag));
@@ -186,7 +190,7 @@ namespace Droid.TV.Renderers
 			}
 			if (!string.IsNullOrEmpty(customHeader))
 			{
-				var parts = customHeader.Split(':');
+				var parts = customHeader.Split(':', 2);
 				if (parts.Length > 1)
 				{
 					dataSourceFactory.DefaultRequestProperties.Set(parts[0], parts[1]);
@@ -203,7 +207,7 @@ namespace Droid.TV.Renderers
 			}
 			if (mimeType == "application/dash")
 			{
-				mediaSource = new Com.Google.Android.Exoplayer2.Source.ProgressiveMediaSource.Factory(dataSourceFactory).CreateMediaSource(uri);
+				mediaSource = new Com.Google.Android.Exoplayer2.Source.Dash.DashMediaSource.Factory(dataSourceFactory).CreateMediaSource(uri);
 				return mediaSource;
 			}
 
@@ -232,12 +236,12 @@ namespace Droid.TV.Renderers
 				}
 				case MediaPlayerControl.PlayerCommand.Play:
 				{
-					_player.PlayWhenReady = true;
+					_player?.PlayWhenReady = true;
 					break;
 				}
 				case MediaPlayerControl.PlayerCommand.Pause:
 				{
-					_player.PlayWhenReady = false;
+					_player?.PlayWhenReady = false;
 					break;
 				}
 			}
