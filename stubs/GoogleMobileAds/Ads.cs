@@ -75,6 +75,10 @@ namespace Android.Gms.Ads
         public AdListener AdListener { get; set; }
 
         public void LoadAd(AdRequest request) => AdRequest.Serve(AdUnitId, AdListener, null);
+
+        public void Destroy()
+        {
+        }
     }
 
     public sealed class InterstitialAd : Java.Lang.Object

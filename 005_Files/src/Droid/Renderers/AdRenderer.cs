@@ -61,6 +61,7 @@ namespace Droid.TV.Renderers
                     : Android.Gms.Ads.AdSize.Banner,
                 AdListener = new AdmobAdListener(loaded => OnAdCompleted(load, loaded), AdmobAdListener.AdmobAdType.Banner)
             };
+            (Control as AdView)?.Destroy();
             SetNativeControl(adView);
             adView.LoadAd(new AdRequest.Builder().Build());
         }
@@ -73,6 +74,12 @@ namespace Droid.TV.Renderers
                 .WithAdListener(new AdmobAdListener(loaded => OnAdCompleted(load, loaded), AdmobAdListener.AdmobAdType.Native))
                 .Build()
                 .LoadAd(new AdRequest.Builder().Build());
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            (Control as AdView)?.Destroy();
+            base.Dispose(disposing);
         }
 
         // Only the latest load counts: an earlier one (e.g. made before the placement was bound) may answer after it.

@@ -1,16 +1,18 @@
 using System.Windows.Input;
 using Com.Google.Android.Exoplayer2;
 using Com.Google.Android.Exoplayer2.Source;
+using Com.Google.Android.Exoplayer2.Source.Dash;
 using Com.Google.Android.Exoplayer2.Source.Hls;
 using Com.Google.Android.Exoplayer2.Upstream;
 using Core.Ui.Prism.Exceptions;
 using Core.Ui.Prism.Services;
 using Core.Ui.Prism.Views.Controls;
+using Droid.TV.Renderers;
 using Xamarin.Essentials;
 
 namespace Droid.Services
 {
-    public class ExoStreamingPlayer : IStreamingPlayer, IPlayerEventListener
+    public class ExoStreamingPlayer : Java.Lang.Object, IStreamingPlayer, IPlayerEventListener
     {
         private SimpleExoPlayer _player;
 
@@ -25,8 +27,10 @@ namespace Droid.Services
             var dataSourceFactory = new DefaultHttpDataSourceFactory(ua);
             var uri = Android.Net.Uri.Parse(mediaUrl);
             IMediaSource mediaSource = mimeType == "application/vnd.apple.mpegurl"
-                ? new HlsMediaSource.Factory(dataSourceFactory).CreateMediaSource(uri)
-                : new ProgressiveMediaSource.Factory(dataSourceFactory).CreateMediaSource(uri);
+                ? new HlsMediaSource.Factory(dataSourceFactory).SetLoadErrorHandlingPolicy(new MyExoLoadErrorHandlingPolicy()).CreateMediaSource(uri)
+                : mimeType == "application/dash"
+                    ? new DashMediaSource.Factory(dataSourceFactory).CreateMediaSource(uri)
+                    : new ProgressiveMediaSource.Factory(dataSourceFactory).CreateMediaSource(uri);
 
             _player = new SimpleExoPlayer.Builder(Platform.CurrentActivity).Build();
             _player.AddListener(this);
