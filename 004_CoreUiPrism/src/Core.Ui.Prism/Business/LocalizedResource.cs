@@ -51,11 +51,6 @@ namespace Core.Ui.Prism.Business
                 _currentCi = CultureInfo.CreateSpecificCulture(GetCurrentCulture().Item1);
             }
 
-            if (_currentCi.TwoLetterISOLanguageName != "en")
-            {
-                return _resMgr.Value.GetString(key, _currentCi) ?? key.Humanize();
-            }
-
             return _resMgr.Value.GetString(key, _currentCi) ?? key.Humanize();
         }
 

@@ -20,8 +20,6 @@ namespace Core.Ui.Prism.MarkupExtensions
 
         string IMarkupExtension<string>.ProvideValue(IServiceProvider serviceProvider)
         {
-            if (Language != "en-US")
-                return ResMgr.Value.GetString(Key, CultureInfo.CreateSpecificCulture(Language));
             return ResMgr.Value.GetString(Key, CultureInfo.CreateSpecificCulture(Language));
         }
 
