@@ -20,8 +20,7 @@ namespace Core.Ui.Prism.Business
             using (var conn = new LiteDatabase(_dbPath))
             {
                 var collection = conn.GetCollection<AppConfig>("appconfig", BsonAutoId.Int32);
-                var ent = collection.FindAll().FirstOrDefault();
-                return ent;
+                return collection.FindAll().FirstOrDefault();
             }
         }
 
@@ -67,9 +66,7 @@ namespace Core.Ui.Prism.Business
             {
                 var collection = conn.GetCollection<KeyValEntity>("keyval", BsonAutoId.Int32);
 
-                var ent = collection.FindOne(x => x.Key == key);
-
-                return ent;
+                return collection.FindOne(x => x.Key == key);
             }
         }
 

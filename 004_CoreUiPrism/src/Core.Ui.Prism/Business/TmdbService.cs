@@ -745,14 +745,12 @@ namespace Core.Ui.Prism.Business
                   .Get($"{IdentityBase}/profile/my");
                 respUser.EnsureSuccessStatusCode();
                 var stream = await respUser.Content.ReadAsStreamAsync();
-                var user = await JsonSerializer.DeserializeAsync<UserProfileDto>(
+                return await JsonSerializer.DeserializeAsync<UserProfileDto>(
                   stream,
                   new JsonSerializerOptions
                   {
                       PropertyNamingPolicy = JsonNamingPolicy.CamelCase
                   });
-
-                return user;
             }
             catch (Exception)
             {
