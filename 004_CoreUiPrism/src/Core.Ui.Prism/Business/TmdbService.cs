@@ -42,9 +42,9 @@ namespace Core.Ui.Prism.Business
         public async Task<ContentCollection> GetCatchupTvShows(string liveChannelId, ApiRequestParameters reqParams)
         {
             _svcApi.RequestParam(reqParams);
-            using var respo = await _svcApi
+            using var resp = await _svcApi
               .Get($"{ApiBase}/v3/live/tv/{liveChannelId}/catchup?language={_lan}");
-            var stream = await respo.Content.ReadAsStreamAsync();
+            var stream = await resp.Content.ReadAsStreamAsync();
             using var json = await JsonDocument.ParseAsync(stream);
             var items = new List<CatalogItem>();
             foreach (var item in json.RootElement.GetProperty("results").EnumerateArray())
