@@ -20,7 +20,7 @@ namespace Core.Ui.Prism.ViewModels
     using System.Threading.Tasks;
     using System.Linq;
 
-    public class VodDetailPageViewModel : ViewModelWithCastPlay, IAutoInitialize, IAbracadabra
+    public class VodDetailPageViewModel : ViewModelWithCastPlay, IAutoInitialize, IVodDetailViewModel
     {
         private readonly IEventAggregator _ea;
         private readonly IPageDialogService _dlg;

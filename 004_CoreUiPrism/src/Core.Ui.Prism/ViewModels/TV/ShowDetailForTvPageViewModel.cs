@@ -10,7 +10,7 @@ using Prism.Services.Dialogs;
 
 namespace Core.Ui.Prism.ViewModels.TV
 {
-    public class ShowDetailForTvPageViewModel : ViewModelBase, IAutoInitialize, IAbracadabra
+    public class ShowDetailForTvPageViewModel : ViewModelBase, IAutoInitialize, IVodDetailViewModel
     {
         private readonly ITmdbService _svcTmdb;
         private readonly IDialogService _svcDlg;

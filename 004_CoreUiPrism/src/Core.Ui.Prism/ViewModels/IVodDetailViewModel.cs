@@ -1,6 +1,6 @@
 namespace Core.Ui.Prism.ViewModels
 {
-    public interface IAbracadabra
+    public interface IVodDetailViewModel
     {
     }
 }
