@@ -206,7 +206,7 @@ namespace Core.Ui.Prism.ViewModels
             }
 
             var accessToken = SvcApp.GetAccessToken();
-            string installationId = Preferences.Get("install-id", "");
+            string installationId = Preferences.Get(AppConstants.InstallIdPrefKey, "");
             var deviceId = $"{DeviceInfo.Model}:{DeviceInfo.Manufacturer}:{DeviceInfo.Name}:{DeviceInfo.VersionString}:{DeviceInfo.Idiom}:{DeviceInfo.DeviceType}";
 
             var cId = Md5Hash(deviceId);
