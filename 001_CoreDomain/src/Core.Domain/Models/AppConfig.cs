@@ -51,22 +51,19 @@ namespace Core.Domain.Models
 
         public string GetAbsoluteIdentityUrl(string apiPath)
         {
-            var x = new Uri(IdServerEndpoint, apiPath);
-            return x.AbsoluteUri;
+            return new Uri(IdServerEndpoint, apiPath).AbsoluteUri;
         }
 
         public string GetAbsoluteApiUrl(string apiPath)
         {
             var path = ApiEndpoint.AbsolutePath + apiPath;
-            var x = new Uri(ApiEndpoint, path);
-            return x.AbsoluteUri;
+            return new Uri(ApiEndpoint, path).AbsoluteUri;
         }
 
         public string GetAbsoluteContentUrl(string apiPath)
         {
             var path = ContentEndpoint.AbsolutePath + apiPath;
-            var x = new Uri(ContentEndpoint, path);
-            return x.AbsoluteUri;
+            return new Uri(ContentEndpoint, path).AbsoluteUri;
         }
     }
 }
