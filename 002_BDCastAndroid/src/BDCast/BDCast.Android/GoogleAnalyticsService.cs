@@ -18,8 +18,8 @@ namespace GoogleAnalytics
             Plugin.GoogleAnalytics.GoogleAnalytics.Current.Tracker.SendView(screenName);
         }
 
-        public static void SendPlayEvent(string catalogType, string action, string label) {
-            Plugin.GoogleAnalytics.GoogleAnalytics.Current.Tracker.SendEvent(catalogType, action, label);
+        public static void SendPlayEvent(string category, string action, string label) {
+            Plugin.GoogleAnalytics.GoogleAnalytics.Current.Tracker.SendEvent(category, action, label);
         }
 
         public static void SendException(string description) {
