@@ -320,7 +320,7 @@ namespace Com.Google.Ads.Interactivemedia.V3.Api {
 		static IntPtr n_GetAdProgress (IntPtr jnienv, IntPtr native__this)
 		{
 			IBaseManager __this = Java.Lang.Object.GetObject<IBaseManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			return JNIEnv.ToLocalJniHandle (((Com.Google.Ads.Interactivemedia.V3.Api.Player.IAdProgressProvider) __this).AdProgress);
+			return JNIEnv.ToLocalJniHandle (__this.AdProgress);
 		}
 
 		public Com.Google.Ads.Interactivemedia.V3.Api.Player.VideoProgressUpdate AdProgress {

@@ -212,7 +212,7 @@ namespace Com.Google.Ads.Interactivemedia.V3.Api
         static global::System.IntPtr n_GetAdProgressInfo (global::System.IntPtr jnienv, global::System.IntPtr native__this)
         {
             var __this = Java.Lang.Object.GetObject<IStreamManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-            return JNIEnv.ToLocalJniHandle (((IBaseManager) __this).AdProgressInfo);
+            return JNIEnv.ToLocalJniHandle (__this.AdProgressInfo);
         }
 
         global::System.IntPtr id_getAdProgressInfo;
@@ -235,7 +235,7 @@ namespace Com.Google.Ads.Interactivemedia.V3.Api
         static global::System.IntPtr n_GetCurrentAd (global::System.IntPtr jnienv, global::System.IntPtr native__this)
         {
             var __this = Java.Lang.Object.GetObject<IStreamManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-            return JNIEnv.ToLocalJniHandle (((IBaseManager) __this).CurrentAd);
+            return JNIEnv.ToLocalJniHandle (__this.CurrentAd);
         }
 
         global::System.IntPtr id_getCurrentAd;
@@ -260,7 +260,7 @@ namespace Com.Google.Ads.Interactivemedia.V3.Api
         static bool n_IsCustomPlaybackUsed (global::System.IntPtr jnienv, global::System.IntPtr native__this)
         {
             var __this = Java.Lang.Object.GetObject<IStreamManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-            return ((IBaseManager) __this).IsCustomPlaybackUsed;
+            return __this.IsCustomPlaybackUsed;
         }
 
         global::System.IntPtr id_isCustomPlaybackUsed;
@@ -284,7 +284,7 @@ namespace Com.Google.Ads.Interactivemedia.V3.Api
         {
             var __this = Java.Lang.Object.GetObject<IStreamManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
             var p0 = Java.Lang.Object.GetObject<IAdErrorEventAdErrorListener> (native_p0, JniHandleOwnership.DoNotTransfer);
-            ((IBaseManager) __this).AddAdErrorListener (p0);
+            __this.AddAdErrorListener (p0);
         }
 
         global::System.IntPtr id_addAdErrorListener_Lcom_google_ads_interactivemedia_v3_api_AdErrorEvent_AdErrorListener_;
@@ -309,7 +309,7 @@ namespace Com.Google.Ads.Interactivemedia.V3.Api
         {
             var __this = Java.Lang.Object.GetObject<IStreamManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
             var p0 = Java.Lang.Object.GetObject<IAdEventAdEventListener> (native_p0, JniHandleOwnership.DoNotTransfer);
-            ((IBaseManager) __this).AddAdEventListener (p0);
+            __this.AddAdEventListener (p0);
         }
 
         global::System.IntPtr id_addAdEventListener_Lcom_google_ads_interactivemedia_v3_api_AdEvent_AdEventListener_;
@@ -333,7 +333,7 @@ namespace Com.Google.Ads.Interactivemedia.V3.Api
         static void n_Destroy (global::System.IntPtr jnienv, global::System.IntPtr native__this)
         {
             var __this = Java.Lang.Object.GetObject<IStreamManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-            ((IBaseManager) __this).Destroy ();
+            __this.Destroy ();
         }
 
         global::System.IntPtr id_destroy;
@@ -355,7 +355,7 @@ namespace Com.Google.Ads.Interactivemedia.V3.Api
         static void n_Init (global::System.IntPtr jnienv, global::System.IntPtr native__this)
         {
             var __this = Java.Lang.Object.GetObject<IStreamManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-            ((IBaseManager) __this).Init ();
+            __this.Init ();
         }
 
         global::System.IntPtr id_init;
@@ -378,7 +378,7 @@ namespace Com.Google.Ads.Interactivemedia.V3.Api
         {
             var __this = Java.Lang.Object.GetObject<IStreamManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
             var p0 = Java.Lang.Object.GetObject<IAdsRenderingSettings> (native_p0, JniHandleOwnership.DoNotTransfer);
-            ((IBaseManager) __this).Init (p0);
+            __this.Init (p0);
         }
 
         global::System.IntPtr id_init_Lcom_google_ads_interactivemedia_v3_api_AdsRenderingSettings_;
@@ -403,7 +403,7 @@ namespace Com.Google.Ads.Interactivemedia.V3.Api
         {
             var __this = Java.Lang.Object.GetObject<IStreamManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
             var p0 = Java.Lang.Object.GetObject<IAdErrorEventAdErrorListener> (native_p0, JniHandleOwnership.DoNotTransfer);
-            ((IBaseManager) __this).RemoveAdErrorListener (p0);
+            __this.RemoveAdErrorListener (p0);
         }
 
         global::System.IntPtr id_removeAdErrorListener_Lcom_google_ads_interactivemedia_v3_api_AdErrorEvent_AdErrorListener_;
@@ -428,7 +428,7 @@ namespace Com.Google.Ads.Interactivemedia.V3.Api
         {
             var __this = Java.Lang.Object.GetObject<IStreamManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
             var p0 = Java.Lang.Object.GetObject<IAdEventAdEventListener> (native_p0, JniHandleOwnership.DoNotTransfer);
-            ((IBaseManager) __this).RemoveAdEventListener (p0);
+            __this.RemoveAdEventListener (p0);
         }
 
         global::System.IntPtr id_removeAdEventListener_Lcom_google_ads_interactivemedia_v3_api_AdEvent_AdEventListener_;
@@ -452,7 +452,7 @@ namespace Com.Google.Ads.Interactivemedia.V3.Api
         static global::System.IntPtr n_GetAdProgress (global::System.IntPtr jnienv, global::System.IntPtr native__this)
         {
             var __this = Java.Lang.Object.GetObject<IStreamManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-            return JNIEnv.ToLocalJniHandle (((IAdProgressProvider) __this).AdProgress);
+            return JNIEnv.ToLocalJniHandle (__this.AdProgress);
         }
 
         global::System.IntPtr id_getAdProgress;
