@@ -69,7 +69,7 @@ namespace Droid.TV
             Platform.CurrentActivity
                 .Window
                 .DecorView
-                .SystemUiVisibility = 0;
+                .SystemUiVisibility = SystemUiFlags.Visible;
         }
     }
    
