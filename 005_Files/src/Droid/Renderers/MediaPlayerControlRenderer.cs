@@ -201,9 +201,9 @@ namespace Droid.TV.Renderers
 
 			if (mimeType == "application/vnd.apple.mpegurl")
 			{
-				var hlsMediaSource = new HlsMediaSource.Factory(dataSourceFactory);
-				hlsMediaSource.SetLoadErrorHandlingPolicy(new MyExoLoadErrorHandlingPolicy());
-				return hlsMediaSource.CreateMediaSource(uri);
+				var hlsMediaSourceFactory = new HlsMediaSource.Factory(dataSourceFactory);
+				hlsMediaSourceFactory.SetLoadErrorHandlingPolicy(new MyExoLoadErrorHandlingPolicy());
+				return hlsMediaSourceFactory.CreateMediaSource(uri);
 			}
 			if (mimeType == "application/dash")
 			{
