@@ -197,8 +197,6 @@ namespace Droid.TV.Renderers
 				}
 			}
 
-			IMediaSource mediaSource;
-
 			if (mimeType == "application/vnd.apple.mpegurl")
 			{
 				var hlsMediaSourceFactory = new HlsMediaSource.Factory(dataSourceFactory);
@@ -207,14 +205,11 @@ namespace Droid.TV.Renderers
 			}
 			if (mimeType == "application/dash")
 			{
-				mediaSource = new Com.Google.Android.Exoplayer2.Source.Dash.DashMediaSource.Factory(dataSourceFactory).CreateMediaSource(uri);
-				return mediaSource;
+				return new Com.Google.Android.Exoplayer2.Source.Dash.DashMediaSource.Factory(dataSourceFactory).CreateMediaSource(uri);
 			}
 
-			mediaSource =
-				new Com.Google.Android.Exoplayer2.Source.ProgressiveMediaSource.Factory(dataSourceFactory)
-					.CreateMediaSource(uri);
-			return mediaSource;
+			return new Com.Google.Android.Exoplayer2.Source.ProgressiveMediaSource.Factory(dataSourceFactory)
+				.CreateMediaSource(uri);
 		}
 
 		private void OnReceiveCommand(MediaPlayerControl.PlayerCommand? playerCommand)
