@@ -72,7 +72,7 @@ namespace Droid.Services
 
         private void RaiseState(MediaPlayerControl.PlayerState state)
         {
-            OnPlayerStateChanged?.Execute((MediaPlayerControl.PlayerState?)state);
+            OnPlayerStateChanged?.Execute(state);
         }
 
         void IPlayerEventListener.OnIsPlayingChanged(bool isPlaying)
