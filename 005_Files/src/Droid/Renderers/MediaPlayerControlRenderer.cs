@@ -197,24 +197,19 @@ namespace Droid.TV.Renderers
 				}
 			}
 
-			IMediaSource mediaSource;
-
 			if (mimeType == "application/vnd.apple.mpegurl")
 			{
-				var hlsMediaSource = new HlsMediaSource.Factory(dataSourceFactory);
-				hlsMediaSource.SetLoadErrorHandlingPolicy(new MyExoLoadErrorHandlingPolicy());
-				return hlsMediaSource.CreateMediaSource(uri);
+				var hlsMediaSourceFactory = new HlsMediaSource.Factory(dataSourceFactory);
+				hlsMediaSourceFactory.SetLoadErrorHandlingPolicy(new MyExoLoadErrorHandlingPolicy());
+				return hlsMediaSourceFactory.CreateMediaSource(uri);
 			}
 			if (mimeType == "application/dash")
 			{
-				mediaSource = new Com.Google.Android.Exoplayer2.Source.Dash.DashMediaSource.Factory(dataSourceFactory).CreateMediaSource(uri);
-				return mediaSource;
+				return new Com.Google.Android.Exoplayer2.Source.Dash.DashMediaSource.Factory(dataSourceFactory).CreateMediaSource(uri);
 			}
 
-			mediaSource =
-				new Com.Google.Android.Exoplayer2.Source.ProgressiveMediaSource.Factory(dataSourceFactory)
-					.CreateMediaSource(uri);
-			return mediaSource;
+			return new Com.Google.Android.Exoplayer2.Source.ProgressiveMediaSource.Factory(dataSourceFactory)
+				.CreateMediaSource(uri);
 		}
 
 		private void OnReceiveCommand(MediaPlayerControl.PlayerCommand? playerCommand)
