@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using Core.Ui.Prism.MarkupExtensions;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 namespace Core.Ui.Prism.Converters
 {
@@ -10,7 +9,7 @@ namespace Core.Ui.Prism.Converters
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return ((IMarkupExtension)new ImageResourceExtension { Source = value as string }).ProvideValue(null);
+            return new ImageResourceExtension { Source = value as string }.ProvideValue(null);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -39,7 +39,7 @@ namespace Core.Ui.Prism.Views
             var logo = new Image
             {
                 Margin = new Thickness(20, 10, 0, 0),
-                Source = (ImageSource)((IMarkupExtension)new ImageResourceExtension { Source = "actionbar_logo_quasabex.png" }).ProvideValue(null),
+                Source = (ImageSource)new ImageResourceExtension { Source = "actionbar_logo_quasabex.png" }.ProvideValue(null),
                 HeightRequest = 40
             };
 

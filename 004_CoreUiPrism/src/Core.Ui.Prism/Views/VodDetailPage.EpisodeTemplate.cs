@@ -4,7 +4,6 @@ using FFImageLoading.Forms;
 using Prism.Navigation;
 using TouchEffect;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 namespace Core.Ui.Prism.Views
 {
@@ -49,7 +48,7 @@ namespace Core.Ui.Prism.Views
                         HorizontalOptions = LayoutOptions.Center,
                         WidthRequest = 20,
                         HeightRequest = 20,
-                        Source = (ImageSource)((IMarkupExtension)new ImageResourceExtension { Source = "ic_play.png" }).ProvideValue(null)
+                        Source = (ImageSource)new ImageResourceExtension { Source = "ic_play.png" }.ProvideValue(null)
                     }
                 }
             };

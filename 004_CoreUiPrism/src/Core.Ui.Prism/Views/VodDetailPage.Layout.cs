@@ -4,7 +4,6 @@ using Prism.Behaviors;
 using Prism.Navigation;
 using TouchEffect;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 using Core.Ui.Prism.MarkupExtensions;
 using Core.Ui.Prism.ViewModels;
 using Core.Ui.Prism.Localization;
@@ -339,7 +338,7 @@ namespace Core.Ui.Prism.Views
 
         private static ImageSource ImageResource(string source)
         {
-            return (ImageSource)((IMarkupExtension)new ImageResourceExtension { Source = source }).ProvideValue(null);
+            return (ImageSource)new ImageResourceExtension { Source = source }.ProvideValue(null);
         }
 
         private Binding LocalizedBinding(string key)
