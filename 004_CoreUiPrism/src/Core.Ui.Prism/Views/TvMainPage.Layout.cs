@@ -256,7 +256,7 @@ namespace Core.Ui.Prism.Views
             {
                 StyleId = styleId,
                 Opacity = 0,
-                BackgroundColor = new Color(1, 1, 1, 0),
+                BackgroundColor = Color.Transparent,
                 HorizontalOptions = LayoutOptions.Fill,
                 VerticalOptions = LayoutOptions.Center
             };

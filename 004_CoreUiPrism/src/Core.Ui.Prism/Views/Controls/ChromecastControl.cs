@@ -8,7 +8,7 @@ namespace Core.Ui.Prism.Views.Controls
         public ChromecastControl()
         {
             AbsoluteLayout.SetLayoutFlags(this, AbsoluteLayoutFlags.PositionProportional);
-            AbsoluteLayout.SetLayoutBounds(this, new Rectangle(1, 1, -1, -1));
+            AbsoluteLayout.SetLayoutBounds(this, new Rectangle(1, 1, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
             Content = new ChromecastDialog();
         }
     }
