@@ -104,13 +104,13 @@ namespace Core.Ui.Prism
 
             var appService = Container.Resolve<IAppService>();
 
-            string tabbedPage = null;
+            string myListTab = null;
             if (!appService.HasAccessTokenExpired())
             {
                 var cacheEntity = Container.Resolve<IRepository>().Find<ContentCollectionEntity>("mylist");
                 if (cacheEntity != null && cacheEntity.Items.Any())
                 {
-                    tabbedPage = "NavigationPage|MyListPage";
+                    myListTab = "NavigationPage|MyListPage";
                 }
             }
 
@@ -137,8 +137,8 @@ namespace Core.Ui.Prism
             }
             else 
             {
-                var keepShowing = Preferences.Get("dontask", false);
-                if (!keepShowing)
+                var dontAsk = Preferences.Get("dontask", false);
+                if (!dontAsk)
                 {
                     var previousCount = Preferences.Get("launch_count", 0);
                     Preferences.Set("launch_count", previousCount + 1);
@@ -149,9 +149,9 @@ namespace Core.Ui.Prism
             {
                 await NavigationService.NavigateAsync($"/NavigationPage/TvMainPage");
             }
-            else if (tabbedPage != null)
+            else if (myListTab != null)
             {
-                await NavigationService.NavigateAsync($"AppShellPage?createTab={entryTab}&createTab={tabbedPage}&createTab=AccountPage");
+                await NavigationService.NavigateAsync($"AppShellPage?createTab={entryTab}&createTab={myListTab}&createTab=AccountPage");
             }
             else
             {
@@ -167,10 +167,10 @@ namespace Core.Ui.Prism
 
             InitOneSignal();
 
-            var playerId = await OneSignal.Current.IdsAvailableAsync();
-            if (!string.IsNullOrEmpty(playerId?.PlayerId))
+            var ids = await OneSignal.Current.IdsAvailableAsync();
+            if (!string.IsNullOrEmpty(ids?.PlayerId))
             {
-                Preferences.Set(AppConstants.InstallIdPrefKey, playerId.PlayerId);
+                Preferences.Set(AppConstants.InstallIdPrefKey, ids.PlayerId);
             }
 
             GoogleAnalyticsService.Init(AppInfo.VersionString);
