@@ -12,9 +12,9 @@ namespace Core.Ui.Prism.Views
     {
         #region View Template
 
-        private object CreateTvEpisodeView() => LoadDataTemplate();
+        private object CreateTvEpisodeView() => BuildTvEpisodeView();
 
-        private object LoadDataTemplate()
+        private object BuildTvEpisodeView()
         {
             var backdrop = new CachedImage
             {
