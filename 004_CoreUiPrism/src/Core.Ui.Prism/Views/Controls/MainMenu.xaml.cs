@@ -16,16 +16,16 @@ namespace Core.Ui.Prism.Views.Controls
                 defaultBindingMode: BindingMode.OneTime,
                 propertyChanged: (b, o, n) =>
                 {
-                    var c = b as MainMenu;
-                    var t = (int)n;
+                    var menu = b as MainMenu;
+                    var activeIndex = (int)n;
 
-                    c.Highlight0.Color = t == 0 ? Color.Accent : Color.Transparent;
-                    c.Highlight1.Color = t == 1 ? Color.Accent : Color.Transparent;
-                    c.Highlight2.Color = t == 2 ? Color.Accent : Color.Transparent;
+                    menu.Highlight0.Color = activeIndex == 0 ? Color.Accent : Color.Transparent;
+                    menu.Highlight1.Color = activeIndex == 1 ? Color.Accent : Color.Transparent;
+                    menu.Highlight2.Color = activeIndex == 2 ? Color.Accent : Color.Transparent;
 
-                    c.Nav0.IsEnabled = t != 0;
-                    c.Nav1.IsEnabled = t != 1;
-                    c.Nav2.IsEnabled = t != 2;
+                    menu.Nav0.IsEnabled = activeIndex != 0;
+                    menu.Nav1.IsEnabled = activeIndex != 1;
+                    menu.Nav2.IsEnabled = activeIndex != 2;
                 });
 
         public int ActiveIndex
