@@ -4,7 +4,6 @@ using FFImageLoading.Forms;
 using Prism.Navigation;
 using TouchEffect;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 namespace Core.Ui.Prism.Views
 {
@@ -13,9 +12,9 @@ namespace Core.Ui.Prism.Views
     {
         #region View Template
 
-        private object CreateTvEpisodeView() => LoadDataTemplate();
+        private object CreateTvEpisodeView() => BuildTvEpisodeView();
 
-        private object LoadDataTemplate()
+        private object BuildTvEpisodeView()
         {
             var backdrop = new CachedImage
             {
@@ -49,7 +48,7 @@ namespace Core.Ui.Prism.Views
                         HorizontalOptions = LayoutOptions.Center,
                         WidthRequest = 20,
                         HeightRequest = 20,
-                        Source = (ImageSource)((IMarkupExtension)new ImageResourceExtension { Source = "ic_play.png" }).ProvideValue(null)
+                        Source = (ImageSource)new ImageResourceExtension { Source = "ic_play.png" }.ProvideValue(null)
                     }
                 }
             };
